@@ -1,0 +1,17 @@
+using MainProject;
+using Microsoft.Win32;
+using PosCommons.Moudule;
+using PosCommons.Moudule.Request;
+using PosCommons.Moudule.Print;
+using PosCommons.Moudule.verify;
+using PrintTemplate;
+using System;
+using System.Windows.Forms;
+
+namespace ManualDistribute
+{
+    public partial class ManualDelivery : PosCommons.Moudule.BaseForm
+    {
+        private delegate void handleShowWeight(Byte[] bytes_weight);
+    }
+}

@@ -1,0 +1,8 @@
+namespace PosCommons.Card
+{
+    public class ActiveResult
+    {
+        public string status { get; set; }
+        public string msg { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace PosCommons.UI
+{
+    internal enum ControlState
+    {
+        Hover,
+        Normal,
+        Pressed,
+        Focus
+    }
+}

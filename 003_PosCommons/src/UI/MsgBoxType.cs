@@ -1,0 +1,12 @@
+using DevExpress.XtraEditors;
+using PosCommons.CommonMethod;
+
+namespace PosCommons.UI
+{
+    public enum MsgBoxType
+    {
+        info = 1,
+        error = 2,
+        confirm = 3
+    }
+}
