@@ -170,6 +170,7 @@ namespace MainProject
             this.label_pos_version.Size = new System.Drawing.Size(93, 30);
             this.label_pos_version.TabIndex = 125;
             this.label_pos_version.Text = "配送称版本";
+            this.label_pos_version.Click += new System.EventHandler(this.versionUp_Click);
             this.label_pos_version.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // btnAutoDelivery

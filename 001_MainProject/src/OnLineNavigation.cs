@@ -13,6 +13,7 @@ using PosCommons.Module;
 using PosCommons.Moudule.DLL;
 using PosCommons.OperateIniFile;
 using PosCommons.UI;
+using ManualDistribute;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -123,6 +124,7 @@ namespace MainProject
                         }
                     }
                 }
+                label_pos_version.Text = "配送称版本 " + getDistributionVersion();
             }
             catch (Exception ex)
             {

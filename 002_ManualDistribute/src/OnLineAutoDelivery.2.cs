@@ -349,7 +349,7 @@ namespace ManualDistribute
                         DeliveryCommandItemDtlModel dm = commandItems.Where(s => s.PRODUCT_ID == item.PRODUCT_ID).FirstOrDefault();
                         if (dm != null)
                         {
-                            dm.SIGN = true;
+                            dm.SIGN = false;
                         }
                         if (gvData.RowCount > 0)
                         {

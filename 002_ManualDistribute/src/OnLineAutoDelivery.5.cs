@@ -275,6 +275,7 @@ namespace ManualDistribute
                                 label3.ForeColor = System.Drawing.SystemColors.HotTrack;
                             }
                             tWeight = 0;
+                            dbm = null;
                             if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
                             {
                                 btnClearTare_Click(null, null);

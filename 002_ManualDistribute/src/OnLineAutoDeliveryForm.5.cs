@@ -626,6 +626,7 @@ namespace ManualDistribute
                 else
                 {
                     PosCommons.UI.MessageUtil.ShowMessageBox(error, "提示信息", PosCommons.UI.MsgBoxType.ERROR, 0);
+                    btnPrint.Enabled = true;
                     return;
                 }
 
@@ -648,6 +649,7 @@ namespace ManualDistribute
             catch (Exception ex)
             {
                 PosCommons.UI.MessageUtil.ShowMessageBox("打印上笔失败，请稍后再试！", "提示信息", PosCommons.UI.MsgBoxType.OK);
+                btnPrint.Enabled = true;
                 logger.Debug("打印上笔异常：" + ex.Message);
             }
         }

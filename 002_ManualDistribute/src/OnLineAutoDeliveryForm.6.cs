@@ -484,7 +484,7 @@ namespace ManualDistribute
 
             // Digits 6 to 9, backspace and the decimal point fall outside this range and stay
             // blocked.
-            if (e.KeyChar >= '0' && e.KeyChar <= '5')
+            if ((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == '.' || e.KeyChar == '\b')
             {
                 e.Handled = false;
                 return;

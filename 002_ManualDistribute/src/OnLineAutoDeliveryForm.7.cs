@@ -15,6 +15,5 @@ namespace ManualDistribute
 {
     public partial class OnLineAutoDeliveryForm : Form
     {
-        delegate void handleShowWeight(byte[] bytes_weight);
     }
 }

@@ -385,6 +385,7 @@ namespace ManualDistribute
                             }
 
                             tWeight = 0;
+                            maxBox = 1;
 
                             if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
                             {

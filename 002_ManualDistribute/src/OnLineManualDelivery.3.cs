@@ -451,6 +451,7 @@ namespace ManualDistribute
                         DELIVERY_QUANTITY = 0,
                         PRODUCT_NAME = pm.PRODUCT_NAME,
                         MEMO = "缺货",
+                        LINE_NO = 999, YH_QUANTITY = 0, WEIGHT = 0, RETURN_QUANTITY = 0,
                         PRIMARY_UNIT = pm.PRIMARY_UNIT
                     };
                     dimList.Add(deliveryItemModel);

@@ -348,7 +348,7 @@ namespace ManualDistribute
                 if (result.Contains("0") && result.Contains("success"))
                 {
                     //write ini
-                    IniWrite("System", "OrderNo", NewOrderNo, ".\\pos.ini");
+                    IniWrite("System", "SDOrderNo", NewOrderNo, ".\\pos.ini");
                     btnComplete.Enabled = true;
                     // Printing happens only when the response has a non-empty "data" object.
                     // printOrderData fills headers, items and boxItems from the response, and
@@ -422,7 +422,7 @@ namespace ManualDistribute
                     if (msg.Contains("数据库中已存在该记录"))
                     {
                         //write ini
-                        IniWrite("System", "OrderNo", NewOrderNo, ".\\pos.ini");
+                        IniWrite("System", "SDOrderNo", NewOrderNo, ".\\pos.ini");
                         print(NewOrderNo);
                         if (dimList != null)
                         {
@@ -478,9 +478,6 @@ namespace ManualDistribute
         }
         #region iniWrite
         //声明写INI文件的API函数 
-        [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
-
         /// <summary>
         /// Writes one key through the Win32 WritePrivateProfileString call. Its return value is
         /// discarded, so a failed write goes unnoticed.

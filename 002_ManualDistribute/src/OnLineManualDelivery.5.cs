@@ -652,6 +652,7 @@ namespace ManualDistribute
                 ;
             }
         }
+        delegate void handleShowWeight(byte[] bytes_weight);
         private void showWeight(byte[] bytes_weight)
         {
             try

@@ -204,7 +204,7 @@ namespace ManualDistribute
                 for (int i = 0; i < cbuttons.Count; i++)
                 {
                     cbuttons[i].Text = categoryList[i + (currentCategoryPage - 1) * 4].FX_NAME;
-                    cbuttons[i].Tag = categoryList[i + (currentCategoryPage - 1) * 4].FX_CODE;
+                    cbuttons[i].Tag = categoryList[i + (currentCategoryPage - 1) * 4].FL_CODE;
                 }
 
                 if (currentCategoryPage == 1)
@@ -230,7 +230,7 @@ namespace ManualDistribute
                     for (int i = 0; i < cbuttons.Count; i++)
                     {
                         cbuttons[i].Text = categoryList[i + (currentCategoryPage - 1) * 4].FX_NAME;
-                        cbuttons[i].Tag = categoryList[i + (currentCategoryPage - 1) * 4].FX_CODE;
+                        cbuttons[i].Tag = categoryList[i + (currentCategoryPage - 1) * 4].FL_CODE;
                     }
                 }
                 else
@@ -241,7 +241,7 @@ namespace ManualDistribute
                         if (i < categoryList.Count - 4 * (currentCategoryPage - 1))
                         {
                             cbuttons[i].Text = categoryList[i + (currentCategoryPage - 1) * 4].FX_NAME;
-                            cbuttons[i].Tag = categoryList[i + (currentCategoryPage - 1) * 4].FX_CODE;
+                            cbuttons[i].Tag = categoryList[i + (currentCategoryPage - 1) * 4].FL_CODE;
                         }
                         else
                         {

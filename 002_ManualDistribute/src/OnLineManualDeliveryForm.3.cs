@@ -37,8 +37,6 @@ namespace ManualDistribute
 {
     public partial class OnLineManualDeliveryForm : Form
     {
-        private ScaleHelpers sHelper;
-
         #region 初始化
         private void number_Click(object sender, EventArgs e)
         {

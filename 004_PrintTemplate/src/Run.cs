@@ -420,7 +420,7 @@ namespace PrintTemplate
                 // printer; it is public and can be called directly, and with an empty TbName the
                 // PrinterName is empty, so the system default printer is used.
                 this.logger.Error("标签打印tb:" + storeName + "打印名称：" + this.TbName);
-                DeliveryStoreNameTb PrintForm = new DeliveryStoreNameTb(no, storeName, printgeo, brandname);
+                OnLineDeliveryTb PrintForm = new OnLineDeliveryTb(no, storeName, printgeo, brandname);
                 PrintForm.PrinterName = this.TbName.Trim();
                 ReportPrintTool PrintTool = new ReportPrintTool(PrintForm);
 
@@ -798,19 +798,19 @@ namespace PrintTemplate
 
                 if ("BIG".Equals(template))
                 {
-                    return this.PrintDeliveryB(docId);
+                    return this.PrintWasteDeliveryB(docId);
                 }
                 else if ("SMALL".Equals(template))
                 {
-                    return this.PrintDeliveryS(docId);
+                    return this.PrintWasteDeliveryS(docId);
                 }
                 else if ("A5".Equals(template))
                 {
-                    return this.PrintDeliveryA5(docId);
+                    return this.PrintWasteDeliveryB(docId);
                 }
                 else if ("80".Equals(template))
                 {
-                    return this.PrintDelivery80(docId);
+                    return this.PrintWasteDeliveryS(docId);
                 }
                 else
                 {

@@ -31,7 +31,6 @@ using PosCommons.Database;
 using System.IO.Ports;
 using System.Data.SqlClient;
 using System.Diagnostics;
-using PosCommons.JSON;
 
 namespace PosCommons.CommonMethod
 {

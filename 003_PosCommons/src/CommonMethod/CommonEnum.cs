@@ -17,6 +17,11 @@ namespace PosCommons.CommonMethod
         INVALID = 4,//作废
         REFUSE = 5,//退审/拒审
         REFUSEAPPROVED = 6,//已退审
+        NOTCALL = 10,//未叫货
+        INIT = VALID,//新建单据(配送单)
+        ORDERED = VALID,//已下单(手工配送单)
+        Confirm = VALID,//已确认
+        Cancel = INVALID,//已作废
     }
 
     public enum BusinessStatus
@@ -24,5 +29,8 @@ namespace PosCommons.CommonMethod
         NOTCLEARED = 0,
         PARTCLEARED = 1,
         CLEARED = 2,
+        NORMAL = NOTCLEARED,//正常
+        ACTIVE = NOTCLEARED,//有效
+        Open = NOTCLEARED,//未清
     }
 }

@@ -41,7 +41,7 @@ namespace PosCommons.Print
         /// <param name="isShowAmountPermission"></param>
         /// <param name="revenue"></param>
         /// <returns></returns>
-        public static string BillPrintTemp(string store, string Cashier, List<CheckoutModel.CheckoutItem> billList, string total, string moneyIdStr, string couponMoneyStr, string storeName, char isShowAmountPermission, string revenue, string num, string postingDatePrint)
+        public static string BillPrintTemp(string store, string Cashier, List<Model.CheckoutModel.CheckoutItem> billList, string total, string moneyIdStr, string couponMoneyStr, string storeName, char isShowAmountPermission, string revenue, string num, string postingDatePrint)
         {
             // Builds the daily settlement ticket as one string. The per-payment table and the
             // three totals appear only when isShowAmountPermission is exactly 'Y'; any other
@@ -145,7 +145,7 @@ namespace PosCommons.Print
         /// <param name="qualityTotal"></param>
         /// <param name="amountTotal"></param>
         /// <returns></returns>
-        public static string SalesVolumePrintTemp(string store, string Cashier, List<SalesFlowModel.SalesVolume> salesVolume, string qualityTotal, string amountTotal)
+        public static string SalesVolumePrintTemp(string store, string Cashier, List<Model.SalesFlowModel.SalesVolume> salesVolume, string qualityTotal, string amountTotal)
         {
             // Builds the sales-volume query ticket with fixed columns for product name, unit,
             // quantity and amount. Unlike the settlement and top-up builders it does not call
@@ -245,7 +245,7 @@ namespace PosCommons.Print
         /// <param name="billList"></param>
         /// <param name="total"></param>
         /// <returns></returns>
-        public static string PaymentPrintTemp(string store, string Cashier, List<CheckoutModel.CheckoutItem> billList, string total)
+        public static string PaymentPrintTemp(string store, string Cashier, List<Model.CheckoutModel.CheckoutItem> billList, string total)
         {
             // Builds the payment handover ticket, which lists each payment method and its amount,
             // then the caller-supplied total. Unlike the settlement and top-up builders it does

@@ -13,16 +13,8 @@ using Newtonsoft.Json.Linq;
 using NLog;
 using PosCommons.CommonMethod;
 using PosCommons.Model;
-using PosCommons.Model.BasicInfoModel;
-using PosCommons.Model.PartyInfoModel;
-using PosCommons.Model.PosModel;
-using PosCommons.Model.ProdInfoModel;
 using PosCommons.Model.Temp;
 using PosCommons.Model.UserModel;
-using PosCommons.Service;
-using PosCommons.Service.PosService;
-using PosCommons.Service.ProdInfoService;
-using PosCommons.ShowMessage;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,8 +22,6 @@ using System.Security.Policy;
 using System.Text;
 using System.Web.Security;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
-using static PosCommons.Service.BaseADO;
 
 namespace PosCommons.Print
 {

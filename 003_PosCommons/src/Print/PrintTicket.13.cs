@@ -20,7 +20,6 @@ using PosCommons.Model.UserModel;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PosCommons.Enums;
 using PosCommons.CommonMethod;
 
 namespace PosCommons.Print

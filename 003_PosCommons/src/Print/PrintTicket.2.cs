@@ -26,12 +26,10 @@ using PosCommons.UI;
 using PosCommons.Database;
 using PosCommons.Model.CheckoutModel;
 using NLog;
-using PosCommons.Model.InventoryModel;
 using PosCommons.Model.ReturnModel;
 using PosCommons.Model.StocktakingModel;
 using PosCommons.Model.UserModel;
 using PosCommons.Model.DistributeModel;
-using PosCommons.Model.TenantModel;
 
 namespace PosCommons.Print
 {
@@ -234,7 +232,7 @@ namespace PosCommons.Print
              // fields through out parameters. A result flag of "F" makes the method fall back to a
              // fixed title and an empty ad. These fields keep their values after this method
              // returns.
-             var message = DbBLL.getPrintMessage(storeId, out PrintTicket.printAdMessage, out  PrintTicket.printTitle, out printAdMessage1);
+             var message = DbBLL.getPrintMessage(storeId, ref PrintTicket.printAdMessage, ref  PrintTicket.printTitle, ref printAdMessage1);
              if (message.flag == "F")
              {
                  PrintTicket.printAdMessage = "";

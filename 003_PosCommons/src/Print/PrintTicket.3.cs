@@ -11,7 +11,6 @@ using NLog;
 using PosCommons.CommonMethod;
 using PosCommons.Model;
 using PosCommons.Model.CheckoutModel;
-using PosCommons.Model.OrdersModel;
 using PosCommons.Model.ProductModel;
 using PosCommons.Model.SalesFlowModel;
 using PosCommons.UI;

@@ -17,8 +17,6 @@ using System.Windows.Forms;
 using NLog;
 using PosCommons.CommonMethod;
 using PosCommons.UI;
-using PosCommons.Data;
-using PosCommons.Config;
 using System.Text.RegularExpressions;
 using System.IO.Ports;
 using System.Runtime.InteropServices;
@@ -29,7 +27,7 @@ namespace PosCommons.Print
     /// Has only static members: native entry points from pos_ad_dll.dll, a logger, and the isPrint
     /// flag shared by every call to the print method.
     /// </summary>
-    public class PrintTicket
+    public partial class PrintTicket
     {
         /// <summary>
         /// Sends one block of text, which may hold several CRLF-separated lines, using the given

@@ -20,7 +20,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
 
 namespace PosCommons.Print
 {

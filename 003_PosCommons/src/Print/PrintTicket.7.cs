@@ -190,17 +190,17 @@ namespace PosCommons.Print
                     {
                         //口碑没有预计送达时间 写死
                         if (!string.IsNullOrEmpty(orderStatus))
-                            PrintTextByPaperWidth("  给配送" + orderStatus + "\r\n", 30);
+                            PrintTextByPaperWidth("  给配送" + orderStatus + "\r\n", 30, 60);
                     }
                     else
-                        PrintTextByPaperWidth("  给配送\r\n", 30);
-                    PrintTextByPaperWidth("  --------------------------------\r\n", 24);
+                        PrintTextByPaperWidth("  给配送\r\n", 30, 60);
+                    PrintTextByPaperWidth("  --------------------------------\r\n", 24, 60);
                     // The platform test comes before the aging type. An order from this platform
                     // therefore never gets the dine-in table line, even with "ZITI". This test
                     // matches only the Chinese name, not the "koubei" spelling accepted above.
                     if (platform == "口碑")
                     {
-                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "点餐**\r\n", 30);
+                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "点餐**\r\n", 30, 60);
                     }
                     else if (orderStatus != null && orderStatus != "")
                     {
@@ -209,23 +209,23 @@ namespace PosCommons.Print
                         // through to the takeout heading.
                         if (orderStatus == "ZITI")
                         {
-                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "堂食**\r\n", 30);
-                            PrintTextByPaperWidth("  台号:" + tableName + "\r\n", 30);
+                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "堂食**\r\n", 30, 60);
+                            PrintTextByPaperWidth("  台号:" + tableName + "\r\n", 30, 60);
                         }
                         else if (orderStatus == "WAIDAI")
                         {
-                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "自提**\r\n", 30);
+                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "自提**\r\n", 30, 60);
                         }
                         else
                         {
-                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "**\r\n", 30);
+                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "**\r\n", 30, 60);
                         }
                     }
                     else
                     {
-                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "外卖**\r\n", 30);
+                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "外卖**\r\n", 30, 60);
                     }
-                    PrintTextByPaperWidth("     **" + poiName + "**\r\n", 24);
+                    PrintTextByPaperWidth("     **" + poiName + "**\r\n", 24, 60);
 
                     #region 预计送达时间
                     // Without ORDER_PRE_DELIVERY_TIME the copy asks for immediate delivery.
@@ -233,30 +233,30 @@ namespace PosCommons.Print
                     // halves of the sentence.
                     if (string.IsNullOrEmpty(orderPreDeliveryTime))
                     {
-                        PrintTextByPaperWidth("  期望立即送达！\r\n", 30);
+                        PrintTextByPaperWidth("  期望立即送达！\r\n", 30, 60);
                     }
                     else
                     {
-                        PrintTextByPaperWidth("  期望于\r\n", 30);
-                        PrintTextByPaperWidth("    " + orderPreDeliveryTime + "\r\n", 28);
-                        PrintTextByPaperWidth("                 送达\r\n", 30);
+                        PrintTextByPaperWidth("  期望于\r\n", 30, 60);
+                        PrintTextByPaperWidth("    " + orderPreDeliveryTime + "\r\n", 28, 60);
+                        PrintTextByPaperWidth("                 送达\r\n", 30, 60);
                     }
                     #endregion
-                    PrintTextByPaperWidth("  --------------------------------\r\n", 24);
+                    PrintTextByPaperWidth("  --------------------------------\r\n", 24, 60);
 
 
                     #region 下单时间,打印方式 ,备注信息
-                    PrintTextByPaperWidth("  下单时间:" + orderStartTime + "\r\n", 24);
+                    PrintTextByPaperWidth("  下单时间:" + orderStartTime + "\r\n", 24, 60);
                     // The print time is the local clock when this line is built, not a value taken
                     // from the order.
-                    PrintTextByPaperWidth("  打印时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n", 24);
+                    PrintTextByPaperWidth("  打印时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n", 24, 60);
                     // The print-mode line is fixed text and does not depend on any argument.
-                    PrintTextByPaperWidth("  打印模式:手动接单打印小票\r\n", 24);
-                    PrintTextByPaperWidth("  订单号:" + platOrderId + "\r\n", 24);
-                    PrintTextByPaperWidth("  --------------------------------\r\n", 24);
+                    PrintTextByPaperWidth("  打印模式:手动接单打印小票\r\n", 24, 60);
+                    PrintTextByPaperWidth("  订单号:" + platOrderId + "\r\n", 24, 60);
+                    PrintTextByPaperWidth("  --------------------------------\r\n", 24, 60);
                     // The whole title block goes out in one call, so all its wrapped lines share
                     // one setting.
-                    PrintTextByPaperWidth(sbTitle.ToString(), 30);
+                    PrintTextByPaperWidth(sbTitle.ToString(), 30, 60);
                     #endregion
                     #region 收货地址
                     StringBuilder sb0 = new StringBuilder();
@@ -285,7 +285,7 @@ namespace PosCommons.Print
                     sb0.Append("  " + buyerFullName + "\r\n");
                     sb0.Append("  -------------------------------\r\n");
 
-                    PrintTextByPaperWidth(sb0.ToString(), 30);
+                    PrintTextByPaperWidth(sb0.ToString(), 30, 60);
                     #endregion
                     #region 商品列表
                     // Column header for the item rows. The rows themselves are collected in sb1
@@ -296,7 +296,7 @@ namespace PosCommons.Print
                     sb2.Append("      品名    数量/重量      金额  \r\n");
                     sb2.Append("  --------------------------------\r\n");
 
-                    PrintTextByPaperWidth(sb2.ToString(), 24);
+                    PrintTextByPaperWidth(sb2.ToString(), 24, 60);
                     foreach (var item in orderItemList)
                     {
                         // SKU_NAME, QUANTITY, PRICE and ITEM_TYPE, along with FOOD_PROPERTY and
@@ -419,7 +419,7 @@ namespace PosCommons.Print
                     }
 
                     // All item and part rows go out in one call with the smallest setting, 18.
-                    PrintTextByPaperWidth(sb1.ToString(), 18);
+                    PrintTextByPaperWidth(sb1.ToString(), 18, 60);
                     #endregion
                     #region 打印折扣商品具体信息
                     // The "other" section lists the delivery fee, the packaging fee, each discount
@@ -481,7 +481,7 @@ namespace PosCommons.Print
                     sb11.Append("  ********************************\r\n");
 
                     #endregion
-                    PrintTextByPaperWidth(sb11.ToString(), 24);
+                    PrintTextByPaperWidth(sb11.ToString(), 24, 60);
                     StringBuilder sb4 = new StringBuilder();
                     string discountStr = "          商品价格:" + Convert.ToDouble(sumMoney).ToString("F2");
                     if (discountStr.Length < 20)
@@ -493,7 +493,7 @@ namespace PosCommons.Print
                     }
                     sb4.Append("          ");
                     sb4.Append(discountStr + "\r\n");
-                    PrintTextByPaperWidth(sb4.ToString(), 30);
+                    PrintTextByPaperWidth(sb4.ToString(), 30, 60);
                     sb4 = new StringBuilder("");
                     sb4.Append("    ");
                     // The payable line is a 4-space indent, the pay-type label in parentheses,
@@ -509,12 +509,12 @@ namespace PosCommons.Print
 
                     sb4.Append("(" + orderPayType + ")");
                     sb4.Append(StringUtil.toString(orderHeaderAndUser["ORDER_BUYER_PAYABLE_MONEY"]) + "元\r\n");
-                    PrintTextByPaperWidth(sb4.ToString(), 30);
+                    PrintTextByPaperWidth(sb4.ToString(), 30, 60);
 
                     StringBuilder sb41 = new StringBuilder();
                     // A blank line separates the courier copy from whatever is printed after it.
                     sb41.Append(" \r\n");
-                    PrintTextByPaperWidth(sb41.ToString(), 30);
+                    PrintTextByPaperWidth(sb41.ToString(), 30, 60);
                 }
                 #endregion
 
@@ -525,42 +525,42 @@ namespace PosCommons.Print
                 if (printSmallTicket.Contains("只打印客户联") || printSmallTicket.Contains("正常打印外卖单"))
                 {
                     buyerFullAddress = seQuProvince + seQuCity + seQuDistrict + buyerFullAddress;
-                    PrintTextByPaperWidth("  给客户\r\n", 30);
+                    PrintTextByPaperWidth("  给客户\r\n", 30, 60);
 
-                    PrintTextByPaperWidth("  --------------------------------\r\n", 24);
+                    PrintTextByPaperWidth("  --------------------------------\r\n", 24, 60);
                     // The heading rules are the same as in the courier copy; the two chains are
                     // separate code and must be changed together.
                     if (platform == "口碑")
                     {
-                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "点餐**\r\n", 30);
+                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "点餐**\r\n", 30, 60);
                     }
                     else if (orderStatus != null && orderStatus != "")
                     {
                         if (orderStatus == "ZITI")
                         {
-                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "堂食**\r\n", 30);
-                            PrintTextByPaperWidth("  台号:" + tableName + "\r\n", 30);
+                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "堂食**\r\n", 30, 60);
+                            PrintTextByPaperWidth("  台号:" + tableName + "\r\n", 30, 60);
                         }
                         else if (orderStatus == "WAIDAI")
                         {
-                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "自提**\r\n", 30);
+                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "自提**\r\n", 30, 60);
                         }
                         else
                         {
-                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "**\r\n", 30);
+                            PrintTextByPaperWidth("  **  #" + orderIndex + platform + "**\r\n", 30, 60);
                         }
                     }
                     else
                     {
-                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "外卖**\r\n", 30);
+                        PrintTextByPaperWidth("  **  #" + orderIndex + platform + "外卖**\r\n", 30, 60);
                     }
 
-                    PrintTextByPaperWidth("     **" + poiName + "**\r\n", 24);
-                    PrintTextByPaperWidth("  --------------------------------\r\n", 24);
-                    PrintTextByPaperWidth("  下单时间:" + orderStartTime + "\r\n", 24);
-                    PrintTextByPaperWidth("  打印时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n", 24);
-                    PrintTextByPaperWidth("  打印模式:手动接单打印小票\r\n", 24);
-                    PrintTextByPaperWidth("  --------------------------------\r\n", 24);
+                    PrintTextByPaperWidth("     **" + poiName + "**\r\n", 24, 60);
+                    PrintTextByPaperWidth("  --------------------------------\r\n", 24, 60);
+                    PrintTextByPaperWidth("  下单时间:" + orderStartTime + "\r\n", 24, 60);
+                    PrintTextByPaperWidth("  打印时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\r\n", 24, 60);
+                    PrintTextByPaperWidth("  打印模式:手动接单打印小票\r\n", 24, 60);
+                    PrintTextByPaperWidth("  --------------------------------\r\n", 24, 60);
                     StringBuilder sb2 = new StringBuilder();
                     sb2.Append(" \r\n");
                     sb2.Append("********************************\r\n");
@@ -568,7 +568,7 @@ namespace PosCommons.Print
                     sb2.Append("      品名    数量/重量      金额  \r\n");
                     sb2.Append("  --------------------------------\r\n");
 
-                    PrintTextByPaperWidth(sb2.ToString(), 24);
+                    PrintTextByPaperWidth(sb2.ToString(), 24, 60);
                     StringBuilder sb3 = new StringBuilder();
                     // Item and combo-part rows use the same columns as the courier copy
                     // (15-character wrap, 6-column quantity, 8-column amount), built independently
@@ -674,7 +674,7 @@ namespace PosCommons.Print
                             }
                         }
                     }
-                    PrintTextByPaperWidth(sb3.ToString(), 18);
+                    PrintTextByPaperWidth(sb3.ToString(), 18, 60);
                     StringBuilder sb5 = new StringBuilder();
                     sb5.Append("  ---------------其它-------------\r\n");
                     sb5.Append("  \r\n");
@@ -723,7 +723,7 @@ namespace PosCommons.Print
                     }
                     sb5.Append("  优惠合计:               " + totalActivityAmount + "\r\n");
                     sb5.Append("  ********************************\r\n");
-                    PrintTextByPaperWidth(sb5.ToString(), 24);
+                    PrintTextByPaperWidth(sb5.ToString(), 24, 60);
 
                     StringBuilder sb7 = new StringBuilder();
                     string discountStr = "          商品价格:" + Convert.ToDouble(sumMoney).ToString("F2");
@@ -736,7 +736,7 @@ namespace PosCommons.Print
                     }
                     sb7.Append("          ");
                     sb7.Append(discountStr + "\r\n");
-                    PrintTextByPaperWidth(sb7.ToString(), 30);
+                    PrintTextByPaperWidth(sb7.ToString(), 30, 60);
                     sb7 = new StringBuilder("");
                     sb7.Append("    ");
                     StringBuilder sbAllPrice = new StringBuilder("(" + orderPayType + ")" + StringUtil.toString(orderHeaderAndUser["ORDER_BUYER_PAYABLE_MONEY"]));
@@ -750,7 +750,7 @@ namespace PosCommons.Print
 
                     sb7.Append("(" + orderPayType + ")");
                     sb7.Append(StringUtil.toString(orderHeaderAndUser["ORDER_BUYER_PAYABLE_MONEY"]) + "元\r\n");
-                    PrintTextByPaperWidth(sb7.ToString(), 30);
+                    PrintTextByPaperWidth(sb7.ToString(), 30, 60);
                 }
                 #endregion
 
@@ -781,7 +781,7 @@ namespace PosCommons.Print
                             // A blank line is sent before doNotPrintTakeBarCode so the barcode
                             // stands apart from the totals. The order id text is then queued in
                             // sb21 to print below it.
-                            PrintTextByPaperWidth(sb21.ToString(), 24);
+                            PrintTextByPaperWidth(sb21.ToString(), 24, 60);
                             doNotPrintTakeBarCode("zy\\TAKE", platOrderId);
                             sb21.Append(" \r\n");
                             sb21.Append("  " + orderHeaderAndUser["PLAT_ORDER_ID"].ToString());
@@ -795,7 +795,7 @@ namespace PosCommons.Print
                 sb21.Append(" \r\n");
                 // Only the state from this last send is checked below; the return values of the
                 // earlier section calls are not kept.
-                int state = PrintTextByPaperWidth(sb21.ToString(), 40);
+                int state = PrintTextByPaperWidth(sb21.ToString(), 40, 60);
                 logger.Debug("英泰打印及状态：" + state.ToString());
 
                 #region 打印

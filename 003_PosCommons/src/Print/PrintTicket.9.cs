@@ -16,11 +16,9 @@ namespace PosCommons.Print
     using PosCommons.Database;
     using PosCommons.Database.BLL;
     using PosCommons.Model;
-    using PosCommons.Model.OrderModel;
     using PosCommons.Model.ProductModel;
     using PosCommons.Model.ReturnModel;
     using PosCommons.Model.StocktakingModel;
-    using PosCommons.Model.SystemModel;
     using PosCommons.Model.UserModel;
     using PosCommons.UI;
     using System;

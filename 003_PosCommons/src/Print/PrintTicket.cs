@@ -9,15 +9,11 @@
  * text through SCtoTC, and any exception ends the method in the catch, which clears isPrint and
  * shows a dialog.
  */
-using PosCommons.CommonData;
 using PosCommons.CommonMethod;
 using PosCommons.Database;
 using PosCommons.Database.BLL;
-using PosCommons.Database.Model;
-using PosCommons.Json;
 using PosCommons.Model;
 using PosCommons.Model.ProductModel;
-using PosCommons.Model.ReturnPaymentModel;
 using PosCommons.Model.UserModel;
 using PosCommons.Moudule;
 using PosCommons.UI;

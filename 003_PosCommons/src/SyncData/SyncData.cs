@@ -15,7 +15,6 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using Newtonsoft.Json;
-using PosCommons.EnumHelper;
 using System.Windows.Forms;
 using PosCommons.Database;
 using System.Data.SqlClient;
@@ -24,8 +23,6 @@ using PosCommons.Database.BLL;
 using PosCommons.Model;
 using PosCommons.NetWork;
 using PosCommons.CommonMethod;
-using Apache.NMS;
-using Apache.NMS.ActiveMQ;
 using PosCommons.UUID;
 
 namespace PosCommons.SyncData

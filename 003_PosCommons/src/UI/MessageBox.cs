@@ -15,6 +15,7 @@ namespace PosCommons.UI
     public enum MessageBoxButton 
     {
         OK,
-        OKCancel  
+        OKCancel,
+        YesNo
     }
 }

@@ -727,18 +727,18 @@ namespace PrintTemplate.Template
                     this.Detail.Visible = false;
                 }
                 string message = null;
-                if (string.IsNullOrEmpty(CommonMethod.PrintTital.delivery))
+                if (string.IsNullOrEmpty(PosCommons.CommonMethod.PrintTital.delivery))
                 {
-                    ReturnBaseModel model2 = DbBLL.PrintTital(UserModel.UserLoginModel.PRODUCT_STORE_ID, "PRINT_TITAL_DELIVERY", ref message);
+                    ReturnBaseModel model2 = DbBLL.PrintTital(PosCommons.Model.UserModel.UserLoginModel.PRODUCT_STORE_ID, "PRINT_TITAL_DELIVERY", ref message);
                     if (model2.flag.Equals("S") && !string.IsNullOrEmpty(message))
                     {
                         this.lblTital.Text = message;
-                        CommonMethod.PrintTital.delivery = message;
+                        PosCommons.CommonMethod.PrintTital.delivery = message;
                     }
                 }
                 else
                 {
-                    this.lblTital.Text = CommonMethod.PrintTital.delivery;
+                    this.lblTital.Text = PosCommons.CommonMethod.PrintTital.delivery;
                 }
                 DeliveryHeaderPModel cModel2 = this.headers.First<DeliveryHeaderPModel>();
                 string fxNaname = "";

@@ -19,6 +19,7 @@ using System.Data;
 using System.Reflection;
 using PosCommons.Model;
 using PosCommons.Model.ProductModel;
+using PosCommons.Model.DistributeModel;
 using PosCommons.NetWork;
 using PosCommons.Database;
 using System.Windows.Forms;

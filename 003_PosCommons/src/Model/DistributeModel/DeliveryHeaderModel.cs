@@ -1,0 +1,33 @@
+using System;
+
+namespace PosCommons.Model.DistributeModel
+{
+    /// <summary>
+    /// A DELIVERY_HEADER row (each non-null property is a column of the insert).
+    /// </summary>
+    public class DeliveryHeaderModel
+    {
+        public string DOC_ID { get; set; }
+        public string PRODUCT_STORE_ID { get; set; }
+        public string PRODUCT_STORE_ID_TO { get; set; }
+        public string SCALE_ID { get; set; }
+        public string USER_ID { get; set; }
+        public string DOC_STATUS { get; set; }
+        public string STATUS { get; set; }
+        public string IS_SYNC { get; set; }
+        public string WINDOW_ID { get; set; }
+        public string MOVEMENT_TYPE_ID { get; set; }
+        public string BASE_ENTRY { get; set; }
+        public string ORDER_TYPE { get; set; }
+        public string CARRIER_PARTY_ID { get; set; }
+        public string PS_MODE { get; set; }
+        public string PS_GROUP { get; set; }
+        public string CARRIER_PLAN { get; set; }
+        public string CARRIER_MODE { get; set; }
+        public string CARRIER_BILLING { get; set; }
+        public decimal? AMOUNT { get; set; }
+        public DateTime? POSTING_DATE { get; set; }
+        public DateTime? CREATED_STAMP { get; set; }
+        public DateTime? UPDATED_STAMP { get; set; }
+    }
+}

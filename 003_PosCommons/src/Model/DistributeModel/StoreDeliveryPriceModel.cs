@@ -1,0 +1,9 @@
+namespace PosCommons.Model.DistributeModel
+{
+    /// <summary>
+    /// A store's delivery price row.
+    /// </summary>
+    public class StoreDeliveryPriceModel
+    {
+    }
+}

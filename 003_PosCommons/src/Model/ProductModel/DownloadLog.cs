@@ -1,0 +1,9 @@
+namespace PosCommons.Model.ProductModel
+{
+    /// <summary>
+    /// A DOWNLOAD_LOG row.
+    /// </summary>
+    public class DownloadLog
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PosCommons.Model.ProductStore
+{
+    /// <summary>
+    /// A facility (warehouse) of a store.
+    /// </summary>
+    public class FacilityModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PosCommons.Model.ProductStoreEvaluator
+{
+    /// <summary>
+    /// A PRODUCT_STORE_EVALUATOR row.
+    /// </summary>
+    public class ProductStoreEvaluator
+    {
+    }
+}

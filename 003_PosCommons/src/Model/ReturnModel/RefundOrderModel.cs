@@ -1,0 +1,13 @@
+namespace PosCommons.Model.ReturnModel
+{
+    /// <summary>
+    /// A REFUND_ORDER row: a refund by payment style (each non-null property is a column of the insert).
+    /// </summary>
+    public class RefundOrderModel
+    {
+        public string DOC_ID { get; set; }
+        public string STYLE { get; set; }
+        public decimal? AMOUNT { get; set; }
+        public string IS_SYNC { get; set; }
+    }
+}

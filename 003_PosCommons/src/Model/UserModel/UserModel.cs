@@ -1,0 +1,10 @@
+namespace PosCommons.Model.UserModel
+{
+    /// <summary>
+    /// A row read for its carrier party.
+    /// </summary>
+    public class UserModel
+    {
+        public string CARRIER_PARTY_ID { get; set; }
+    }
+}

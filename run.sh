@@ -1,0 +1,72 @@
+#!/usr/bin/env bash
+# ./run.sh build | test | start
+#   build: builds every part into bin/ (and the stand-ins)
+#   test:  builds, starts the stand-in servers and Xvfb, runs the tests, stops what it started
+#   start: builds, lays out the run folder bin/ (pos.ini, config, seed data), starts the stand-ins and MainProject.exe
+set -euo pipefail
+cd "$(dirname "$0")"
+ROOT=$PWD
+export MONO_IOMAP=all
+export SQL_PORT=${SQL_PORT:-14330} WEB_PORT=${WEB_PORT:-18080}
+PIDS=()
+stop_all() { for p in "${PIDS[@]}"; do kill "$p" 2>/dev/null || true; done; }
+trap stop_all EXIT
+
+build() {
+  dotnet build Delivery.slnx -nologo -v q -clp:ErrorsOnly
+  make -s -C stubs/native
+  dotnet build stubs/WebBackend/WebBackend.csproj -nologo -v q -clp:ErrorsOnly
+  dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q -clp:ErrorsOnly
+}
+
+# the run folder: settings and data the program reads next to MainProject.exe (kept once there)
+layout() {
+  for f in 001_MainProject/pos.ini 001_MainProject/UpdateList.xml; do
+    [ -f "bin/$(basename "$f")" ] || cp "$f" bin/
+  done
+}
+
+servers() {
+  WEB_DATA=${WEB_DATA:-$ROOT/stubs/WebBackend/data.json} WEB_OUT=${WEB_OUT:-$ROOT/bin/web-data.json} \
+    dotnet stubs/WebBackend/bin/WebBackend.dll >bin/web-backend.log 2>&1 & PIDS+=($!)
+  SQL_DB=${SQL_DB:-$ROOT/bin/pos.db} SQL_SEED=${SQL_SEED:-$ROOT/stubs/SqlServer/seed.sql} \
+    dotnet stubs/SqlServer/bin/SqlServerStandIn.dll >bin/sql-server.log 2>&1 & PIDS+=($!)
+  wait_port "$WEB_PORT"
+  wait_port "$SQL_PORT"
+}
+
+wait_port() {
+  for _ in $(seq 100); do
+    (exec 3<>/dev/tcp/127.0.0.1/"$1") 2>/dev/null && return 0
+    sleep 0.2
+  done
+  echo "port $1 did not open" >&2; return 1
+}
+
+display() {
+  if [ -z "${DISPLAY:-}" ]; then
+    Xvfb :77 -screen 0 1280x1024x24 >/dev/null 2>&1 & PIDS+=($!)
+    export DISPLAY=:77
+    sleep 1
+  fi
+}
+
+case "${1:-}" in
+  build) build ;;
+  test)
+    build
+    layout
+    servers
+    display
+    dotnet test tests/Tests.csproj -nologo
+    ;;
+  start)
+    build
+    layout
+    servers
+    display
+    export http_proxy=http://127.0.0.1:$WEB_PORT/ no_proxy=127.0.0.1,localhost
+    cd bin && mono MainProject.exe
+    ;;
+  *) echo "usage: $0 build|test|start" >&2; exit 2 ;;
+esac
