@@ -55,10 +55,11 @@ case "${1:-}" in
   build) build ;;
   test)
     build
-    layout
+    make -s -C stubs/native BIN="$ROOT/tests/bin"
+    export SQL_DB=$(mktemp -d)/pos.db WEB_OUT=$(mktemp -d)/web-data.json
     servers
     display
-    dotnet test tests/Tests.csproj -nologo
+    dotnet test tests/Tests.csproj -nologo --no-build
     ;;
   start)
     build

@@ -124,7 +124,11 @@ namespace MainProject
                         }
                     }
                 }
-                label_pos_version.Text = "配送称版本 " + getDistributionVersion();
+                string version = getDistributionVersion();
+                if (version != "")
+                {
+                    label_pos_version.Text = version;
+                }
             }
             catch (Exception ex)
             {

@@ -7,9 +7,6 @@ using ManualDistribute.BLL;
 using System.Data;
 using PosCommons.CommonMethod;
 using PosCommons.UUID;
-using PosCommons.Synchronization;
-using PosCommons.Model.DistributeModel.AdvanceReturn;
-using PosCommons.AttributClass;
 using PosCommons.Model.ProductStore;
 using PosCommons.Model;
 using PosCommons.Model.UserModel;
@@ -17,16 +14,13 @@ using PrintTemplate;
 using PosCommons.UI;
 using PosCommons.CustomerScreen;
 using PosCommons.Moudule;
-using PosCommons.ThreadMsg;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using PosCommons.ScaleValue;
 using MES.WMS.Common.SPMES_PTL_API;
 using NLog;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Drawing;
 using Newtonsoft.Json;
-using PosCommons.Exception;
 
 namespace ManualDistribute
 {

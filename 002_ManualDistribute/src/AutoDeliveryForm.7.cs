@@ -19,21 +19,16 @@ using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
 using MainProject;
-using MainProject.DataBase;
 using PosCommons.Model.DistributeModel;
 using PosCommons.Model;
 using Newtonsoft.Json;
-using PosCommons.Model.Content;
-using DevExpress.Data.Filtering;
 using MES.WMS.Common;
-using PrintTemplate.Model.Print;
 using System.Diagnostics;
 
 namespace ManualDistribute
 {
     public partial class AutoDeliveryForm : BaseForm
     {
-        private IContainer components;
 
         #region 错误记录
         /// <summary>

@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using PosCommons;
 using PosCommons.CommonMethod;
 using PosCommons.Database;
-using PosCommons.Enum;
 using PosCommons.Model;
 using PosCommons.Model.DistributeModel;
 using PosCommons.Model.Temp;
@@ -23,8 +22,6 @@ using System.Threading;
 using System.Windows.Forms;
 using ManualDistribute;
 using ManualDistribute.BLL;
-using ManualDistribute.Base;
-using ManualDistribute.SecondScreen;
 using SPMES_PTL_API = MES.WMS.Common.SPMES_PTL_API;
 using SPMES_PTL = MES.WMS.Common.SPMES_PTL_API.SPMES_PTL;
 

@@ -21,6 +21,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using PosCommons;
 using ManualDistribute.DAL;
 using MES.WMS.Common.SPMES_PTL_API;
+using DeliveryCommandItemDtlModel = PosCommons.Model.DistributeModel.DeliveryCommandItemDtlModel;
 using PosCommons.CustomerScreen;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;

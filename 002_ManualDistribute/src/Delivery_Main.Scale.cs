@@ -17,8 +17,6 @@ using PosCommons.CustomerScreen;
 using DevExpress.XtraGrid.Views.Grid;
 using Newtonsoft.Json;
 using PosCommons;
-using MES.WMS.CommonBase;
-using MES.WMS.Common.ModelBase;
 
 namespace ManualDistribute
 {

@@ -5,7 +5,6 @@
  * and the name label, and a typed code also moves grid focus to the matching row. Confirm ends the
  * dialog with OK only when fm is set.
  */
-using PosClient.DAC;
 using PosCommons;
 using PosCommons.Model;
 using PosCommons.Model.DistributeModel;
@@ -14,14 +13,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using WMS.Printer;
 
 using MES.WMS.Common;
-using PosClient.Model;
 using ManualDistribute.BLL;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using ManualDistribute.Model;
 
 namespace ManualDistribute
 {

@@ -10,7 +10,6 @@ using MES.WMS.Common.SPMES_PTL_API;
 using PosCommons;
 using PosCommons.CommonMethod;
 using PosCommons.CustomerScreen;
-using PosCommons.Manage;
 using PosCommons.Model;
 using PosCommons.Model.DistributeModel;
 using PosCommons.Model.ProductStore;

@@ -11,10 +11,7 @@ using PosCommons.Moudule;
 using System.Threading;
 using PosCommons.UI;
 using NLog;
-using PosCommons.Common;
-using ManualDistribute.Model.Distribute;
 using PosCommons.Model;
-using PosCommons.UI.Moudle;
 using PosCommons.Model.Temp;
 using PosCommons.CommonMethod;
 using PosCommons.CustomerScreen;
@@ -22,7 +19,6 @@ using DevExpress.XtraGrid.Columns;
 using MES.WMS.Common;
 using System.Net.Sockets;
 using Newtonsoft.Json;
-using PosCommons.Model.ObtainDistributerOrder;
 using PrintTemplate;
 
 namespace ManualDistribute

@@ -1,10 +1,8 @@
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using ManualDistribute.BLL;
 using MES.WMS.Common;
 using NLog;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PosCommons.CommonData;
 using PosCommons.CommonMethod;
 using PosCommons.CustomerScreen;
 using PosCommons.Database;
@@ -14,7 +12,6 @@ using PosCommons.Model.UserModel;
 using PosCommons.Model.Temp;
 using PosCommons.Moudule;
 using PosCommons.Properties;
-using PosCommons.SERVICE;
 using PosCommons.UI;
 using PrintTemplate;
 using System;
@@ -26,12 +23,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using PosCommons.Model.SyncService;
-using PosCommons.SERVICE2;
 using IND880.Advance;
-using IND880.Advance.GL;
 using IND880.Advance.APIClient;
-using IND880.Advance.Models;
 
 namespace ManualDistribute
 {

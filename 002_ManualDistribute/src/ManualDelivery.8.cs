@@ -2,8 +2,6 @@ using MES.WMS.Common;
 namespace ManualDistribute
 {
     using ManualDistribute.BLL;
-    using ManualDistribute.CommonUtils;
-    using ManualDistribute.UI;
     using NLog;
     using PosCommons;
     using PosCommons.UI;

@@ -1,9 +1,6 @@
 using MainProject;
 using Microsoft.Win32;
 using PosCommons.Moudule;
-using PosCommons.Moudule.Request;
-using PosCommons.Moudule.Print;
-using PosCommons.Moudule.verify;
 using PrintTemplate;
 using System;
 using System.Windows.Forms;

@@ -4,20 +4,16 @@ using PosCommons;
 using System.Windows.Forms;
 using PosCommons.UI;
 using System.Drawing;
-using PosCommons.util;
 using DevExpress.XtraGrid.Columns;
 using PosCommons.Model.DistributeModel;
 using PosCommons.Model;
 using PosCommons.Model.UserModel;
-using IND.Service.Models;
 using System.IO.Ports;
 using DevExpress.XtraEditors;
 using NLog;
 using DevExpress.XtraGrid.Views.Grid;
-using PosCommons.Model.ReFundModel;
 using System.Windows;
 using PosCommons.Model.Temp;
-using MES.WMS.Common.Response;
 
 namespace ManualDistribute
 {

@@ -13,8 +13,6 @@ using IND880.Advance.APIClient.Events;
 using IND880.Advance.APIClient;
 using PosCommons.CommonMethod;
 using DevExpress.XtraEditors;
-using ManualDistribute.Event_Args;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using PosCommons.Model.Temp;
 using MainProject;

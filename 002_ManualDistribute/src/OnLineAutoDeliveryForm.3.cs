@@ -9,7 +9,6 @@ using NLog;
 using PosCommons;
 using PosCommons.CommonMethod;
 using PosCommons.CustomerScreen;
-using PosCommons.FoxWeight;
 using PosCommons.Model;
 using PosCommons.Model.DistributeModel;
 using PosCommons.Model.Temp;

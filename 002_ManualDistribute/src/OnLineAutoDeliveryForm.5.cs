@@ -22,7 +22,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using RenvinorQCL;
 
 namespace ManualDistribute
 {

@@ -14,24 +14,17 @@ using PosCommons;
 using PosCommons.Moudule;
 using PosCommons.CommonMethod;
 using PosCommons.Model.DistributeModel;
-using PosCommons.Socket;
 using PosCommons.UI;
 using PosCommons.Model.Temp;
 using PosCommons.Model.UserModel;
-using PosCommons.MessageInfo;
 using PosCommons.OperateIniFile;
 using System.Drawing.Printing;
-using MES.WMS.Common.Enum;
 using PrintTemplate;
 using PrintTemplate.Model;
 using PrintTemplate.Template;
-using PrintTemplate.Utility;
 using NLog;
 using MES.WMS.Common;
-using MES.WMS.Common.Model.Request;
-using PrintTemplate.Model.Request;
 using Newtonsoft.Json.Linq;
-using MES.WMS.Common.API.WebAPI;
 
 
 namespace ManualDistribute

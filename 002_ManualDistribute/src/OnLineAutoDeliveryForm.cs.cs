@@ -12,7 +12,6 @@ using System.Diagnostics;
 using PosCommons.Model.UserModel;
 using PrintTemplate;
 using PosCommons.CommonMethod;
-using PosCommons.WebService;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using PosCommons.Model.Temp;

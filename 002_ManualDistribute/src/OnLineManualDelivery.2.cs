@@ -8,7 +8,6 @@ using PosCommons.Model.Temp;
 using PosCommons.Model.UserModel;
 using PosCommons.Moudule;
 using PosCommons.Properties;
-using PosCommons.UC;
 using PosCommons.UI;
 using System;
 using System.Collections.Generic;

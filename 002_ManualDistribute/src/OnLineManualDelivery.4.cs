@@ -7,9 +7,6 @@
  * appends the crate to dbm and writes a snapshot to SDdata.txt. Completion posts dimList and dbm
  * as JSON, prints, and clears all shared state.
  */
-using DevExpress.Data.Filtering;
-using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -20,21 +17,16 @@ using MES.WMS.Common;
 using MES.WMS.Common.SPMES_PTL_API;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using OPOSCALELib;
 using PosCommons;
-using PosCommons.Amazon;
 using PosCommons.CommonMethod;
 using PosCommons.Database;
-using PosCommons.Dto;
 using PosCommons.Moudule;
 using PosCommons.Moudule.DLL;
 using PosCommons.Model;
 using PosCommons.Model.DistributeModel;
 using PosCommons.Model.Temp;
 using PosCommons.Model.UserModel;
-using PosCommons.SimulationCode;
 using PosCommons.UI;
-using PosWeighingPlugin;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

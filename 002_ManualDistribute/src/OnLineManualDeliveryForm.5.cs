@@ -17,47 +17,22 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Web;
 
-using quaronia.posservice.db;
-using quaronia.posservice.swsoaClient.client;
-using quaronia.webpos.bll;
-using quaronia.webpos.bll.distribute;
-using quaronia.webpos.bll.completeness;
-using quaronia.webpos.controller;
-using quaronia.webpos.dal.entities;
 
-using quaronia.posservice.@base;
 using NLog;
 
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors;
 
 using MES.WMS.Common;
-using MES.WMS.Common.Method;
-using MES.WMS.Model.Entities.System;
-using MES.WMS.Model.Entities.Base;
-using MES.WMS.Model;
-using MES.WMS.BLL;
 using PosCommons.Model;
-using PosCommons.Model.Store.Outbound;
-using PosCommons.Model.Store.PutAway;
 using PosCommons.Model.UserModel;
 using PosCommons.Model.Temp;
-using PosCommons.Model.Complete;
-using PosCommons.Model.StorageOut;
 using PosCommons.Model.DistributeModel;
 
 using PosCommons.UI;
-using PosCommons.Common;
-using PosCommons.Common.Util;
 using PosCommons.CommonMethod;
 using PosCommons.Moudule.DLL;
-using PosCommons.Http.Client;
-using AttractiveIII.windows;
-using DevExpress.Data.Linq.Helpers;
-using CleanAndScan.windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using MES.WMS.windows;
 
 using PrintTemplate.Model;
 namespace ManualDistribute

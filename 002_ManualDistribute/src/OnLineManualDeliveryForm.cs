@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using PosCommons.UI;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors;
 using PosCommons.Model.Temp;
 using System.Linq;
@@ -14,9 +13,7 @@ using PosCommons.Model.DistributeModel;
 using System.Runtime.InteropServices;
 using DevExpress.XtraGrid;
 using PosCommons.Model.ProductStore;
-using PosCommons.Utility;
 using MES.WMS.Common.SPMES_PTL_API;
-using MES.WMS.Common.Utility;
 using PosCommons.CustomerScreen;
 using MainProject;
 

@@ -320,14 +320,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public int TopRowIndex
         {
-            get { return gridControl == null || rows.Count == 0 ? 0 : gridControl.Grid.FirstDisplayedScrollingRowIndex; }
-            set
-            {
-                if (gridControl != null && rows.Count > 0)
-                {
-                    gridControl.Grid.FirstDisplayedScrollingRowIndex = Math.Max(0, Math.Min(value, rows.Count - 1));
-                }
-            }
+            set { ScrollTo(value); }
         }
 
         public object GetFocusedRow()
@@ -464,6 +457,27 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 g.RowTemplate.Height = RowHeight;
             }
+        }
+
+        /// <summary>
+        /// Makes a row the first one shown. Mono's DataGridView only scrolls when the current cell
+        /// moves, so the current cell goes to the last row, then to this one, then back to the focused row.
+        /// </summary>
+        private void ScrollTo(int top)
+        {
+            DataGridView g = gridControl?.Grid;
+            if (g == null || rows.Count == 0 || shown.Length == 0)
+            {
+                return;
+            }
+            syncing = true;
+            g.CurrentCell = g[0, rows.Count - 1];
+            g.CurrentCell = g[0, Math.Max(0, Math.Min(top, rows.Count - 1))];
+            if (focused >= 0)
+            {
+                g.CurrentCell = g[0, focused];
+            }
+            syncing = false;
         }
 
         /// <summary>Moves the focus (clamped to the rows) and raises FocusedRowChanged when it moved or the row changed.</summary>

@@ -64,9 +64,9 @@ namespace PosCommons.Print
 
         private static Logger logger = LogManager.GetCurrentClassLogger();
 
-        private static String sumMoney;
-        private static String subtractMoney;
-        private static String receivedMoney;
+        public static String sumMoney;
+        public static String subtractMoney;
+        public static String receivedMoney;
 
         /// <summary>
         /// Shared by all callers. It is set just before BeginPrint is attempted and cleared after a

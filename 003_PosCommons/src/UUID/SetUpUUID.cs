@@ -1,7 +1,7 @@
 /*
  * Makes the ids of new documents: a two-letter kind prefix, the local time to the millisecond and
  * a random four-digit tail, so ids made on several scales at the same moment still differ and
- * sort by time.
+ * sort by time. An upload batch gets a GUID.
  */
 using System;
 
@@ -26,6 +26,14 @@ namespace PosCommons.UUID
         public static string getReceiveCommandUUID()
         {
             return NewId("SH");
+        }
+
+        /// <summary>
+        /// 上传批次号
+        /// </summary>
+        public static string getSyncId()
+        {
+            return Guid.NewGuid().ToString("N");
         }
 
         private static string NewId(string prefix)

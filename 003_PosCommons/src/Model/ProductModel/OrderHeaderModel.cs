@@ -10,6 +10,7 @@ namespace PosCommons.Model.ProductModel
         public string ORDER_ID { get; set; }
         public string EXTERNAL_ID { get; set; }
         public string PRODUCT_STORE_ID { get; set; }
+        public DateTime? POSTING_DATE { get; set; }
         public DateTime? TAKEAWAY_DATE { get; set; }
         public int? PRINT_NUM { get; set; }
         public string IS_SYNC { get; set; }
