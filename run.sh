@@ -66,7 +66,9 @@ case "${1:-}" in
     layout
     servers
     display
+    # the version update reaches its two hosts through the back-end stand-in
     export http_proxy=http://127.0.0.1:$WEB_PORT/ no_proxy=127.0.0.1,localhost
+    export SCALE_WEIGHT_FILE=${SCALE_WEIGHT_FILE:-$ROOT/bin/scale_weight}
     cd bin && mono MainProject.exe
     ;;
   *) echo "usage: $0 build|test|start" >&2; exit 2 ;;

@@ -18,6 +18,9 @@ using DevExpress.XtraGrid.Columns;
 using IND880.Advance.APIClient;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
+using PosCommons.Model.UserModel;
+using PosCommons.Model.Temp;
+using PosCommons;
 
 
 

@@ -111,7 +111,7 @@ namespace ManualDistribute
                             subCustomerScreen.ShowPorductQuantity(quantity);
                         }
                     }
-                    if (e.Data.ScaleWeighingMode.Equals(IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.TareMode))
+                    if (e.Data.ScaleWeighingMode.Equals(IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing))
                     {
                         clblTara.bColor = Color.Red;
                     }
@@ -227,7 +227,7 @@ namespace ManualDistribute
                     }
                     if (btnFixedTare.Text.Equals("取消固定去皮"))
                     {
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.TareMode)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing)
                         {
                             flag = sHelper.TareScale(sHelper.m_Client.Terminal.CurrentScale.GrossWeight.WeightValue, true);
                             if (!flag) return;
@@ -240,7 +240,7 @@ namespace ManualDistribute
                             return;
                         }
                     }
-                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetMode)
+                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)
                     {
                         flag = sHelper.TareScale(0, true);
                         if (!flag) return;
@@ -426,7 +426,7 @@ namespace ManualDistribute
                         if (!sHelper.m_Client.IsConnected) return;
                         if (sHelper.m_Client.Terminal == null) return;
                         if (sHelper.m_Client.Terminal.CurrentScale == null) return;
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.TareMode)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing)
                         {
                             MessageUtil.ShowMessageBox("已去皮,不能固定去皮.", "提示信息");
                             return;
@@ -485,7 +485,7 @@ namespace ManualDistribute
                             deliveryData();
                         }
 
-                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.TareMode)
+                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing)
                         {
                             panelProduct.Visible = true;
                             deliveryData();
@@ -510,7 +510,7 @@ namespace ManualDistribute
                         if (sHelper.m_Client.Terminal.CurrentScale == null) return;
                         sHelper.ClearScale();
                         tWeight = 0;
-                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetMode)
+                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)
                         {
                             panelProduct.Visible = false;
                             tWeight = 0;

@@ -21,6 +21,8 @@ using NLog;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Drawing;
 using Newtonsoft.Json;
+using CommonMethod = PosCommons.CommonMethod;
+using UserModel = PosCommons.Model.UserModel;
 
 namespace ManualDistribute
 {

@@ -32,6 +32,7 @@ using PosCommons.Moudule.DLL;
 using PosCommons.CommonMethod;
 using MES.WMS;
 using PosCommons.Model;
+using PosCommons;
 namespace ManualDistribute
 {
     public partial class AutoDeliveryForm : BaseForm
@@ -447,7 +448,7 @@ namespace ManualDistribute
                     { }
                     else
                     {
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.Gross)//判断毛重
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)//判断毛重
                         {
                             MessageUtil.ShowMessageBox("请先去皮!", "提示信息", MsgBoxType.Error, 30);  //在此判断毛重不能加产品
                             return;

@@ -187,14 +187,14 @@ namespace ManualDistribute
                             }
                             else
                             {
-                                if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.Gross)
+                                if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)
                                 {
                                     MessageUtil.ShowMessageBox("请先去皮.", "提示信息");
                                     return;
                                 }
                                 else
                                 {
-                                    logger.Error("状态:" + sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode.ToString() + "，" + IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.Gross.ToString());
+                                    logger.Error("状态:" + sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode.ToString() + "，" + IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing.ToString());
                                 }
                             }
                         }

@@ -18,6 +18,7 @@ using System.Security.Cryptography;
 using PrintTemplate;
 using PosCommons.Model.UserModel;
 using Newtonsoft.Json.Linq;
+using PosCommons;
 namespace ManualDistribute
 {
     public partial class OnLineAutoDelivery : Form

@@ -402,7 +402,7 @@ namespace ManualDistribute
                         quantity = lblProductWeight.Text;
                     if (onLineSubCustomerScreen != null)
                         onLineSubCustomerScreen.ShowPorductQuantity(quantity);
-                    if (e.Data.ScaleWeighingMode.Equals(IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.enumScaleWeighingMode_NetWeigh))
+                    if (e.Data.ScaleWeighingMode.Equals(IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing))
                     {
                         clblTara.bColor = Color.Red;
                     }
@@ -526,7 +526,7 @@ namespace ManualDistribute
                     }
                     if (btnFixedTare.Text.Equals("取消固定去皮"))
                     {
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.enumScaleWeighingMode_NetWeigh)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.NetWeighing)
                         {
                             result = sHelper.TareScale(sHelper.m_Client.Terminal.CurrentScale.GrossWeight.WeightValue, true);
                             if (!result) return;
@@ -541,7 +541,7 @@ namespace ManualDistribute
                         }
                     }
 
-                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.enumScaleWeighingMode_Tare)
+                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.GrossWeighing)
                     {
                         result = sHelper.TareScale(0, true);
                         if (!result) return;

@@ -21,6 +21,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using PosCommons;
 
 namespace ManualDistribute
 {
@@ -344,12 +345,12 @@ namespace ManualDistribute
                         else
                         {
                             if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode
-                                    == enumScaleWeighingMode.GrossMode)
+                                    == enumScaleWeighingMode.GrossWeighing)
                             {
                                 MessageUtil.ShowMessageBox("请先去皮.", "提示信息", 5);
                                 return;
                             }
-                            logger.Error("状态:" + sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode.ToString() + "，" + enumScaleWeighingMode.GrossMode.ToString());
+                            logger.Error("状态:" + sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode.ToString() + "，" + enumScaleWeighingMode.GrossWeighing.ToString());
                         }
                     }
                 }

@@ -18,6 +18,7 @@ using PosCommons.Model.Temp;
 using MainProject;
 using System.Drawing.Printing;
 using PrintTemplate;
+using UserModel = PosCommons.Model.UserModel;
 
 namespace ManualDistribute
 {
@@ -694,7 +695,7 @@ namespace ManualDistribute
                         onLineSubCustomerScreen.ShowPorductQuantity(str);
                     }
 
-                    if (e.Data.ScaleWeighingMode.Equals(APIServiceReference.enumScaleWeighingMode.TareWeightMode))
+                    if (e.Data.ScaleWeighingMode.Equals(IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing))
                     {
                         clblTara.bColor = Color.Red;
                     }

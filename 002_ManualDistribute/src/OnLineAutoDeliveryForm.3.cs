@@ -107,7 +107,7 @@ namespace ManualDistribute
                     }
                     if (btnFixedTare.Text.Equals("取消固定去皮"))
                     {
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.皮重称量)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing)
                         {
                             flag = this.sHelper.TareScale(this.sHelper.m_Client.Terminal.CurrentScale.GrossWeight.WeightValue, true);
                             if (flag)
@@ -127,7 +127,7 @@ namespace ManualDistribute
                         }
                     }
 
-                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.静态称量)
+                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)
                     {
                         flag = this.sHelper.TareScale(0, true);
                         if (flag)
@@ -346,7 +346,7 @@ namespace ManualDistribute
                             return;
                         if (sHelper.m_Client.Terminal.CurrentScale == null)
                             return;
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.皮重称量)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing)
                         {
                             MessageUtil.ShowMessageBox("已去皮,不能固定去皮.", "提示信息");
                             return;
@@ -409,7 +409,7 @@ namespace ManualDistribute
                             deliveryData();
                         }
 
-                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.皮重称量)
+                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.NetWeighing)
                         {
                             panelProduct.Visible = true;
                             deliveryData();
@@ -443,7 +443,7 @@ namespace ManualDistribute
                         sHelper.ClearScale();
                         tWeight = 0;
 
-                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.静态称量)
+                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)
                         {
                             panelProduct.Visible = false;
                             tWeight = 0;

@@ -22,6 +22,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using PosCommons;
 
 namespace ManualDistribute
 {
@@ -329,7 +330,7 @@ namespace ManualDistribute
                 if (string.IsNullOrEmpty(PosCommons.Model.UserModel.UserLoginModel.IS_WEIGHT) || !PosCommons.Model.UserModel.UserLoginModel.IS_WEIGHT.Equals("N"))
                 {
                     if (PosCommons.Model.Temp.AttratiItem.scaleType != "SG"
-                        && sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == APIServiceReference.enumScaleWeighingMode.NOT_TARED)
+                        && sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)
                     {
                         PosCommons.UI.MessageUtil.ShowMessageBox("请先去皮!", "提示信息", PosCommons.UI.MsgBoxType.ABORTIGNORE, 30);
                         return;

@@ -400,7 +400,7 @@ namespace ManualDistribute
                     bool ret = (bool)result;
                     if (!ret)
                     {
-                        MessageUtil.ShowMessageBox("打印失败.", Message.MessageForm.IconType.exclamation);
+                        MessageUtil.ShowMessageBox("打印失败.", MessageBoxIcon.Exclamation);
                     }
                 }
             }

@@ -21,6 +21,7 @@ using PosCommons.Moudule.DLL;
 using System.Drawing;
 using PosCommons.CustomerScreen;
 using MainProject;
+using PosCommons;
 
 namespace ManualDistribute
 {
@@ -272,7 +273,7 @@ namespace ManualDistribute
             else
                 LogHelpler.WriteLog("AutoDeliveryForm (最后一个)");
 
-            SPMES_PTL.SPMES_PTL_ListDspDigit5(rt, out msg);
+            SPMES_PTL.SPMES_PTL_ListDspDigit5(rt, ref msg);
 
             LogHelpler.WriteLog("AutoDeliveryForm 接口返回信息" + msg);
         }
@@ -289,7 +290,7 @@ namespace ManualDistribute
 
             dcList = JsonConvert.DeserializeObject<List<MES.WMS.Common.SPMES_PTL_API.DeliveryCommandItemDtlModel>>(de);
 
-            if (SPMES_PTL.SPMES_PTL_DspDigit5ListInit(dcList, out msg))
+            if (SPMES_PTL.SPMES_PTL_DspDigit5ListInit(dcList, ref msg))
             {
                 LogHelpler.WriteLog("AutoDeliveryForm 分拣列表传递接口返回信息" + msg);
                 LogHelpler.WriteLog("AutoDeliveryForm 分拣列表传递成功");
@@ -474,12 +475,12 @@ namespace ManualDistribute
                         }
                         else
                         {
-                            if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.Zero)
+                            if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.GrossWeighing)
                             {
                                 MessageUtil.ShowMessageBox("请先去皮.", "提示信息");
                                 return;
                             }
-                            logger.Error("状态:" + sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode.ToString() + "，"+ enumScaleWeighingMode.Zero.ToString());
+                            logger.Error("状态:" + sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode.ToString() + "，"+ enumScaleWeighingMode.GrossWeighing.ToString());
                         }
                     }
 

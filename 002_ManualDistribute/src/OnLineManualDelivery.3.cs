@@ -617,7 +617,7 @@ namespace ManualDistribute
                         //显示商品数量
                         onLineSubCustomerScreen.ShowPorductQuantity(num);
                     }
-                    if (e.Data.ScaleWeighingMode.Equals(enumScaleWeighingMode.Itab))
+                    if (e.Data.ScaleWeighingMode.Equals(enumScaleWeighingMode.NetWeighing))
                     {
                         clblTara.bColor = Color.Red;
                     }

@@ -72,7 +72,7 @@ namespace ManualDistribute
                     // tare is active, and this block switches it back to normal tare.
                     if (btnFixedTare.Text.Equals("取消固定去皮"))
                     {
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.ScaleModeOnTare)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.NetWeighing)
                         {
                             // Tares at the current gross weight and keeps that gross value in
                             // tWeight. If TareScale fails, the captions stay in fixed-tare state.
@@ -92,7 +92,7 @@ namespace ManualDistribute
                     // Reached when fixed tare is off or the scale is not in tare mode. It acts
                     // only when the scale reports zero mode, so in any other mode the click does
                     // nothing.
-                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.ScaleModeOnZero)
+                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.GrossWeighing)
                     {
                         isSuccess = sHelper.TareScale(0, true);
                         if (!isSuccess) return;

@@ -26,6 +26,7 @@ using PosCommons.Moudule.DLL;
 using PrintTemplate.Model;
 using PosCommons.Model.UserModel;
 using ManualDistribute.BLL;
+using PosCommons;
 
 namespace ManualDistribute
 {

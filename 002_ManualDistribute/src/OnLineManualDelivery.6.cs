@@ -92,7 +92,7 @@ namespace ManualDistribute
                             return;
 
                         if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode ==
-                            enumScaleWeighingMode.TARE_MODE) //已去皮
+                            enumScaleWeighingMode.NetWeighing) //已去皮
                         {
                             MessageUtil.ShowMessageBox("已去皮,不能固定去皮.", "提示信息");
                             return;
@@ -137,7 +137,7 @@ namespace ManualDistribute
                         }
 
                         if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() ==
-                              enumScaleWeighingMode.TARE_MODE) //已去皮
+                              enumScaleWeighingMode.NetWeighing) //已去皮
                         {
                             tWeight = BoxWeight.tare_weight;
                             this.btnFixedTare.Text = "取消固定去皮";
@@ -154,7 +154,7 @@ namespace ManualDistribute
                         tWeight = 0;
 
                         if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() ==
-                            enumScaleWeighingMode.GROSS_MODE) //非去皮
+                            enumScaleWeighingMode.GrossWeighing) //非去皮
                         {
                             tWeight = 0;
                             this.btnFixedTare.Text = "固定去皮";

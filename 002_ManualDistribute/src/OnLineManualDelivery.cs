@@ -24,6 +24,7 @@ using System.Text;
 using PosCommons.UI;
 using DeliveryCommandItemDtlModel = PosCommons.Model.DistributeModel.DeliveryCommandItemDtlModel;
 using SPMES_PTL_API = MES.WMS.Common.SPMES_PTL_API;
+using PosCommons;
 
 namespace ManualDistribute
 {

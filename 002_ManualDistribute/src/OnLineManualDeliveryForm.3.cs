@@ -119,7 +119,7 @@ namespace ManualDistribute
                         onLineSubCustomerScreen.ShowPorductQuantity(quantity);
                     }
 
-                    if (e.Data.ScaleWeighingMode.Equals(enumScaleWeighingMode.PRESET))
+                    if (e.Data.ScaleWeighingMode.Equals(enumScaleWeighingMode.NetWeighing))
                     {
                         //如果处于在固定去皮状态、labletar 显示为红色
                         clblTara.bColor = Color.Red;
@@ -170,7 +170,7 @@ namespace ManualDistribute
 
                     if (btnFixedTare.Text.Equals("取消固定去皮"))
                     {
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.PRESET)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.NetWeighing)
                         {
                             isSuccess = sHelper.TareScale(sHelper.m_Client.Terminal.CurrentScale.GrossWeight.WeightValue, true);
                             if (isSuccess)
@@ -185,7 +185,7 @@ namespace ManualDistribute
                             return;
                         }
                     }
-                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.NET)
+                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.GrossWeighing)
                     {
                         //如果sHelper 目前处于净重模式 那么 就以当前重量做为去皮标准
                         isSuccess = sHelper.TareScale(0, true); //固定去皮

@@ -35,6 +35,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using PrintTemplate.Model;
+using UserModel = PosCommons.Model.UserModel;
 namespace ManualDistribute
 {
     public partial class OnLineManualDeliveryForm : Form
@@ -706,7 +707,7 @@ namespace ManualDistribute
                         #region 查询当前故障状态
                         // The labels reset only if the scale then reports OFF mode. Otherwise the
                         // button keeps its cancel text, even though tWeight is already 0.
-                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.OFF)
+                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == IND880.Advance.APIClient.APIServiceReference.enumScaleWeighingMode.GrossWeighing)
                         {
                             tWeight = 0;
                             ///取消去皮或者自动去皮，整个信息更新完成，表示去皮信号消失，取消固定去皮按钮就会显示.

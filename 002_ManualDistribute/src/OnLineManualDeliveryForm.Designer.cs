@@ -15,6 +15,7 @@ using NLog;
 using PosCommons.Model.DistributeModel;
 using PtlItemModel = MES.WMS.Common.SPMES_PTL_API.DeliveryCommandItemDtlModel;
 using SPMES_PTL = MES.WMS.Common.SPMES_PTL_API.SPMES_PTL;
+using PosCommons;
 
 namespace ManualDistribute {
     public partial class OnLineManualDeliveryForm : Form {

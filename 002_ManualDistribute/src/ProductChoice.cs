@@ -110,7 +110,7 @@ namespace ManualDistribute
             sWatch1.Start();
 
             //品类数据加载
-            ReturnBaseModel rbModel1 = DbBLL.ProductCategoryData(out categoryList);
+            ReturnBaseModel rbModel1 = DbBLL.ProductCategoryData(ref categoryList);
             // A flag of "F" only shows a warning, and loading continues.
             if (rbModel1.flag == "F")
                 MessageDialog.show("错误消息", MessageDialog.MessageDialogStyle.Warning, "品类获取失败!");
@@ -177,7 +177,7 @@ namespace ManualDistribute
                 // Resets every button in panel_category to the unselected blue, then marks the
                 // clicked one green. Parsing the name suffix requires every control in that panel
                 // to be named like btncategory_N.
-                IOrderedEnumerable<SimpleButton> sortedBtnCategory = from SimpleButton sb in panel_category.Controls
+                IEnumerable<SimpleButton> sortedBtnCategory = from SimpleButton sb in panel_category.Controls
                                                                      let spString = sb.Name.Split('_')[1]
                                                                      orderby int.Parse(spString) ascending
                                                                      select sb;
@@ -199,7 +199,7 @@ namespace ManualDistribute
                 // Always passes "2" as the productIsSale filter.
                 string productIsSale = "2";
                 //查找商品
-                ReturnBaseModel rbModel1 = DbBLL.ProductData(catCode, storeId, productIsSale,scaleId,sdcModel.DOC_ID, out proList);
+                ReturnBaseModel rbModel1 = DbBLL.ProductData(catCode, storeId, productIsSale,scaleId,sdcModel.DOC_ID, ref proList);
                 // Page state is reset before the result is checked, so a failed query leaves
                 // pageNumber at 0 and does not redraw the product buttons.
                 pageNumber = 0;
@@ -240,7 +240,7 @@ namespace ManualDistribute
             List<ProductModel> tempList = proList.Skip((cPage - 1) * pSize).Take(pSize).ToList<ProductModel>();//数据分页
             // Buttons are ordered by the number in their name (1 to 34), not by panel order,
             // because the designer adds them out of sequence.
-            IOrderedEnumerable<SimpleButton> sortedBtnProduct = from SimpleButton sb in panel_productList.Controls
+            IEnumerable<SimpleButton> sortedBtnProduct = from SimpleButton sb in panel_productList.Controls
                                                                 let spString = sb.Name.Split('_')[1]
                                                                 orderby int.Parse(spString) ascending
                                                                 select sb;

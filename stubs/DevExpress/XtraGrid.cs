@@ -19,7 +19,7 @@ namespace DevExpress.XtraGrid
 {
     public class GridControl : Control, ISupportInitialize
     {
-        internal readonly DataGridView Grid = new DataGridView();
+        internal readonly HostGrid Grid = new HostGrid();
         internal readonly Panel Footer = new Panel();
         private BaseView mainView;
         private object dataSource;
@@ -54,8 +54,9 @@ namespace DevExpress.XtraGrid
             get { return dataSource; }
             set
             {
+                bool same = ReferenceEquals(value, dataSource);
                 dataSource = value;
-                (mainView as GridView)?.Bind(value, false);
+                (mainView as GridView)?.Bind(value, same);
             }
         }
 
@@ -72,6 +73,46 @@ namespace DevExpress.XtraGrid
         public void EndInit()
         {
             (mainView as GridView)?.Bind(dataSource, true);
+        }
+    }
+
+    /// <summary>
+    /// The DataGridView inside a GridControl. UserInput is true while a mouse click or a key moves
+    /// its current cell, so the view follows only the user's moves. Mono's DataGridView also moves
+    /// the current cell to the first row when its window is created or its binding context changes;
+    /// Rebound lets the view put its focused row back.
+    /// </summary>
+    internal class HostGrid : DataGridView
+    {
+        internal bool UserInput;
+
+        internal event EventHandler Rebound;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            UserInput = true;
+            base.OnMouseDown(e);
+            UserInput = false;
+        }
+
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            UserInput = true;
+            bool done = base.ProcessDataGridViewKey(e);
+            UserInput = false;
+            return done;
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Rebound?.Invoke(this, e);
+        }
+
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            Rebound?.Invoke(this, e);
         }
     }
 
@@ -286,7 +327,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     return;
                 }
                 gridControl = value;
-                DataGridView g = value.Grid;
+                HostGrid g = value.Grid;
                 g.VirtualMode = true;
                 g.ReadOnly = true;
                 g.AllowUserToAddRows = false;
@@ -302,6 +343,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 g.CellValueNeeded += Grid_CellValueNeeded;
                 g.CellFormatting += Grid_CellFormatting;
                 g.CurrentCellChanged += Grid_CurrentCellChanged;
+                g.Rebound += (s, e) => SetFocused(focused);
                 value.Footer.Paint += Footer_Paint;
                 g.ColumnWidthChanged += (s, e) => value.Footer.Invalidate();
             }
@@ -503,7 +545,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void Grid_CurrentCellChanged(object sender, EventArgs e)
         {
             DataGridViewCell cell = gridControl.Grid.CurrentCell;
-            if (!syncing && cell != null)
+            if (!syncing && gridControl.Grid.UserInput && cell != null)
             {
                 SetFocused(cell.RowIndex);
             }

@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
+using CommonMethod = PosCommons.CommonMethod;
+using UUID = PosCommons.UUID;
 
 namespace ManualDistribute.DAL
 {

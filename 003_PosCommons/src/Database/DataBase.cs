@@ -187,7 +187,13 @@ namespace PosCommons.Database
         public DataTable GetDataTable(string sql, Dictionary<string, object> kv)
         {
             DataSet ds = Fill(sql, Parameters(kv));
-            return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+            if (ds.Tables.Count == 0)
+            {
+                return new DataTable();
+            }
+            DataTable table = ds.Tables[0];
+            ds.Tables.Remove(table);
+            return table;
         }
 
         /// <summary>

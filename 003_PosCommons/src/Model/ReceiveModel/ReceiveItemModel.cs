@@ -6,6 +6,9 @@ namespace PosCommons.Model.ReceiveModel
     public class ReceiveItemModel
     {
         public string DOC_ID { get; set; }
+        public int? LINE_NO { get; set; }
+        public string PRODUCT_ID { get; set; }
+        public decimal? QUANTITY { get; set; }
         public string IS_SYNC { get; set; }
     }
 }
