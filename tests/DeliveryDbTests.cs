@@ -1,5 +1,6 @@
 using PosCommons.CommonMethod;
 using PosCommons.Database;
+using PosCommons.Model.DistributeModel;
 using PosCommons.Model.UserModel;
 using PosCommons.Moudule.DLL;
 using PrintTemplate.Model;
@@ -10,6 +11,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using Xunit;
+using DeliveryBLL = ManualDistribute.BLL.DbBLL;
 using PrintBLL = PrintTemplate.BLL.DbBLL;
 
 namespace Tests
@@ -22,47 +24,38 @@ namespace Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 12).ToUpper();
         }
 
-        /// <summary>A delivery from the DC 800001 to store S001: two items in box 1.</summary>
-        static void InsertDelivery(DataBase db, SqlConnection conn, SqlTransaction tran, string docId)
+        /// <summary>A delivery from the DC 800001 to store S001 on scale 1 as the offline screens save it: two items in box 1.</summary>
+        static string Deliver(string scaleId, DateTime created, params int[] boxIds)
         {
-            db.updateData("INSERT INTO DELIVERY_HEADER (DOC_ID, ORDER_TYPE, SCALE_ID, PRODUCT_STORE_ID, PRODUCT_STORE_ID_TO, MANIPULATE_STORE_ID, USER_ID, PS_MODE, POSTING_DATE, CREATED_STAMP) "
-                + "VALUES (@DOC_ID, 'AUTO', '1', '800001', 'S001', '800001', 'U001', '01', @DAY, @DAY)",
-                new[] { new SqlParameter("@DOC_ID", docId), new SqlParameter("@DAY", DateTime.Today) }, conn, tran);
-            foreach (var line in new[] { new object[] { 1, "P001", 2.5m }, new object[] { 2, "P003", 1.25m } })
-            {
-                db.updateData("INSERT INTO DELIVERY_ITEM (DOC_ID, LINE_NO, PRODUCT_ID, QUANTITY, RETURN_QUANTITY, PRICE, PRIMARY_UNIT, BOX_ID, FACILITY_ID) "
-                    + "VALUES (@DOC_ID, @LINE_NO, @PRODUCT_ID, @QUANTITY, 0.1, 2.5, 'KG', 1, 'F800001')",
-                    new[] { new SqlParameter("@DOC_ID", docId), new SqlParameter("@LINE_NO", line[0]), new SqlParameter("@PRODUCT_ID", line[1]), new SqlParameter("@QUANTITY", line[2]) }, conn, tran);
-            }
-            db.updateData("INSERT INTO DELIVERY_BOX (DOC_ID, BOX_ID, WEIGHT, BOX_WEIGHT, PRODUCT_STORE_ID) VALUES (@DOC_ID, 1, 4.25, 0.5, 'S001')",
-                new[] { new SqlParameter("@DOC_ID", docId) }, conn, tran);
-        }
-
-        static string CommittedDelivery()
-        {
-            RunFolder.Enter();
             string docId = NewId("PS");
-            var db = new DataBase();
-            SqlConnection conn = db.GetSqlConnection();
-            using (SqlTransaction tran = conn.BeginTransaction())
-            {
-                InsertDelivery(db, conn, tran, docId);
-                tran.Commit();
-            }
-            db.Close();
+            var header = new DeliveryHeaderModel { DOC_ID = docId, ORDER_TYPE = "MANUAL", SCALE_ID = scaleId, PRODUCT_STORE_ID = "800001", PRODUCT_STORE_ID_TO = "S001",
+                USER_ID = "U001", MOVEMENT_TYPE_ID = "DZ", DOC_STATUS = "1", PS_MODE = "01", POSTING_DATE = created.Date, CREATED_STAMP = created };
+            var items = new List<DeliveryItemModel> {
+                new DeliveryItemModel { DOC_ID = docId, LINE_NO = 1, PRODUCT_ID = "P001", QUANTITY = 2.5m, RETURN_QUANTITY = 0.1m, PRIMARY_UNIT = "KG", BOX_ID = 1, FACILITY_ID = "F800001" },
+                new DeliveryItemModel { DOC_ID = docId, LINE_NO = 2, PRODUCT_ID = "P003", QUANTITY = 1.25m, RETURN_QUANTITY = 0.1m, PRIMARY_UNIT = "KG", BOX_ID = 1, FACILITY_ID = "F800001" } };
+            var boxes = boxIds.Select(b => new DeliveryBoxModel { DOC_ID = docId, BOX_ID = b, WEIGHT = 4.25m, BOX_WEIGHT = 0.5m }).ToList();
+            Assert.Equal(boxIds.Distinct().Count() == boxIds.Length ? "S" : "F", DeliveryBLL.InsertDelivery(header, items, boxes).flag);
             return docId;
         }
 
         [Fact]
-        public void DeliveryComesBackThroughDeliveryDataAndAFailingStatementRollsItAllBack()
+        public void DeliverySavedInOneTransactionIsTheLastToReprintAndAFailingStatementRollsItAllBack()
         {
-            string docId = CommittedDelivery();
+            RunFolder.Enter();
+            string scaleId = NewId("S");
+            Deliver(scaleId, DateTime.Now.AddMinutes(-1), 1);
+            string last = Deliver(scaleId, DateTime.Now, 1);
+            string failed = Deliver(scaleId, DateTime.Now.AddMinutes(1), 1, 1);
+            string reprint = null;
+            Assert.Equal("S", DeliveryBLL.PrintDocId("800001", "MANUAL", scaleId, ref reprint).flag);
+            Assert.Equal(last, reprint);
+
             List<DeliveryHeaderPModel> headers = null;
             List<DeliveryItemPModel> items = null;
             List<DeliveryBModel> boxes = null;
             using (var dialogs = new Dialogs())
             {
-                Assert.Equal("S", PrintBLL.DeliveryData(docId, ref headers, ref items, ref boxes).flag);
+                Assert.Equal("S", PrintBLL.DeliveryData(last, ref headers, ref items, ref boxes).flag);
                 DeliveryHeaderPModel h = Assert.Single(headers);
                 Assert.Equal(new[] { "中央配送中心", "一号店", "张三", "中央配送中心有限公司" }, new[] { h.STORE_NAME, h.STORE_NAME_TO, h.NAME, h.DELIVERY_COMPANY_NAME });
                 Assert.Equal(new[] { "白菜", "红富士苹果" }, items.OrderBy(i => i.LINE_NO).Select(i => i.PRODUCT_NAME));
@@ -70,17 +63,6 @@ namespace Tests
                 Assert.Equal("公斤", items[0].P_UNIT);
                 Assert.Equal(4.25m, Assert.Single(boxes).WEIGHT);
 
-                // the same delivery again with one box twice: the second box fails, the caller rolls back
-                string failed = NewId("PS");
-                var db = new DataBase();
-                SqlConnection conn = db.GetSqlConnection();
-                using (SqlTransaction tran = conn.BeginTransaction())
-                {
-                    InsertDelivery(db, conn, tran, failed);
-                    Assert.ThrowsAny<SqlException>(() => db.updateData("INSERT INTO DELIVERY_BOX (DOC_ID, BOX_ID) VALUES (@DOC_ID, 1)", new[] { new SqlParameter("@DOC_ID", failed) }, conn, tran));
-                    tran.Rollback();
-                }
-                db.Close();
                 Assert.Equal("S", PrintBLL.DeliveryData(failed, ref headers, ref items, ref boxes).flag);
                 Assert.Equal(new[] { 0, 0, 0 }, new[] { headers.Count, items.Count, boxes.Count });
                 Assert.Empty(dialogs.Shown);
@@ -100,10 +82,17 @@ namespace Tests
         [Fact]
         public void DocIdNotePrintsOnTheStoresPaperAndTheWasteEntryPrintsTheWasteNote()
         {
-            string docId = CommittedDelivery();
-            // the signed-in store's own template (BIG, an A4 sheet) comes before the DEFAULT one (80)
+            RunFolder.Enter();
+            string docId = NewId("PS");
+            var db = new DataBase();
+            db.updateData("INSERT INTO DELIVERY_HEADER (DOC_ID, ORDER_TYPE, SCALE_ID, PRODUCT_STORE_ID, PRODUCT_STORE_ID_TO, USER_ID, PS_MODE, POSTING_DATE, CREATED_STAMP) "
+                + "VALUES (@DOC_ID, 'AUTO', '1', '800001', 'S001', 'U001', '01', @DAY, @DAY)", new[] { new SqlParameter("@DOC_ID", docId), new SqlParameter("@DAY", DateTime.Today) });
+            db.updateData("INSERT INTO DELIVERY_ITEM (DOC_ID, LINE_NO, PRODUCT_ID, QUANTITY, PRIMARY_UNIT, BOX_ID, FACILITY_ID) VALUES (@DOC_ID, 1, 'P001', 2.5, 'KG', 1, 'F800001')",
+                new[] { new SqlParameter("@DOC_ID", docId) });
+            db.updateData("INSERT INTO DELIVERY_BOX (DOC_ID, BOX_ID, WEIGHT, BOX_WEIGHT) VALUES (@DOC_ID, 1, 3, 0.5)", new[] { new SqlParameter("@DOC_ID", docId) });
+            // the signed-in store's own template comes before DEFAULT's (80): BIG, an A4 sheet, 1654 px wide at the printer stand-in's 200 dpi
             UserLoginModel.PRODUCT_STORE_ID = NewId("T");
-            new DataBase().updateData("INSERT INTO DLL_CONSTANT (STORE_ID, CONSTANT_NAME, CONSTANT_VALUE) VALUES (@STORE_ID, 'PRINT_TEMPLATE', 'BIG')",
+            db.updateData("INSERT INTO DLL_CONSTANT (STORE_ID, CONSTANT_NAME, CONSTANT_VALUE) VALUES (@STORE_ID, 'PRINT_TEMPLATE', 'BIG')",
                 new[] { new SqlParameter("@STORE_ID", UserLoginModel.PRODUCT_STORE_ID) });
             TemplatePrint.template = null;
             using (var dialogs = new Dialogs())

@@ -15,6 +15,7 @@ namespace Tests
         public void SetUpSavesTheKeysItShowsAndShowsThemAgainWithTheBackEndsLists()
         {
             RunFolder.Enter();
+            Ui.NativeBeside(typeof(OnLineSetUp));
             byte[] ini = File.ReadAllBytes("pos.ini");
             try
             {

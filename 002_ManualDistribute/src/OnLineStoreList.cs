@@ -81,7 +81,7 @@ namespace ManualDistribute
                     storeList.Add(store);
                 }
                 gcData.DataSource = storeList;
-                if (storeList.Count > 0)
+                if (storeList.Count > 0 && psm == null)
                 {
                     choiceStore(storeList[0]);
                 }
