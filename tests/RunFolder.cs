@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 
 namespace Tests
 {
@@ -11,6 +12,12 @@ namespace Tests
     {
         public static void Enter()
         {
+            // the runner's domain base has no closing '/', unlike the program's: paths are joined to it as in bin/
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            if (!setup.ApplicationBase.EndsWith("/"))
+            {
+                setup.ApplicationBase += "/";
+            }
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
         }
 

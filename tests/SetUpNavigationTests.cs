@@ -15,7 +15,6 @@ namespace Tests
         public void SetUpSavesTheKeysItShowsAndShowsThemAgainWithTheBackEndsLists()
         {
             RunFolder.Enter();
-            Ui.NativeBeside(typeof(OnLineSetUp));
             byte[] ini = File.ReadAllBytes("pos.ini");
             try
             {

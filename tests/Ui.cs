@@ -23,27 +23,6 @@ namespace Tests
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
-
-        /// <summary>
-        /// The test runner loads shadow copies of the parts: puts the native stand-ins (run folder) beside the
-        /// copy of the part that P/Invokes them, where they sit beside the parts in the program's run folder.
-        /// </summary>
-        public static void NativeBeside(Type part)
-        {
-            string dir = Path.GetDirectoryName(part.Assembly.Location);
-            if (dir.TrimEnd('/') != AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'))
-            {
-                // once: a library already loaded from there must not be overwritten
-                foreach (string lib in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "lib*.so"))
-                {
-                    string copy = Path.Combine(dir, Path.GetFileName(lib));
-                    if (!File.Exists(copy))
-                    {
-                        File.Copy(lib, copy);
-                    }
-                }
-            }
-        }
     }
 
     /// <summary>

@@ -22,6 +22,7 @@ namespace MainProject
         private DevExpress.XtraEditors.TextEdit userName;
         private DevExpress.XtraEditors.TextEdit password;
         private DevExpress.XtraEditors.SimpleButton btnLogin;
+        private DevExpress.XtraEditors.SimpleButton btnOffLine;
         private DevExpress.XtraEditors.SimpleButton btnSetUp;
         private DevExpress.XtraEditors.SimpleButton btnExit;
 
@@ -31,7 +32,7 @@ namespace MainProject
         }
 
         /// <summary>
-        /// 登录
+        /// 登录(离线登录同样经后台校验，进入本地数据库的导航)
         /// </summary>
         private void btnLogin_Click(object sender, EventArgs e)
         {
@@ -46,7 +47,7 @@ namespace MainProject
                 {
                     return;
                 }
-                OnLineNavigation navigation = new OnLineNavigation();
+                Form navigation = sender == btnOffLine ? (Form)new Navigation() : new OnLineNavigation();
                 this.Hide();
                 navigation.ShowDialog();
                 this.Close();
@@ -115,6 +116,7 @@ namespace MainProject
             this.userName = new DevExpress.XtraEditors.TextEdit();
             this.password = new DevExpress.XtraEditors.TextEdit();
             this.btnLogin = new DevExpress.XtraEditors.SimpleButton();
+            this.btnOffLine = new DevExpress.XtraEditors.SimpleButton();
             this.btnSetUp = new DevExpress.XtraEditors.SimpleButton();
             this.btnExit = new DevExpress.XtraEditors.SimpleButton();
             this.SuspendLayout();
@@ -155,19 +157,25 @@ namespace MainProject
             // buttons
             // 
             this.btnLogin.Appearance.Font = new System.Drawing.Font("微软雅黑", 16F, System.Drawing.FontStyle.Bold);
-            this.btnLogin.Location = new System.Drawing.Point(280, 400);
+            this.btnLogin.Location = new System.Drawing.Point(200, 400);
             this.btnLogin.Name = "btnLogin";
             this.btnLogin.Size = new System.Drawing.Size(140, 60);
             this.btnLogin.Text = "登  录";
             this.btnLogin.Click += new System.EventHandler(this.btnLogin_Click);
+            this.btnOffLine.Appearance.Font = new System.Drawing.Font("微软雅黑", 16F, System.Drawing.FontStyle.Bold);
+            this.btnOffLine.Location = new System.Drawing.Point(360, 400);
+            this.btnOffLine.Name = "btnOffLine";
+            this.btnOffLine.Size = new System.Drawing.Size(140, 60);
+            this.btnOffLine.Text = "离线登录";
+            this.btnOffLine.Click += new System.EventHandler(this.btnLogin_Click);
             this.btnSetUp.Appearance.Font = new System.Drawing.Font("微软雅黑", 16F, System.Drawing.FontStyle.Bold);
-            this.btnSetUp.Location = new System.Drawing.Point(440, 400);
+            this.btnSetUp.Location = new System.Drawing.Point(520, 400);
             this.btnSetUp.Name = "btnSetUp";
             this.btnSetUp.Size = new System.Drawing.Size(140, 60);
             this.btnSetUp.Text = "设  置";
             this.btnSetUp.Click += new System.EventHandler(this.btnSetUp_Click);
             this.btnExit.Appearance.Font = new System.Drawing.Font("微软雅黑", 16F, System.Drawing.FontStyle.Bold);
-            this.btnExit.Location = new System.Drawing.Point(600, 400);
+            this.btnExit.Location = new System.Drawing.Point(680, 400);
             this.btnExit.Name = "btnExit";
             this.btnExit.Size = new System.Drawing.Size(140, 60);
             this.btnExit.Text = "退  出";
@@ -178,6 +186,7 @@ namespace MainProject
             this.ClientSize = new System.Drawing.Size(1024, 712);
             this.Controls.Add(this.btnExit);
             this.Controls.Add(this.btnSetUp);
+            this.Controls.Add(this.btnOffLine);
             this.Controls.Add(this.btnLogin);
             this.Controls.Add(this.password);
             this.Controls.Add(this.lblPassword);

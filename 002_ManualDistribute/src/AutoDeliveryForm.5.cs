@@ -130,7 +130,7 @@ namespace ManualDistribute
                                 model.PRODUCT_ID = pModel.PRODUCT_ID;
                                 model.PRODUCT_NAME = pModel.PRODUCT_NAME;
                                 model.PRIMARY_UNIT = pModel.PRIMARY_UNIT;
-                                model.YH_QUANTITY = dcModel.QUANTITY;
+                                model.YH_QUANTITY = dcModel == null ? null : dcModel.QUANTITY;
                                 this.dimList.Add(model);
 
 
@@ -225,6 +225,7 @@ namespace ManualDistribute
                                     model.YH_QUANTITY = dcModel.QUANTITY;
 
                                     this.dimList.Add(model);
+                                    dcModel.SIGN = true;
 
                                     this.clearData();
                                     deliveryData();//运货

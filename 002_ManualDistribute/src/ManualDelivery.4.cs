@@ -277,7 +277,7 @@ namespace ManualDistribute
                         }
                     }
 
-                    if (e.Data.ScaleWeighingMode.Equals(enumScaleWeighingMode.PERMANENT))
+                    if (e.Data.ScaleWeighingMode.Equals(enumScaleWeighingMode.NetWeighing))
                     {
                         clblTara.bColor = Color.Red;
                     }
@@ -323,7 +323,7 @@ namespace ManualDistribute
 
                     if (btnFixedTare.Text.Equals("取消固定去皮"))
                     {
-                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.PERMANENT)
+                        if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.NetWeighing)
                         {
                             isSucceedTare = sHelper.TareScale(sHelper.m_Client.Terminal.CurrentScale.GrossWeight.WeightValue, true);
                             if (!isSucceedTare) return;
@@ -338,7 +338,7 @@ namespace ManualDistribute
                         }
                     }
 
-                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.TEMPORARY)
+                    if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.ScaleWeighingMode == enumScaleWeighingMode.GrossWeighing)
                     {
                         isSucceedTare = sHelper.TareScale(0, true);
                         if (!isSucceedTare) return;

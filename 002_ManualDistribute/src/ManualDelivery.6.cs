@@ -80,11 +80,11 @@ namespace ManualDistribute
 
                         #region 获取皮重
 
-                        if (CommonMethod.BoxWeight.box_deviation == 0.0M)
+                        if (BoxWeight.box_deviation == 0.0M)
                         {
                             TareWeightModel tareWeightModel = null;
 
-                            PosCommons.Model.ReturnBaseModel returnModel = DbBLL.TareWeightData(UserLoginModel.PRODUCT_STORE_ID, "BOX_DEVIATION", out tareWeightModel);
+                            PosCommons.Model.ReturnBaseModel returnModel = DbBLL.TareWeightData(UserLoginModel.PRODUCT_STORE_ID, "BOX_DEVIATION", ref tareWeightModel);
 
                             if (!returnModel.flag.Equals("S"))
                             {
@@ -98,7 +98,7 @@ namespace ManualDistribute
                                 return;
                             }
 
-                            CommonMethod.BoxWeight.box_deviation = tareWeightModel.WEIGHT.GetValueOrDefault();
+                            BoxWeight.box_deviation = tareWeightModel.WEIGHT.GetValueOrDefault();
                         }
 
                         lblBoxDeviationMessage.Text = "";
@@ -125,7 +125,7 @@ namespace ManualDistribute
                             if (openData != null && !string.IsNullOrEmpty(openData.PRIMARY_UNIT) && openData.PRIMARY_UNIT.Equals("WT_kg"))
                             {
                                 //看精度数据
-                                if (Math.Abs(boxDeviation) > CommonMethod.BoxWeight.box_deviation)
+                                if (Math.Abs(boxDeviation) > BoxWeight.box_deviation)
                                 {
                                     lblBoxDeviationMessage.Text = "第" + BOX_IDs + "筐商品整筐称重误差超出允许范围!\r\n[误差:" + Math.Abs(boxDeviation) + "公斤]";
 
@@ -209,11 +209,11 @@ namespace ManualDistribute
 
                             #region 获取皮重
 
-                            if (CommonMethod.BoxWeight.box_deviation == 0.0M)
+                            if (BoxWeight.box_deviation == 0.0M)
                             {
                                 TareWeightModel tareWeightModel = null;
 
-                                PosCommons.Model.ReturnBaseModel returnModel = DbBLL.TareWeightData(UserLoginModel.PRODUCT_STORE_ID, "BOX_DEVIATION", out tareWeightModel);
+                                PosCommons.Model.ReturnBaseModel returnModel = DbBLL.TareWeightData(UserLoginModel.PRODUCT_STORE_ID, "BOX_DEVIATION", ref tareWeightModel);
 
                                 if (!returnModel.flag.Equals("S"))
                                 {
@@ -228,7 +228,7 @@ namespace ManualDistribute
                                     return;
                                 }
 
-                                CommonMethod.BoxWeight.box_deviation = tareWeightModel.WEIGHT.GetValueOrDefault();
+                                BoxWeight.box_deviation = tareWeightModel.WEIGHT.GetValueOrDefault();
 
                             }
 
@@ -258,7 +258,7 @@ namespace ManualDistribute
                                 if (openData != null && !string.IsNullOrEmpty(openData.PRIMARY_UNIT) && openData.PRIMARY_UNIT.Equals("WT_kg"))
                                 {
                                     //看精度数据
-                                    if (Math.Abs(boxDeviation) > CommonMethod.BoxWeight.box_deviation)
+                                    if (Math.Abs(boxDeviation) > BoxWeight.box_deviation)
                                     {
                                         lblBoxDeviationMessage.Text = "第" + BOX_IDs + "筐商品整筐称重误差超出允许范围!\r\n[误差:" + Math.Abs(boxDeviation) + "公斤]";
                                         if (subScreen == "1")
@@ -380,7 +380,7 @@ namespace ManualDistribute
                 if (File.Exists(filePath))
                 {
                     ManualDeliveryModel dmodel = null;
-                    Boolean result = DevMethod.ReadFile(filePath,out dmodel);
+                    Boolean result = DevMethod.ReadFile(filePath,ref dmodel);
                     if (dmodel != null)
                     {
                         fm = dmodel.facility;
@@ -556,13 +556,13 @@ namespace ManualDistribute
                         dmodel.carrier_billing = jsonTXT;
 
                         jsonTXT = jo["storeStatusId"].ToString();
-                        dmodel.storeStatusId = storeStatusId;
+                        dmodel.storeStatusId = jsonTXT;
 
                         jsonTXT = jo["productStoreTypeId"].ToString();
-                        dmodel.productStoreTypeId = productStoreTypeId;
+                        dmodel.productStoreTypeId = jsonTXT;
 
                         jsonTXT = jo["brandCode"].ToString();
-                        dmodel.brandCode = brandCode;
+                        dmodel.brandCode = jsonTXT;
                         if (fm != null)
                         {
                             lblFacilityName.Text = fm.FACILITY_NAME;

@@ -25,6 +25,7 @@ using MES.WMS.Common.SPMES_PTL_API;
 using IND880.Advance.APIClient;
 using System.Net.NetworkInformation;
 using PosCommons.CommonMethod;
+using PosCommons;
 
 namespace ManualDistribute
 {
@@ -197,7 +198,7 @@ namespace ManualDistribute
                 {
                     if (!(bool)retObj)
                     {
-                        MessageUtil.ShowMessageBox("打印失败.", PosCommons.UI.MessageBoxIcon.Error);
+                        MessageUtil.ShowMessageBox("打印失败.", MessageBoxIcon.Error);
                     }
                 }
             }
@@ -821,7 +822,7 @@ namespace ManualDistribute
 
                         sHelper.ClearScale();
                         tWeight = 0;
-                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == enumScaleWeighingMode.GrossWeight)
+                        if (sHelper.m_Client.Terminal.CurrentScale.GetWeighingMode() == enumScaleWeighingMode.GrossWeighing)
                         {
                             tWeight = 0;
                             btnFixedTare.Text = "固定去皮";

@@ -18,6 +18,7 @@ using PosCommons.Model.Temp;
 using PosCommons.Model.ProductStore;
 using PosCommons.Model.DistributeModel;
 using PosCommons.CustomerScreen;
+using PosCommons;
 
 namespace ManualDistribute
 {

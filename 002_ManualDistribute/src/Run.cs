@@ -1,5 +1,7 @@
 using MainProject;
 using PosCommons.Model.DistributeModel;
+using PosCommons.Moudule;
+using System.Windows.Forms;
 
 namespace ManualDistribute
 {
@@ -35,6 +37,39 @@ namespace ManualDistribute
             form.dpm = dpm;
             form.pdpm = pdpm;
             nav.CloseMessage();
+            form.ShowDialog();
+            return true;
+        }
+
+        /// <summary>
+        /// 自动配送(本地数据库)：先选配送计划与商品计划
+        /// </summary>
+        /// <param name="nav">导航界面(本地)</param>
+        public bool AutoDeliveryShow(BaseMainForm nav)
+        {
+            ProductPlan plan = new ProductPlan(true);
+            plan.ShowIcon = false;
+            plan.ShowInTaskbar = false;
+            if (DialogResult.OK != plan.ShowDialog())
+            {
+                return false;
+            }
+            AutoDeliveryForm form = new AutoDeliveryForm(nav, null);
+            form.dpm = plan.dpm;
+            form.pdpm = plan.pdpm;
+            nav.Hide();
+            form.ShowDialog();
+            return true;
+        }
+
+        /// <summary>
+        /// 手动配送(本地数据库)
+        /// </summary>
+        /// <param name="nav">导航界面(本地)</param>
+        public bool ProductOrderShow(BaseMainForm nav)
+        {
+            ManualDelivery form = new ManualDelivery(nav, null);
+            nav.Hide();
             form.ShowDialog();
             return true;
         }

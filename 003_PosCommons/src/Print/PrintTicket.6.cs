@@ -860,6 +860,7 @@ namespace PosCommons.Print
                             {
                                 // Both status values are logged before the user sees the failure
                                 // message, and the method returns without another attempt.
+                                isPrint = false;
                                 logger.Error("PrintTicket printTakeOutDbTicket：打印状态为:" + iRet.ToString() + "," + result.ToString());
                                 MessageUtil.ShowMessageBox("打印失败，请联系管理员！");
                                 return;
@@ -869,6 +870,7 @@ namespace PosCommons.Print
                         {
                             // A status other than 240 from the last send skips BeginPrint
                             // entirely, so nothing is started for this order.
+                            isPrint = false;
                             MessageUtil.ShowMessageBox("打印失败，请联系管理员！");
                             logger.Error("PrintTicket printTakeOutDbTicket 设置状态为:" + result.ToString());
                             return;
