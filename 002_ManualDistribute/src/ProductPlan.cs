@@ -60,7 +60,7 @@ namespace ManualDistribute
                 label1.Text = "配 送 计 划 选 择";
                 DataBase db = new DataBase();
                 SqlParameter[] param = new SqlParameter[] { new SqlParameter("@PRODUCT_STORE_ID", UserLoginModel.PRODUCT_STORE_ID) };
-                deliveryPlans = db.GetDataSql<DeliveryPlanModel>(" SELECT DISTINCT DPI.DOC_ID AS DELIVERY_PLAN_ID,DPI.DOC_ID AS DESCRIPTION,DCH.PROD_CATALOG_ID FROM DELIVERY_PLAN_ITEM DPI INNER JOIN DELIVERY_COMMAND_HEADER DCH ON DCH.PRODUCT_STORE_ID_TO=DPI.PRODUCT_STORE_ID WHERE DPI.ENABLED='Y' AND DCH.PRODUCT_STORE_ID=@PRODUCT_STORE_ID ORDER BY DPI.DOC_ID ", param);
+                deliveryPlans = db.GetDataSql<DeliveryPlanModel>(" SELECT DISTINCT DPI.DOC_ID AS DELIVERY_PLAN_ID,DPI.DOC_ID AS DESCRIPTION,DCH.PROD_CATALOG_ID FROM DELIVERY_PLAN_ITEM DPI INNER JOIN DELIVERY_COMMAND_HEADER DCH ON DCH.PRODUCT_STORE_ID_TO=DPI.PRODUCT_STORE_ID WHERE DPI.ENABLED='Y' AND DCH.PRODUCT_STORE_ID=@PRODUCT_STORE_ID ORDER BY DELIVERY_PLAN_ID ", param);
                 List<MovementTypeModel> mtmi = null;
                 ReturnBaseModel mtm = DbBLL.MovementTypeDeliveryData(UserLoginModel.PRODUCT_STORE_ID, ref mtmi);
                 MovementTypeModel fm = null;

@@ -59,6 +59,8 @@ namespace ManualDistribute
             form.pdpm = plan.pdpm;
             nav.Hide();
             form.ShowDialog();
+            // 界面的退出按钮 Dispose 自己并显示导航；Mono 此时不恢复导航的可用状态
+            nav.Enabled = true;
             return true;
         }
 
@@ -71,6 +73,8 @@ namespace ManualDistribute
             ManualDelivery form = new ManualDelivery(nav, null);
             nav.Hide();
             form.ShowDialog();
+            // 界面的退出按钮 Dispose 自己并显示导航；Mono 此时不恢复导航的可用状态
+            nav.Enabled = true;
             return true;
         }
     }

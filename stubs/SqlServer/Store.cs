@@ -202,6 +202,9 @@ namespace SqlServerStandIn
             if (v is decimal m) return m.ToString(CultureInfo.InvariantCulture);
             if (v is bool b) return b ? 1L : 0L;
             if (v is Guid g) return g.ToString().ToUpperInvariant();
+            // text such as DateTime.ToString() compared with a date column: SQL Server converts it to a date
+            if (v is string t && DateTime.TryParseExact(t, "M/d/yyyy H:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime td))
+                return Bind(td);
             return v;
         }
 
