@@ -27,7 +27,10 @@ layout() {
 }
 
 servers() {
-  WEB_DATA=${WEB_DATA:-$ROOT/stubs/WebBackend/data.json} WEB_OUT=${WEB_OUT:-$ROOT/bin/web-data.json} \
+  # the back end goes on from what was posted before (bin/web-data.json), like the database
+  local data=$ROOT/stubs/WebBackend/data.json
+  [ -n "${WEB_OUT:-}" ] || { WEB_OUT=$ROOT/bin/web-data.json; [ -f "$WEB_OUT" ] && data=$WEB_OUT; }
+  WEB_DATA=${WEB_DATA:-$data} WEB_OUT=$WEB_OUT \
     dotnet stubs/WebBackend/bin/WebBackend.dll >bin/web-backend.log 2>&1 & PIDS+=($!)
   SQL_DB=${SQL_DB:-$ROOT/bin/pos.db} SQL_SEED=${SQL_SEED:-$ROOT/stubs/SqlServer/seed.sql} \
     dotnet stubs/SqlServer/bin/SqlServerStandIn.dll >bin/sql-server.log 2>&1 & PIDS+=($!)
