@@ -24,15 +24,15 @@ namespace Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 12).ToUpper();
         }
 
-        /// <summary>A delivery from the DC 800001 to store S001 on scale 1 as the offline screens save it: two items in box 1.</summary>
+        /// <summary>A delivery from the DC 9001 to store 1101 on scale 1 as the offline screens save it: two items in box 1.</summary>
         static string Deliver(string scaleId, DateTime created, params int[] boxIds)
         {
             string docId = NewId("PS");
-            var header = new DeliveryHeaderModel { DOC_ID = docId, ORDER_TYPE = "MANUAL", SCALE_ID = scaleId, PRODUCT_STORE_ID = "800001", PRODUCT_STORE_ID_TO = "S001",
-                USER_ID = "U001", MOVEMENT_TYPE_ID = "DZ", DOC_STATUS = "1", PS_MODE = "01", POSTING_DATE = created.Date, CREATED_STAMP = created };
+            var header = new DeliveryHeaderModel { DOC_ID = docId, ORDER_TYPE = "MANUAL", SCALE_ID = scaleId, PRODUCT_STORE_ID = "9001", PRODUCT_STORE_ID_TO = "1101",
+                USER_ID = "P1001", MOVEMENT_TYPE_ID = "DZ", DOC_STATUS = "1", PS_MODE = "01", POSTING_DATE = created.Date, CREATED_STAMP = created };
             var items = new List<DeliveryItemModel> {
-                new DeliveryItemModel { DOC_ID = docId, LINE_NO = 1, PRODUCT_ID = "P001", QUANTITY = 2.5m, RETURN_QUANTITY = 0.1m, PRIMARY_UNIT = "KG", BOX_ID = 1, FACILITY_ID = "F800001" },
-                new DeliveryItemModel { DOC_ID = docId, LINE_NO = 2, PRODUCT_ID = "P003", QUANTITY = 1.25m, RETURN_QUANTITY = 0.1m, PRIMARY_UNIT = "KG", BOX_ID = 1, FACILITY_ID = "F800001" } };
+                new DeliveryItemModel { DOC_ID = docId, LINE_NO = 1, PRODUCT_ID = "10001", QUANTITY = 2.5m, RETURN_QUANTITY = 0.1m, PRIMARY_UNIT = "WT_kg", BOX_ID = 1, FACILITY_ID = "F9001" },
+                new DeliveryItemModel { DOC_ID = docId, LINE_NO = 2, PRODUCT_ID = "10003", QUANTITY = 1.25m, RETURN_QUANTITY = 0.1m, PRIMARY_UNIT = "WT_kg", BOX_ID = 1, FACILITY_ID = "F9001" } };
             var boxes = boxIds.Select(b => new DeliveryBoxModel { DOC_ID = docId, BOX_ID = b, WEIGHT = 4.25m, BOX_WEIGHT = 0.5m }).ToList();
             Assert.Equal(boxIds.Distinct().Count() == boxIds.Length ? "S" : "F", DeliveryBLL.InsertDelivery(header, items, boxes).flag);
             return docId;
@@ -47,7 +47,7 @@ namespace Tests
             string last = Deliver(scaleId, DateTime.Now, 1);
             string failed = Deliver(scaleId, DateTime.Now.AddMinutes(1), 1, 1);
             string reprint = null;
-            Assert.Equal("S", DeliveryBLL.PrintDocId("800001", "MANUAL", scaleId, ref reprint).flag);
+            Assert.Equal("S", DeliveryBLL.PrintDocId("9001", "MANUAL", scaleId, ref reprint).flag);
             Assert.Equal(last, reprint);
 
             List<DeliveryHeaderPModel> headers = null;
@@ -57,10 +57,10 @@ namespace Tests
             {
                 Assert.Equal("S", PrintBLL.DeliveryData(last, ref headers, ref items, ref boxes).flag);
                 DeliveryHeaderPModel h = Assert.Single(headers);
-                Assert.Equal(new[] { "中央配送中心", "一号店", "张三", "中央配送中心有限公司" }, new[] { h.STORE_NAME, h.STORE_NAME_TO, h.NAME, h.DELIVERY_COMPANY_NAME });
-                Assert.Equal(new[] { "白菜", "红富士苹果" }, items.OrderBy(i => i.LINE_NO).Select(i => i.PRODUCT_NAME));
+                Assert.Equal(new[] { "示例配送中心", "人民路店", "张三", "示例商贸有限公司" }, new[] { h.STORE_NAME, h.STORE_NAME_TO, h.NAME, h.DELIVERY_COMPANY_NAME });
+                Assert.Equal(new[] { "青菜", "番茄" }, items.OrderBy(i => i.LINE_NO).Select(i => i.PRODUCT_NAME));
                 Assert.Equal(new decimal?[] { 2.6m, 1.35m }, items.OrderBy(i => i.LINE_NO).Select(i => i.GROSS_QUANTITY));
-                Assert.Equal("公斤", items[0].P_UNIT);
+                Assert.Equal("千克", items[0].P_UNIT);
                 Assert.Equal(4.25m, Assert.Single(boxes).WEIGHT);
 
                 Assert.Equal("S", PrintBLL.DeliveryData(failed, ref headers, ref items, ref boxes).flag);
@@ -86,8 +86,8 @@ namespace Tests
             string docId = NewId("PS");
             var db = new DataBase();
             db.updateData("INSERT INTO DELIVERY_HEADER (DOC_ID, ORDER_TYPE, SCALE_ID, PRODUCT_STORE_ID, PRODUCT_STORE_ID_TO, USER_ID, PS_MODE, POSTING_DATE, CREATED_STAMP) "
-                + "VALUES (@DOC_ID, 'AUTO', '1', '800001', 'S001', 'U001', '01', @DAY, @DAY)", new[] { new SqlParameter("@DOC_ID", docId), new SqlParameter("@DAY", DateTime.Today) });
-            db.updateData("INSERT INTO DELIVERY_ITEM (DOC_ID, LINE_NO, PRODUCT_ID, QUANTITY, PRIMARY_UNIT, BOX_ID, FACILITY_ID) VALUES (@DOC_ID, 1, 'P001', 2.5, 'KG', 1, 'F800001')",
+                + "VALUES (@DOC_ID, 'AUTO', '1', '9001', '1101', 'P1001', '01', @DAY, @DAY)", new[] { new SqlParameter("@DOC_ID", docId), new SqlParameter("@DAY", DateTime.Today) });
+            db.updateData("INSERT INTO DELIVERY_ITEM (DOC_ID, LINE_NO, PRODUCT_ID, QUANTITY, PRIMARY_UNIT, BOX_ID, FACILITY_ID) VALUES (@DOC_ID, 1, '10001', 2.5, 'WT_kg', 1, 'F9001')",
                 new[] { new SqlParameter("@DOC_ID", docId) });
             db.updateData("INSERT INTO DELIVERY_BOX (DOC_ID, BOX_ID, WEIGHT, BOX_WEIGHT) VALUES (@DOC_ID, 1, 3, 0.5)", new[] { new SqlParameter("@DOC_ID", docId) });
             // the signed-in store's own template comes before DEFAULT's (80): BIG, an A4 sheet, 1654 px wide at the printer stand-in's 200 dpi
