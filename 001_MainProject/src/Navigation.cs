@@ -27,23 +27,6 @@ namespace MainProject
         {
             InitializeComponent();
         }
-
-        private string getDistributionVersion()
-        {
-            string version = "";
-            DataBase db = new DataBase();
-            StringBuilder sbSql = new StringBuilder();
-            sbSql.Append(" SELECT TOP 1 * FROM DIS_VERSION ORDER BY UPDATE_TIME DESC ");
-            List<DisVersion> list = db.GetDataSql<DisVersion>(sbSql.ToString(), null);
-            if (list != null && list.Count > 0)
-            {
-                if (!String.IsNullOrEmpty(list[0].CUR_VERSION))
-                {
-                    version = list[0].CUR_VERSION;
-                }
-            }
-            return version;
-        }
         #endregion
 
         #region BUTTON EVENT
@@ -142,7 +125,7 @@ namespace MainProject
                         }
                     }
                 }
-                string version = getDistributionVersion();
+                string version = OnLineNavigation.getDistributionVersion();
                 if (version != "")
                 {
                     label_pos_version.Text = version;

@@ -39,7 +39,7 @@ namespace MainProject
         }
 
 
-        private string getDistributionVersion()
+        internal static string getDistributionVersion()
         {
             string version = "";
             DataBase db = new DataBase();
