@@ -62,7 +62,7 @@ case "${1:-}" in
     export SQL_DB=$(mktemp -d)/pos.db WEB_OUT=$(mktemp -d)/web-data.json
     servers
     display
-    dotnet test tests/Tests.csproj -nologo --no-build
+    timeout 20m dotnet test tests/Tests.csproj -nologo --no-build
     ;;
   start)
     build
