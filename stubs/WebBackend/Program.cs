@@ -3,6 +3,7 @@
 // sent through http_proxy, the two update hosts of OnLineNavigation.versionUp_Click (ip.jsp, OldUpdateList.xml).
 // Replies are computed from the data file (dictionaries, DC and scales, users, stores, products, plans,
 // requisitions) and from what was posted before; after every change the whole state is written to the output copy.
+// Also PosCommons GetCardData's prepaid-card calls valueCard/cards (balance) and valueCard/current (top-up/payment).
 // Start: WebBackend [--port N] [--data seed.json] [--out copy.json]  (or env WEB_PORT, WEB_DATA, WEB_OUT).
 using System.Globalization;
 using System.Net;
@@ -87,6 +88,10 @@ static class WebBackend
             return (db["dict"]?[q("dictType")] ?? new JsonArray()).ToJsonString(opts);
         if (path == "api/system/user/login")
             return Login(Body(body));
+        if (path == "valueCard/cards")
+            return CardQuery(Body(FormJson(body)));
+        if (path == "valueCard/current")
+            return CardChange(Body(FormJson(body)));
         if (!path.StartsWith(Delivery))
             return null;
         switch (path.Substring(Delivery.Length))
@@ -456,6 +461,76 @@ static class WebBackend
             box.Add(new JsonObject { ["docId"] = S(rec, "docId"), ["boxId"] = V(x, "boxId"), ["weight"] = V(x, "weight"), ["boxWeight"] = V(x, "boxWeight"), ["scaleId"] = S(x, "scaleId") });
         return new JsonObject { ["head"] = head, ["items"] = items, ["box"] = box };
     }
+
+    // ---------- prepaid cards (PosCommons GetCardData): replies {status, jsonOut{flag "10000" = ok, msg, data}} ----------
+
+    static string CardQuery(JsonObject b)
+    {
+        var c = Card(S(b, "cardId"));
+        if (c == null) return CardFail("卡[" + S(b, "cardId") + "]不存在");
+        var st = Find("stores", "storeId", S(c, "productStoreId"));
+        return CardOk(new JsonArray(new JsonObject
+        {
+            ["valueCardId"] = S(c, "valueCardId"), ["extValueCardId"] = S(c, "extValueCardId"), ["cardTypeId"] = S(c, "cardTypeId"),
+            ["description"] = S(c, "description"), ["name"] = S(c, "name"), ["firstName"] = S(c, "name"), ["mobileNo"] = S(c, "mobileNo"),
+            ["phoneMobile"] = S(c, "mobileNo"), ["partyId"] = S(c, "partyId"), ["productStoreId"] = S(c, "productStoreId"),
+            ["storeName"] = S(st, "storeName"), ["statusId"] = S(c, "statusId"), ["cashAmount"] = V(c, "cashAmount"),
+            ["rebateAmount"] = V(c, "rebateAmount"), ["currency"] = S(st, "currency"), ["lastUpdatedStamp"] = S(c, "lastUpdatedStamp")
+        }));
+    }
+
+    /// <summary>Top-ups (type 1, a prePaid bonus of preNumber goes to the rebate) and payments (type 2, cash first,
+    /// then rebate) of every dtl line, all or none; the reply holds the last line's document.</summary>
+    static string CardChange(JsonObject b)
+    {
+        var lines = (b["dtl"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().ToList();
+        if (lines.Count == 0) return CardFail("没有充值或消费明细");
+        var balance = new Dictionary<JsonObject, (decimal cash, decimal rebate)>();
+        var docs = new List<(JsonObject card, JsonObject doc)>();
+        foreach (var l in lines)
+        {
+            var c = Card(S(l, "cardId"));
+            if (c == null) return CardFail("卡[" + S(l, "cardId") + "]不存在");
+            if (S(c, "statusId") != "1") return CardFail("卡[" + S(l, "cardId") + "]状态[" + S(c, "statusId") + "]不可用");
+            decimal amount = Dec(l, "amount");
+            if (amount <= 0) return CardFail("金额[" + S(l, "amount") + "]不正确");
+            var (cash, rebate) = balance.TryGetValue(c, out var was) ? was : (Dec(c, "cashAmount"), Dec(c, "rebateAmount"));
+            if (S(l, "type") == "1")
+                balance[c] = (cash + amount, rebate + (S(l, "prePaid") == "true" ? Dec(l, "preNumber") : 0));
+            else if (S(l, "type") != "2")
+                return CardFail("类型[" + S(l, "type") + "]不正确");
+            else if (amount > cash + rebate)
+                return CardFail("卡[" + S(l, "cardId") + "]余额不足:" + (cash + rebate) + "<" + amount);
+            else
+                balance[c] = (Math.Max(cash - amount, 0), rebate - Math.Max(amount - cash, 0));
+            docs.Add((c, new JsonObject
+            {
+                ["valueCardId"] = S(c, "valueCardId"), ["productStoreId"] = S(l, "productStoreId"), ["createId"] = S(l, "createId"),
+                ["cashAmount"] = balance[c].cash, ["rebateAmount"] = balance[c].rebate, ["cashAmount1"] = cash, ["rebateAmount1"] = rebate,
+                ["prePaid"] = S(l, "prePaid"), ["preNumber"] = S(l, "preNumber"), ["type"] = S(l, "type"), ["amount"] = amount,
+                ["orderId"] = S(l, "orderId"), ["createdStamp"] = Now(), ["lastUpdatedStamp"] = Now()
+            }));
+        }
+        foreach (var (c, doc) in docs)
+        {
+            int seq = Int(db, "cardDocSeq") + 1;
+            db["cardDocSeq"] = seq;
+            doc["docId"] = "VC" + DateTime.Now.ToString("yyyyMMdd") + seq.ToString("D4");
+            A("cardDocs").Add(doc);
+            c["cashAmount"] = balance[c].cash;
+            c["rebateAmount"] = balance[c].rebate;
+            c["lastUpdatedStamp"] = Now();
+        }
+        Save();
+        return CardOk(docs.Last().doc.DeepClone());
+    }
+
+    static JsonObject Card(string cardId) => cardId == "" ? null : Find("valueCards", "extValueCardId", cardId) ?? Find("valueCards", "valueCardId", cardId);
+    static string CardOk(JsonNode data) => new JsonObject { ["status"] = "1", ["jsonOut"] = new JsonObject { ["flag"] = "10000", ["msg"] = "success", ["data"] = data } }.ToJsonString(opts);
+    static string CardFail(string msg) => new JsonObject { ["status"] = "0", ["jsonOut"] = new JsonObject { ["flag"] = "10001", ["msg"] = msg } }.ToJsonString(opts);
+
+    /// <summary>The card calls post the form text jsonStr=JSON as it is, not URL-encoded.</summary>
+    static string FormJson(string body) => body.StartsWith("jsonStr=") ? body.Substring("jsonStr=".Length) : body;
 
     // ---------- helpers ----------
 
