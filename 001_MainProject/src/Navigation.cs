@@ -1,9 +1,7 @@
 using MES.WMS.Common.SPMES_PTL_API;
 using PosCommons;
-using PosCommons.Database;
 using PosCommons.Database.DAL;
 using PosCommons.Model;
-using PosCommons.Model.DistributeModel;
 using PosCommons.Model.UserModel;
 using PosCommons.Module;
 using PosCommons.Moudule;
@@ -12,7 +10,6 @@ using PosCommons.UI;
 using ManualDistribute;
 using System;
 using System.Collections.Generic;
-using System.Text;
 using System.Windows.Forms;
 
 namespace MainProject

@@ -188,12 +188,6 @@ namespace DevExpress.XtraEditors
             set { allowFocus = value; SetStyle(ControlStyles.Selectable, value); }
         }
 
-        /// <summary>Raises Click even when AllowFocus is off (Button.PerformClick does nothing on a non-selectable button).</summary>
-        public new void PerformClick()
-        {
-            OnClick(EventArgs.Empty);
-        }
-
         private void ApplyAppearance()
         {
             if (!Appearance.BackColor.IsEmpty)
