@@ -1,6 +1,8 @@
 using PosCommons.Card;
 using PosCommons.CommonMethod;
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 namespace Tests
@@ -37,6 +39,19 @@ namespace Tests
                 Assert.Equal("30.00", GetCardData.queryCardStatus(new CardsParam { cardId = "88885678" }).jsonOut.data[0].cashAmount);
                 Assert.Empty(boxes.Shown);
             }
+        }
+
+        [Fact]
+        public void ReaderReadsTheCardOnItAndFindsNoneWithoutOne()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "card-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("CARD_FILE", file);
+            File.WriteAllText(file, "8888567800001234\n");
+            Assert.True(CardOperation.ConnReader() > 0);
+            Assert.Equal("8888567800001234", CardOperation.ReadCard());
+            File.Delete(file);
+            Assert.Equal("寻卡失败", CardOperation.ReadCard());
+            Assert.Equal(1, CardOperation.StopConn());
         }
     }
 }

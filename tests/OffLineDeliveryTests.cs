@@ -49,6 +49,8 @@ namespace Tests
                     pdpm = new ProductDeliveryPlanModel { PLAN_ID = "PP01" }
                 });
                 Until(() => Ui.Get<Label>(form, "lblStoreName").Text.StartsWith("人民路店"));
+                var plan = Ui.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gvDataPlan");
+                Assert.Equal(new object[] { "10001", 10m }, new[] { plan.GetRowCellValue(0, "PRODUCT_ID"), plan.GetRowCellValue(0, "DELIVERY_PRODUCT_QUANTITY") });
                 Ui.Call(form, "btnStartDelivery_Click");
                 Weigh(form, "2.5", "2.500");
                 Ui.Call(form, "btnConfirm_Click");

@@ -89,6 +89,8 @@ namespace Tests
             {
                 var form = Open(Auto());
                 Assert.StartsWith("人民路店", Ui.Get<Label>(form, "lblStoreName").Text);
+                var plan = Ui.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gvDataPlan");
+                Assert.Equal(new object[] { "10001", 10m }, new[] { plan.GetRowCellValue(0, "PRODUCT_ID"), plan.GetRowCellValue(0, "DELIVERY_PRODUCT_QUANTITY") });
                 Until(() => Ptl().Contains("DspDigit5ListInit 2 items"));
                 Ui.Call(form, "btnStartDelivery_Click");
                 Until(() => Ptl().Contains("ListDspDigit5OneCell 10001 -> OK key 1"));

@@ -217,6 +217,11 @@ namespace Tests
             Assert.Equal(new[] { 1, 2, 1, 2, 1 }, Counts(id, "MIYA_PAYMENT WHERE PAYMENT_ID = @id + '-1'"));
             Assert.Equal("2", One("SELECT LINE_NO FROM PAYMENT WHERE PAYMENT_ID = @id + '-2'", id));
             Assert.Equal(0, Convert.ToInt32(One("SELECT COUNT(1) FROM PAUSE_ORDER WHERE PAUSE_ORDER_ID = @id", pauseId)));
+
+            Assert.Equal("S", new DbDAL().InsertStoreSaleOprLog(new List<StoreSaleOprLog> {
+                new StoreSaleOprLog { LOG_ID = id + "-1", PRODUCT_STORE_ID = "9001", MEMO = "删除商品", CREATED_STAMP = DateTime.Now },
+                new StoreSaleOprLog { LOG_ID = id + "-2", PRODUCT_STORE_ID = "9001", MEMO = "整单取消", CREATED_STAMP = DateTime.Now } }).flag);
+            Assert.Equal(2, Convert.ToInt32(One("SELECT COUNT(1) FROM STORE_SALE_OPR_LOG WHERE LOG_ID LIKE @id + '-%'", id)));
         }
 
         [Fact]

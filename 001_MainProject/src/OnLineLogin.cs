@@ -106,6 +106,7 @@ namespace MainProject
         private void btnExit_Click(object sender, EventArgs e)
         {
             Application.Exit();
+            Environment.Exit(0);
         }
 
         private void InitializeComponent()

@@ -12,6 +12,10 @@ namespace PosCommons.Model.DistributeModel
         public string PRIMARY_UNIT { get; set; }
         public string SALE_UNIT { get; set; }
         public decimal? QUANTITY { get; set; }
+        /// <summary>
+        /// 要货数量: the plan grid's name for QUANTITY
+        /// </summary>
+        public decimal? DELIVERY_PRODUCT_QUANTITY { get { return QUANTITY; } }
         public decimal? MINOR_QUANTITY { get; set; }
         public decimal? YH_QUANTITY { get; set; }
         public decimal? DELIVERY_QUANTITY { get; set; }

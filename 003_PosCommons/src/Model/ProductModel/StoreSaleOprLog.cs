@@ -1,3 +1,5 @@
+using System;
+
 namespace PosCommons.Model.ProductModel
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace PosCommons.Model.ProductModel
     /// </summary>
     public class StoreSaleOprLog
     {
+        public string LOG_ID { get; set; }
+        public string PRODUCT_STORE_ID { get; set; }
+        public string MEMO { get; set; }
+        public DateTime? CREATED_STAMP { get; set; }
     }
 }
