@@ -48,9 +48,11 @@ wait_port() {
 
 display() {
   if [ -z "${DISPLAY:-}" ]; then
-    Xvfb :77 -screen 0 1280x1024x24 >/dev/null 2>&1 & PIDS+=($!)
+    # wide enough for the customer display beside the delivery screens; twm gives the keypads' SendKeys an active window
+    Xvfb :77 -screen 0 2560x1024x24 >/dev/null 2>&1 & PIDS+=($!)
     export DISPLAY=:77
     sleep 1
+    twm >/dev/null 2>&1 & PIDS+=($!)
   fi
 }
 
