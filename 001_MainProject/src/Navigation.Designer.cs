@@ -39,7 +39,8 @@ namespace MainProject
             this.label_pos_version = new System.Windows.Forms.Label();
             this.btnAutoDelivery = new DevExpress.XtraEditors.SimpleButton();
             this.btnManualDelivery = new DevExpress.XtraEditors.SimpleButton();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.components = new System.ComponentModel.Container();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 

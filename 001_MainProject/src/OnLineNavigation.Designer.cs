@@ -42,7 +42,8 @@ namespace MainProject
             this.btnAutoDelivery = new DevExpress.XtraEditors.SimpleButton();
             this.btnManualDelivery = new DevExpress.XtraEditors.SimpleButton();
             this.ssm = new DevExpress.XtraSplashScreen.SplashScreenManager(this, typeof(WForm), true, true);
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.components = new System.ComponentModel.Container();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
