@@ -161,7 +161,15 @@ namespace MainProject
             object errMes = null;
             ssm.ShowWaitForm();
 
-            DllInvoke.Invoke("ManualDistribute.dll", "ManualDistribute.Run", "OnLineProductOrderShow", new object[] { this, Program.cfg["url"].ToString(), lable_storeID.Text }, out errMes);
+            try
+            {
+                DllInvoke.Invoke("ManualDistribute.dll", "ManualDistribute.Run", "OnLineProductOrderShow", new object[] { this, Program.cfg["url"].ToString(), lable_storeID.Text }, out errMes);
+            }
+            catch (Exception ex)
+            {
+                ssm.CloseWaitForm();
+                MessageUtil.ShowMessageBox(ex.Message, "提示信息", 5);
+            }
         }
 
         private void btnAutoDelivery_Click(object sender, EventArgs e)
@@ -199,6 +207,7 @@ namespace MainProject
             try
             {
                 string url = getOutMessage();
+                if (url == "500") { return; }
                 string path = Application.StartupPath + "\\AutoUpdate";
                 Directory.CreateDirectory(path);
 
@@ -218,28 +227,45 @@ namespace MainProject
                     long fileSize = 0;
                     WebRequest webRequest = WebRequest.Create(item.serverFileUrl);
                     webRequest.Timeout = 60 * 1000;
-                    WebResponse webResponse = webRequest.GetResponse();
-                    fileSize = webResponse.ContentLength;
-                    Stream responseStream = webResponse.GetResponseStream();
-                    responseStream.ReadTimeout = 60 * 1000;
-                    StreamReader srStream = new StreamReader(responseStream);
-                    byte[] fileBytes = new byte[fileSize];
-                    int allByte = fileBytes.Length;
-                    int startByte = 0;
-                    while (fileSize > 0)
+                    using (WebResponse webResponse = webRequest.GetResponse())
+                    using (Stream responseStream = webResponse.GetResponseStream())
+                    using (StreamReader srStream = new StreamReader(responseStream))
                     {
-                        Application.DoEvents();
-                        int downByte = responseStream.Read(fileBytes, startByte, allByte);
-                        if (downByte == 0) { break; }
-                        startByte += downByte;
-                        allByte -= downByte;
-                    }
+                        fileSize = webResponse.ContentLength;
+                        responseStream.ReadTimeout = 60 * 1000;
+                        byte[] fileBytes;
+                        if (fileSize < 0)
+                        {
+                            using (MemoryStream ms = new MemoryStream())
+                            {
+                                responseStream.CopyTo(ms);
+                                fileBytes = ms.ToArray();
+                            }
+                            fileSize = 0;
+                        }
+                        else
+                        {
+                            fileBytes = new byte[fileSize];
+                        }
+                        int allByte = fileBytes.Length;
+                        int startByte = 0;
+                        while (fileSize > 0)
+                        {
+                            Application.DoEvents();
+                            int downByte = responseStream.Read(fileBytes, startByte, allByte);
+                            if (downByte == 0) { break; }
+                            startByte += downByte;
+                            allByte -= downByte;
+                        }
 
-                    FileStream savefs = new FileStream(item.localFileUrl, FileMode.OpenOrCreate, FileAccess.Write);
-                    savefs.Write(fileBytes, 0, fileBytes.Length);
-                    responseStream.Close();
-                    srStream.Close();
-                    savefs.Close();
+                        using (FileStream savefs = new FileStream(item.localFileUrl, FileMode.Create, FileAccess.Write))
+                        {
+                            savefs.Write(fileBytes, 0, fileBytes.Length);
+                            responseStream.Close();
+                            srStream.Close();
+                            savefs.Close();
+                        }
+                    }
                 }
 
                 //拿到所有最新程序的下载文件
@@ -298,7 +324,7 @@ namespace MainProject
                         {
                             XmlElement newNode = xmlDoc.CreateElement("Url");
                             newNode.InnerText = updateList;
-                            updateTimes.ReplaceChild(newNode, info);
+                            value.ParentNode.ReplaceChild(newNode, value);
                             xmlDoc.Save(Application.StartupPath + "\\UpdateList.xml");
                         }
                     }
