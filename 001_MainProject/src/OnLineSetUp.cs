@@ -302,8 +302,15 @@ namespace MainProject
                 {
                     // Reverses the save conversion: "0.5" × 1000 = 500. Convert.ToInt32 rounds
                     // half to even, so a stored 0.0125 shows as 12, not 13.
-                    maxWcWeight = Convert.ToInt32(Convert.ToDecimal(maxWcWeight) * 1000).ToString();
-                    WcWeight.Text = maxWcWeight;
+                    try
+                    {
+                        maxWcWeight = Convert.ToInt32(Convert.ToDecimal(maxWcWeight) * 1000).ToString();
+                        WcWeight.Text = maxWcWeight;
+                    }
+                    catch (Exception)
+                    {
+                        WcWeight.Text = "";
+                    }
                 }
                 //初始化秤台型号.
                 ScaleType();
@@ -383,7 +390,7 @@ namespace MainProject
             }
             catch (Exception ex)
             {
-                // Reached by failures in the INI reads or the tolerance conversion, since the
+                // Reached by failures in the INI reads, since the tolerance conversion and the
                 // dictionary loaders catch their own errors. Shows the network tip with a
                 // five-step countdown and its timer enabled, and skips every later restore step.
                 TipsDialog.show("提示信息", "网络异常，请稍后再试！");
