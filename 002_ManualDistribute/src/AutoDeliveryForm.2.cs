@@ -247,6 +247,12 @@ namespace ManualDistribute
         {
             try
             {
+                if (dimList == null || dimList.Count == 0)
+                {
+                    MessageUtil.ShowMessageBox("没有可删除的商品!", "提示信息", MsgBoxType.OK);
+                    btnClick();
+                    return;
+                }
                 if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
                 {
                     int count = dimList.Count(p => p.BOX_ID.GetValueOrDefault() == 0);
@@ -259,9 +265,9 @@ namespace ManualDistribute
 
                 if (DialogResult.OK == MessageUtil.ShowMessageBox("您确定要删除前一框么?", "提示信息", MessageBoxButton.OKCancel))
                 {
-                    string is_no = dimList.LastOrDefault().BOX_ID.ToString();
+                    string is_no = Convert.ToInt32(dimList.LastOrDefault().BOX_ID).ToString();
                     List<DeliveryItemDtlModel> dimListItem = dimList.Where(t => Convert.ToInt32(t.BOX_ID).ToString() != is_no).ToList();
-                    List<DeliveryBoxModel> dbms = dbm.Where(t => Convert.ToInt32(t.BOX_ID).ToString() != is_no).ToList();
+                    List<DeliveryBoxModel> dbms = dbm == null ? null : dbm.Where(t => Convert.ToInt32(t.BOX_ID).ToString() != is_no).ToList();
 
                     dimList = dimListItem;
                     dbm = dbms;
