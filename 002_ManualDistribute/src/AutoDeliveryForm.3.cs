@@ -382,8 +382,19 @@ namespace ManualDistribute
                         }
                         else
                         {
-                            send_tare("0.1");
+                            send_tare(BoxWeight.tare_weight.ToString());
+                            panelProduct.Visible = true;
                             deliveryData();
+                            lblTaraW.Text = BoxWeight.tare_weight.ToString();
+                            lblChangeBoxMessage.Text = "";
+                            btnFixedTare.Text = "取消固定去皮";
+                            lblTare.Text = "固定去皮";
+                            lblTare.ForeColor = Color.Red;
+                            label3.Text = "固定去皮:";
+                            label3.ForeColor = Color.Red;
+                            btnStartDelivery.Text = "停止自动配送";
+                            btnStartDelivery.Appearance.BackColor = Color.Red;
+                            btnStartDelivery.Appearance.BorderColor = Color.Red;
                         }
                     }
                     else
