@@ -91,9 +91,14 @@ namespace ManualDistribute
             List<FactoryPackedNetWeight> fpnw = new List<FactoryPackedNetWeight>();
             ReturnBaseModel rm = DbBLL.getProductShipmentBoxType(productId,UserLoginModel.PRODUCT_STORE_ID, ref fpnw);
             // Any flag other than "S" sets quantityStr to 0 and psConver to "N". With flag "S" and
-            // no rows, both fields keep their previous values.
+            // no rows, both fields are also set to 0 and "N".
             if (rm.flag == "S")
             {
+                if (fpnw == null || fpnw.Count == 0)
+                {
+                    quantityStr = 0;
+                    psConver = "N";
+                }
                 if (fpnw != null && fpnw.Count > 0)
                 {
                     // With cxtype 2, only quantityStr is set, from the first row's
@@ -942,14 +947,16 @@ namespace ManualDistribute
                 DataBase dbase = new DataBase();
                 // The delete runs inside a transaction on the connection from DataBase and is
                 // committed right after updateData returns.
-                SqlConnection conn = dbase.GetSqlConnection();
-                SqlTransaction trans = conn.BeginTransaction();
-
-                // This removes three entity names, 'DeliveryProductAuto' included, while
-                // unSyncSchedule checks only the first two.
-                string sql = "DELETE FROM SYNC_SCHEDULE WHERE ENTITY_NAME = 'DeliveryWindow' OR ENTITY_NAME = 'DeliveryCommand' OR  ENTITY_NAME = 'DeliveryProductAuto' ";
-                int bb = dbase.updateData(sql, null, conn, trans);
-                trans.Commit();
+                int bb;
+                using (SqlConnection conn = dbase.GetSqlConnection())
+                using (SqlTransaction trans = conn.BeginTransaction())
+                {
+                    // This removes three entity names, 'DeliveryProductAuto' included, while
+                    // unSyncSchedule checks only the first two.
+                    string sql = "DELETE FROM SYNC_SCHEDULE WHERE ENTITY_NAME = 'DeliveryWindow' OR ENTITY_NAME = 'DeliveryCommand' OR  ENTITY_NAME = 'DeliveryProductAuto' ";
+                    bb = dbase.updateData(sql, null, conn, trans);
+                    trans.Commit();
+                }
                 // A resync starts only when at least one row was deleted. It runs on a new thread
                 // so the caller is not held while syncData waits on the pipe.
                 if (bb > 0)
