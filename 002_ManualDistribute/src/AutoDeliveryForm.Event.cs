@@ -516,14 +516,20 @@ namespace ManualDistribute
                 sql.Append(" DELETE FROM DELIVERY_COMMAND_TEMP WHERE TEMPCATEGORY ='ZD' ");
                 DataBase obj = new DataBase();
                 SqlConnection MycnnN = obj.GetSqlConnection();
-                using (SqlTransaction mytranN = MycnnN.BeginTransaction())
+                try
                 {
-                    int rowCount = obj.updateData(sql.ToString(), null, MycnnN, mytranN);
-                    if (rowCount > 0)
+                    using (SqlTransaction mytranN = MycnnN.BeginTransaction())
                     {
-                        mytranN.Commit();
-                        obj.Close();
+                        int rowCount = obj.updateData(sql.ToString(), null, MycnnN, mytranN);
+                        if (rowCount > 0)
+                        {
+                            mytranN.Commit();
+                        }
                     }
+                }
+                finally
+                {
+                    obj.Close();
                 }
             }
             catch (Exception ex)
@@ -572,7 +578,7 @@ namespace ManualDistribute
                         gcDataPlan.DataSource = commandItems;
 
                         LogHelpler.WriteLog("AutoDeliveryForm controllIp" + AttrClass.controllerIp);
-                        if (!string.IsNullOrEmpty(AttrClass.controllerIp))
+                        if (!string.IsNullOrEmpty(AttrClass.controllerIp) && commandItems != null)
                         {
                             Thread thread = new Thread(new ParameterizedThreadStart(SendProductList));
                             thread.Start(commandItems);
