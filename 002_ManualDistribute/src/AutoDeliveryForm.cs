@@ -633,6 +633,10 @@ namespace ManualDistribute
         {
             List<DeliveryCommandItemDtlModel> commandItemList = null;
             var rbm = DbBLL.DeliveryCommandItemDataById2(docId, scaleId, pdpm.PLAN_ID, ref commandItemList);
+            if (!rbm.flag.Equals("S"))
+            {
+                MessageUtil.ShowMessageBox(rbm.msg, "提示信息", MessageBoxButton.OK);
+            }
             return commandItemList;
         }
         #endregion
@@ -781,11 +785,14 @@ namespace ManualDistribute
                             else
                             {
                                 //此处显示重量，变为隐藏状态，以为订单的产品是标品。
-                                txtQuantity.Text = "";
-                                lblProductWeight.Visible = false;
-                                txtQuantity.Visible = true;
-                                txtQuantity.Enabled = true;
-                                txtQuantity.Focus();
+                                if (!txtQuantity.Visible || !txtQuantity.Enabled)
+                                {
+                                    txtQuantity.Text = "";
+                                    lblProductWeight.Visible = false;
+                                    txtQuantity.Visible = true;
+                                    txtQuantity.Enabled = true;
+                                    txtQuantity.Focus();
+                                }
                             }
                         }
 
