@@ -107,7 +107,7 @@ namespace ManualDistribute
                 {
                     // The first code that starts with the typed text wins, so list order decides:
                     // with codes 101 and 110, typing "1" picks 101 and typing "11" picks 110.
-                    fm = list.FirstOrDefault(p => p.FACILITY_ID.StartsWith(this.txtFacilityId.Text));
+                    fm = list == null ? null : list.FirstOrDefault(p => p.FACILITY_ID.StartsWith(this.txtFacilityId.Text));
                     this.lblFacilityName.Text = this.fm == null ? "" : this.fm.FACILITY_NAME;
                     if (fm != null)
                     {
