@@ -104,12 +104,18 @@ namespace ManualDistribute
                                 label3.Text = "皮量(KG):";
                                 label3.ForeColor = SystemColors.HotTrack; //偏蓝一点的颜色
                             }
-                        }
-                        tWeight = 0;
+                            tWeight = 0;
 
-                        if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
-                        {
-                            cbCarryBox.Enabled = true;
+                            if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
+                            {
+                                cbCarryBox.Enabled = true;
+                            }
+
+                            if (!string.IsNullOrEmpty(AttrClass.controllerIp))
+                            {
+                                SPMES_PTL.SPMES_PTL_Disconnect(AttrClass.controllerIp);
+                                AttrClass.isNotOpen = true;
+                            }
                         }
                     } else 
                     {
@@ -172,19 +178,19 @@ namespace ManualDistribute
                                 label3.Text = "皮量(KG):";
                                 label3.ForeColor = SystemColors.HotTrack; //偏蓝一点的颜色
                             }
-                        }
-                        tWeight = 0;
+                            tWeight = 0;
 
-                        if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
-                        {
-                            cbCarryBox.Enabled = true;
-                        }
-                    }
+                            if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
+                            {
+                                cbCarryBox.Enabled = true;
+                            }
 
-                    if (!string.IsNullOrEmpty(AttrClass.controllerIp))
-                    {
-                        SPMES_PTL.SPMES_PTL_Disconnect(AttrClass.controllerIp);
-                        AttrClass.isNotOpen = true;
+                            if (!string.IsNullOrEmpty(AttrClass.controllerIp))
+                            {
+                                SPMES_PTL.SPMES_PTL_Disconnect(AttrClass.controllerIp);
+                                AttrClass.isNotOpen = true;
+                            }
+                        }
                     }
                 }
             }
