@@ -80,7 +80,7 @@ namespace ManualDistribute
 
                             decimal orderborrow;
                             orderborrow = Convert.ToDecimal(txtDeliveryQuantity.Text);
-                            if (orderborrow.Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                            if (orderborrow <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                             {
                                 MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.MsgError);
                                 return;
@@ -310,7 +310,7 @@ namespace ManualDistribute
 
                                 decimal orderborrow;
                                 orderborrow = Convert.ToDecimal(txtDeliveryQuantity.Text);
-                                if (orderborrow.Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                if (orderborrow <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                 {
                                     MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.MsgError);
                                     return;
@@ -487,7 +487,7 @@ namespace ManualDistribute
 
                         decimal orderborrow;
                         orderborrow = Convert.ToDecimal(txtDeliveryQuantity.Text);
-                        if (orderborrow.Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                        if (orderborrow <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                         {
                             MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.MsgError);
                             return;
