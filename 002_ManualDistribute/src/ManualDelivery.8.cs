@@ -73,8 +73,10 @@ namespace ManualDistribute
                     PosCommons.UI.MessageUtil.ShowMessageBox("打印失败.", 3);
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                this.logger.Debug("打印店名失败！" + exception.Message);
+                PosCommons.UI.MessageUtil.ShowMessageBox("打印失败.", 3);
             }
         }
         public void getProductShipmentBoxType(string productId)
