@@ -40,9 +40,9 @@ namespace ManualDistribute
                         //手工配送
                         if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))//数量模式：无称台
                         {
-                            btnConfirm.Enabled = false;
                             if (dcModel != null || pModel != null)
                             {
+                                btnConfirm.Enabled = false;
                                 if (dimList == null)
                                 {
                                     dimList = new List<DeliveryItemDtlModel>();
@@ -78,7 +78,7 @@ namespace ManualDistribute
                                         return;
                                     }
                                     #region 袋数/只数合法性验证
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
                                         btnConfirm.Enabled = true;
@@ -173,7 +173,7 @@ namespace ManualDistribute
                                             return;
                                         }
                                         #region 袋数/只数合法性验证
-                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                         {
                                             MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
                                             btnConfirm.Enabled = true;
@@ -295,7 +295,7 @@ namespace ManualDistribute
                                         return;
                                     }
                                     #region 袋数/只数合法性验证
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
                                         btnConfirm.Enabled = true;
@@ -361,7 +361,7 @@ namespace ManualDistribute
                                             return;
                                         }
                                         #region 袋数/只数合法性验证
-                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                         {
                                             MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
                                             btnConfirm.Enabled = true;
@@ -493,14 +493,14 @@ namespace ManualDistribute
                                         return;
                                     }
                                     #region 袋数/只数合法性验证
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
 
                                         return;
                                     }
 
-                                    if (Convert.ToDecimal(txtQuantity.Text) > 9999)
+                                    if (!string.IsNullOrEmpty(txtQuantity.Text) && Convert.ToDecimal(txtQuantity.Text) > 9999)
                                     {
                                         MessageUtil.ShowMessageBox("数量/重量小于9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
                                         return;
@@ -611,7 +611,7 @@ namespace ManualDistribute
                                             return;
                                         }
                                         #region 袋数/只数合法性验证
-                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                         {
                                             MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
 
@@ -765,7 +765,7 @@ namespace ManualDistribute
                                     return;
                                 }
                                 #region 袋数/只数合法性验证
-                                if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                 {
                                     MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
 
@@ -832,7 +832,7 @@ namespace ManualDistribute
                                         return;
                                     }
                                     #region 袋数/只数合法性验证
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OKOnly, 5);
                                         return;
