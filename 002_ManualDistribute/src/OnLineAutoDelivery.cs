@@ -277,18 +277,18 @@ namespace ManualDistribute
                     {
                         onLineSubCustomerScreen.CloseForm();
                     }
-                    //添加默认设置返回首页界面
-                    OnLineNavigation on2 = new OnLineNavigation();
-                    this.Hide();
-                    on2.ShowDialog();
-                    this.Close();
-                    this.Dispose();
                     if (!string.IsNullOrEmpty(AttrClass.controllerIp))//关闭之前，把该盒子的灯关闭
                     {
                         SPMES_PTL.SPMES_PTL_Disconnect(AttrClass.controllerIp);
                         //修改控制器全局变量
                         AttrClass.isNotOpen = true; //盒子不存在
                     }
+                    //添加默认设置返回首页界面
+                    OnLineNavigation on2 = new OnLineNavigation();
+                    this.Hide();
+                    on2.ShowDialog();
+                    this.Close();
+                    this.Dispose();
                 }
                 catch (Exception ex)
                 {
@@ -594,7 +594,10 @@ namespace ManualDistribute
                             }
                             else
                             {
-                                this.txtQuantity.Text = "";
+                                if (!this.txtQuantity.Visible)
+                                {
+                                    this.txtQuantity.Text = "";
+                                }
                                 lblProductWeight.Visible = false;
                                 txtQuantity.Visible = true;
                                 txtQuantity.Enabled = true;
