@@ -43,11 +43,11 @@ namespace ManualDistribute
 
                     if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
                     {
-                        btnConfirm.Enabled = false;
                         #region 确认
 
                         if (dcModel != null || pModel != null)
                         {
+                            btnConfirm.Enabled = false;
                             if (dimList == null)
                             {
                                 dimList = new List<DeliveryItemDtlModel>();
@@ -90,7 +90,7 @@ namespace ManualDistribute
                                     return;
                                 }
 
-                                if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                 {
                                     PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                     btnConfirm.Enabled = true;
@@ -190,7 +190,7 @@ namespace ManualDistribute
                                         return;
                                     }
 
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                         btnConfirm.Enabled = true;
@@ -330,7 +330,7 @@ namespace ManualDistribute
                                     return;
                                 }
 
-                                if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                 {
                                     PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                     btnConfirm.Enabled = true;
@@ -406,7 +406,7 @@ namespace ManualDistribute
                                         return;
                                     }
 
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                         btnConfirm.Enabled = true;
@@ -505,10 +505,10 @@ namespace ManualDistribute
                         //重量稳定的情况下才进行操作
                         if (sHelper.m_Client.Terminal.CurrentScale.CurrentScaleWeight.WeightStable)
                         {
-                            btnConfirm.Enabled = false;
 
                             if (dcModel != null || pModel != null)
                             {
+                                btnConfirm.Enabled = false;
                                 if (dimList == null)
                                 {
                                     dimList = new List<DeliveryItemDtlModel>();
@@ -553,7 +553,7 @@ namespace ManualDistribute
                                         return;
                                     }
 
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                         btnConfirm.Enabled = true;
@@ -584,6 +584,8 @@ namespace ManualDistribute
                                             tareQuantity = Math.Round(Convert.ToDecimal(((Convert.ToInt32(((TextEdit)this.txtDeliveryQuantity).Text))) * pModel.TARE), 3);
                                     }
 
+
+                                    wt1 = Convert.ToDecimal(wt1) - tareQuantity;
 
                                     StringBuilder sb = new StringBuilder();
                                     sb.Append("{\"docId\":\"" + sdcModel.DOC_ID + "\",\"lineNo\":9999" + ",\"productId\":\"" + pModel.PRODUCT_ID + "\",\"quantity\":" + wt1.ToString() + ",\"tareQuantity\":" + tareQuantity.ToString() + ",\"retnQuantity\":0");
@@ -650,7 +652,7 @@ namespace ManualDistribute
                                             return;
                                         }
 
-                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                        if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                         {
                                             PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                             btnConfirm.Enabled = true;
@@ -789,7 +791,7 @@ namespace ManualDistribute
                                     return;
                                 }
 
-                                if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                 {
                                     PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                     btnConfirm.Enabled = true;
@@ -880,7 +882,7 @@ namespace ManualDistribute
                                         return;
                                     }
 
-                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", MsgBoxType.Warning, 0);
                                         btnConfirm.Enabled = true;
