@@ -273,9 +273,8 @@ namespace ManualDistribute
             }
 
             // texts records which entry is active: 2 when the quantity box is disabled and 1
-            // otherwise. Only Enabled is checked, so a box that is hidden but still enabled gives
-            // 1.
-            if (txtQuantity.Enabled.Equals(false))
+            // otherwise. A box that is hidden but still enabled also gives 2.
+            if (txtQuantity.Enabled.Equals(false) || txtQuantity.Visible.Equals(false))
             {
                 texts = 2;
             }
