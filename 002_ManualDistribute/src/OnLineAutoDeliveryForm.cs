@@ -286,18 +286,18 @@ namespace ManualDistribute
                     {
                         onLineSubCustomerScreen.CloseForm();
                     }
-                    OnLineNavigation onLine = new OnLineNavigation();
-                    this.Hide();
-                    onLine.ShowDialog();
-                    Close();
-                    Dispose();
-
                     //断开plc连接
                     if (!string.IsNullOrEmpty(AttrClass.controllerIp))
                     {
                         MES.WMS.Common.SPMES_PTL_API.SPMES_PTL.SPMES_PTL_Disconnect(AttrClass.controllerIp);
                         AttrClass.isNotOpen = true;
                     }
+
+                    OnLineNavigation onLine = new OnLineNavigation();
+                    this.Hide();
+                    onLine.ShowDialog();
+                    Close();
+                    Dispose();
 
                 }
                 catch (Exception ex)
@@ -494,7 +494,10 @@ namespace ManualDistribute
                             }
                             else
                             {
-                                txtQuantity.Text = "";
+                                if (!this.txtQuantity.Visible)
+                                {
+                                    txtQuantity.Text = "";
+                                }
                                 this.lblProductWeight.Visible = false;
                                 this.txtQuantity.Visible = true;
                                 this.txtQuantity.Enabled = true;
