@@ -510,6 +510,7 @@ namespace ManualDistribute
             }
             catch (Exception ee)
             {
+                MessageUtil.ShowMessageBox("自动配送失败，请稍后再试！", "提示信息");
                 logger.Error("btnStartDelivery_Click erro " + ee.Message);
             }
         }
