@@ -38,7 +38,10 @@ namespace ManualDistribute
                 {
                     if (AttratiItem.scaleType == "SG")
                     {
-                        if (DialogResult.OK == MessageUtil.ShowMessageBox("您确定要整笔取消么?", "提示信息", MessageBoxButton.OKCancel, 0))
+                        if (DialogResult.OK != MessageUtil.ShowMessageBox("您确定要整笔取消么?", "提示信息", MessageBoxButton.OKCancel, 0))
+                        {
+                            return;
+                        }
                         {
                             if (dimList != null)
                             {
@@ -90,7 +93,10 @@ namespace ManualDistribute
                     }
                     else
                     {
-                        if (DialogResult.OK == MessageUtil.ShowMessageBox("您确定要整笔取消么?", "提示信息", MessageBoxButton.OKCancel, 0))
+                        if (DialogResult.OK != MessageUtil.ShowMessageBox("您确定要整笔取消么?", "提示信息", MessageBoxButton.OKCancel, 0))
+                        {
+                            return;
+                        }
                         {
                             if (dimList != null)
                             {
@@ -231,6 +237,7 @@ namespace ManualDistribute
                             }
                             proList.Add(pm);
                         }
+                    }
                         pageNumber = 0;
                         currentPage = 1;
                         if (proList != null && proList.Count > 0)
@@ -243,7 +250,6 @@ namespace ManualDistribute
                             }
                         }
                         productLoad(currentPage, pageSize);
-                    }
                 }
                 else
                 {
