@@ -96,7 +96,7 @@ namespace ManualDistribute
                     {
                         isSuccess = sHelper.TareScale(0, true);
                         if (!isSuccess) return;
-                        tWeight = (decimal)sHelper.m_Client.Terminal.CurrentScale.NetWeight.WeightValue;
+                        tWeight = (decimal)sHelper.m_Client.Terminal.CurrentScale.GrossWeight.WeightValue;
                     }
                 }
             }
