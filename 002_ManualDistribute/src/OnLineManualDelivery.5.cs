@@ -320,8 +320,10 @@ namespace ManualDistribute
                 docid = UtilCommons.iniReadValue("System", "SDOrderNo");
                 print(docid);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                logger.Error("btnPrint_Click ex:" + ex.Message);
+                MessageUtil.ShowMessageBox("打印上笔失败，请稍后再试！", "提示信息");
             }
         }
         /// <summary>
@@ -528,6 +530,8 @@ namespace ManualDistribute
             }
             catch (Exception ex)
             {
+                headers = new List<DeliveryHeaderPModel>();
+                items = new List<DeliveryItemPModel>();
                 MessageUtil.ShowMessageBox("网络异常，请稍后再试！", "提示信息");
                 logger.Error("失败：" + ex.Message);
             }
@@ -650,7 +654,17 @@ namespace ManualDistribute
             }
             catch (Exception)
             {
-                ;
+                try
+                {
+                    this.BeginInvoke(new Action(() =>
+                    {
+                        lblProductWeight.Text = "0.000";
+                        lblCurrentWeight.Text = "0.000";
+                    }));
+                }
+                catch (Exception)
+                {
+                }
             }
         }
         delegate void handleShowWeight(byte[] bytes_weight);
@@ -724,6 +738,7 @@ namespace ManualDistribute
                     if (txtQuantity.Visible&& !string.IsNullOrEmpty(txtQuantity.Text) &&Convert.ToDecimal(txtQuantity.Text)>0)
                     {
                         btnConfirm_Click(null,null);
+                        return;
                     }
                 }
                 if (!string.IsNullOrEmpty(lblProductWeight.Text)&& Convert.ToDecimal(lblProductWeight.Text) > 0)
