@@ -180,6 +180,8 @@ namespace ManualDistribute
         private void btnCategoryUp_Click(object sender, EventArgs e)
         {
             this.btnCategoryDown.Enabled = true;
+            if (categoryList == null)
+                return;
             int Pages = (int)(Math.Ceiling(Convert.ToDouble(categoryList.Count) / Convert.ToDouble(cbuttons.Count)));
             if (currentCategoryPage > 1)
             {
@@ -205,6 +207,8 @@ namespace ManualDistribute
         private void btnCategoryDown_Click(object sender, EventArgs e)
         {
             btnCategoryUp.Enabled = true;
+            if (categoryList == null)
+                return;
             int Pages = (int)(Math.Ceiling(Convert.ToDouble(categoryList.Count) / Convert.ToDouble(cbuttons.Count)));
             if (currentCategoryPage < Pages)
             {
@@ -268,8 +272,10 @@ namespace ManualDistribute
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                logger.Debug("手动在线打印店名失败！" + ex.Message);
+                MessageUtil.ShowMessageBox("打印失败.", 3);
             }
         }
 
