@@ -61,13 +61,13 @@ namespace ManualDistribute
                             {
                                 return;
                             }
-                            if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                            if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                             {
                                 MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息");
                                 return;
                             }
                             decimal tare = 0;
-                            tare = pm.TARE ?? 0;
+                            tare = pm.PRIMARY_UNIT.Equals("WT_kg") ? (pm.TARE ?? 0) : 0;
                             weight = Convert.ToDecimal(weight) - tare;
                             selectModel.RETURN_QUANTITY = Convert.ToDecimal(tare);
                             selectModel.QUANTITY = weight;
@@ -209,7 +209,7 @@ namespace ManualDistribute
                                     return;
                                 }
 
-                                if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                 {
                                     MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息");
                                     return;
@@ -304,11 +304,32 @@ namespace ManualDistribute
                                         if (deliveryCommandItemModel.Count >= gvData.RowCount)
                                         {
                                             onLineSubCustomerScreen.PlanBindData(deliveryCommandItemModel, gvData.RowCount);
+                                            if (deliveryCommandItemModel.Count > gvData.RowCount)
+                                            {
+                                                if (!string.IsNullOrEmpty(AttrClass.controllerIp))
+                                                {
+                                                    Thread t = new Thread(new ParameterizedThreadStart(SendNext));
+                                                    t.Start(deliveryCommandItemModel[gvData.RowCount].PRODUCT_ID);
+                                                }
+                                            }
+                                            else
+                                            {
+                                                if (!string.IsNullOrEmpty(AttrClass.controllerIp))
+                                                {
+                                                    Thread t = new Thread(new ParameterizedThreadStart(SendNext));
+                                                    t.Start("");
+                                                }
+                                            }
                                         }
                                         else
                                         {
                                             onLineSubCustomerScreen.PlanBindData(deliveryCommandItemModel,
                                                 deliveryCommandItemModel.Count - 1);
+                                            if (!string.IsNullOrEmpty(AttrClass.controllerIp))
+                                            {
+                                                Thread t = new Thread(new ParameterizedThreadStart(SendNext));
+                                                t.Start("");
+                                            }
                                         }
                                     }
 
@@ -356,7 +377,7 @@ namespace ManualDistribute
                         {
                             return;
                         }
-                        if (Convert.ToDecimal(txtDeliveryQuantity.Text).Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                        if (Convert.ToDecimal(txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                         {
                             MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息");
                             return;
