@@ -498,9 +498,10 @@ namespace ManualDistribute
                 }
                 print(docId);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                logger.Error("btnPrint_Click ex:" + ex.Message);
+                MessageUtil.ShowMessageBox("打印上笔失败，请稍后再试！", "提示信息", MsgBoxType.Tip);
             }
         }
     }
