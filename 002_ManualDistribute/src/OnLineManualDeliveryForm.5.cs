@@ -261,8 +261,10 @@ namespace ManualDistribute
             }
             catch (Exception ex)
             {
-                // Any parse or conversion failure shows one generic message and is logged; entries
-                // already added to the lists stay there.
+                // Any parse or conversion failure shows one generic message and is logged; the
+                // lists are emptied, so nothing is printed.
+                headers = new List<PrintTemplate.Model.DeliveryHeaderPModel>();
+                items = new List<PrintTemplate.Model.DeliveryItemPModel>();
                 MessageUtil.ShowMessageBox("获取订单明细异常，请稍后再试！", "提示信息", MessageBoxButtons.OK);
                 logger.Error("失败：" + ex.Message);
             }
@@ -371,14 +373,24 @@ namespace ManualDistribute
             try
             {
                 // read_standard fills the 50-byte buffer. Any return code other than 0xf0 is
-                // thrown and swallowed, so a failed read leaves the last shown weight on screen.
+                // thrown and caught, and a failed read resets the shown weight to 0.000.
                 int rc = read_standard(bytes_weight);
                 if (rc != 0xf0) throw new Exception(rc.ToString());
                 showWeight(bytes_weight);
             }
             catch (Exception ex)
             {
-
+                try
+                {
+                    this.BeginInvoke(new Action(() =>
+                    {
+                        lblProductWeight.Text = "0.000";
+                        lblCurrentWeight.Text = "0.000";
+                    }));
+                }
+                catch (Exception)
+                {
+                }
             }
 
         }
@@ -463,8 +475,8 @@ namespace ManualDistribute
         //键盘点击事件
         private void ManualDelivery_KeyDown(object sender, KeyEventArgs e)
         {
-            // Enter confirms when the product panel has a positive typed count, and when the scale
-            // shows a positive weight.
+            // Enter confirms when the product panel has a positive typed count, or else when the
+            // scale shows a positive weight.
             if (e.KeyCode == Keys.Enter)
             {
                 if (panelProduct.Visible && txtQuantity.Visible &&
@@ -473,7 +485,7 @@ namespace ManualDistribute
                     btnConfirm_Click(null, null);
                 }
 
-                if (!string.IsNullOrEmpty(lblProductWeight.Text) && (Convert.ToDecimal(lblProductWeight.Text) > 0))
+                else if (!string.IsNullOrEmpty(lblProductWeight.Text) && (Convert.ToDecimal(lblProductWeight.Text) > 0))
                 {
                     btnConfirm_Click(null, null);
                 }
@@ -742,6 +754,8 @@ namespace ManualDistribute
             // (p-1)×4+i, with FX_NAME as the text and FL_CODE as the tag. Going back always lands
             // on a full page, so every button gets both values.
             btnCategoryDown.Enabled = true;
+            if (categoryList == null)
+                return;
             int page_count = (int)Math.Ceiling(Convert.ToDouble(categoryList.Count) / Convert.ToDouble(cbuttons.Count));
             if (currentCategoryPage > 1)
             {
@@ -770,6 +784,8 @@ namespace ManualDistribute
             btnCategoryUp.Enabled = true;
             // page_count is the category count divided by the button count, rounded up; for
             // example, 10 categories on 4 buttons give 3 pages.
+            if (categoryList == null)
+                return;
             int page_count = (int)Math.Ceiling(Convert.ToDouble(categoryList.Count) / Convert.ToDouble(cbuttons.Count));
             if (currentCategoryPage < page_count)
             {
@@ -849,8 +865,9 @@ namespace ManualDistribute
             }
             catch (Exception ex)
             {
-                // Failures are logged at Debug level only, without showing anything to the user.
+                // Failures are logged at Debug level and shown to the user.
                 logger.Debug("手动在线打印店名调用失败！" + ex.Message);
+                MessageUtil.ShowMessageBox("打印失败.", 3);
             }
         }
 
