@@ -77,6 +77,10 @@ namespace ManualDistribute
                                     label3.ForeColor = System.Drawing.SystemColors.HotTrack;
                                 }
                             }
+                            else
+                            {
+                                return;
+                            }
                             tWeight = 0;
                             if (string.IsNullOrEmpty(PosCommons.Model.UserModel.UserLoginModel.IS_WEIGHT) || !PosCommons.Model.UserModel.UserLoginModel.IS_WEIGHT.Equals("N"))
                             {
@@ -130,6 +134,10 @@ namespace ManualDistribute
                                     label3.Text = "皮量(KG):";
                                     label3.ForeColor = System.Drawing.SystemColors.HotTrack;
                                 }
+                            }
+                            else
+                            {
+                                return;
                             }
                             tWeight = 0;
                             if (string.IsNullOrEmpty(PosCommons.Model.UserModel.UserLoginModel.IS_WEIGHT) || !PosCommons.Model.UserModel.UserLoginModel.IS_WEIGHT.Equals("N"))
