@@ -554,6 +554,8 @@ namespace ManualDistribute
             // Going up always re-enables down. Every earlier page is full, so all four buttons are
             // refilled, Tag included.
             btnCategoryDown.Enabled = true;
+            if (categoryList == null)
+                return;
             int pageMax = (int)Math.Ceiling(Convert.ToDouble(categoryList.Count) / Convert.ToDouble(cbuttons.Count));//向上取整得到页数
             if (currentCategoryPage > 1)
             {
@@ -581,6 +583,8 @@ namespace ManualDistribute
         {
             // For example, 10 categories give ceil(10/4) = 3 pages.
             btnCategoryUp.Enabled = true;
+            if (categoryList == null)
+                return;
             int pageMax = (int)Math.Ceiling(Convert.ToDouble(categoryList.Count) / Convert.ToDouble(cbuttons.Count));//向上取整得到页数
             if (currentCategoryPage < pageMax)
             {
