@@ -6,7 +6,7 @@
  * return the JSON reply. It also has binary file save/load, combo box filling from tables or
  * objects, date checks, a posting-date query and a network check. JYScaleHelper wraps one
  * SerialPort built from pos.ini settings. It sends single-letter commands, opening the port on
- * demand, and subscribes a caller-supplied data handler only through Open().
+ * demand, and subscribes a caller-supplied data handler whenever it opens the port.
  */
 using System;
 using System.Collections.Generic;
@@ -378,9 +378,11 @@ namespace PosCommons.CommonMethod
 				IFormatter formatter = new BinaryFormatter();
 				// FileMode.Create truncates an existing file and FileShare.None keeps other opens
 				// out while the graph is written.
-				Stream stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
-				formatter.Serialize(stream, t);
-				stream.Close();
+				using (Stream stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
+				{
+					formatter.Serialize(stream, t);
+					stream.Close();
+				}
 			}
 			catch (Exception ex)
 			{
@@ -410,11 +412,13 @@ namespace PosCommons.CommonMethod
 					IFormatter formatter = new BinaryFormatter();
 					// FileShare.Read lets other readers open the file at the same time but blocks
 					// writers while it is being read.
-					Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
-					// The cast throws InvalidCastException if the file holds a graph of a
-					// different type than T.
-					t = (T)formatter.Deserialize(stream);
-					stream.Close();
+					using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+					{
+						// The cast throws InvalidCastException if the file holds a graph of a
+						// different type than T.
+						t = (T)formatter.Deserialize(stream);
+						stream.Close();
+					}
 				}
 			}
 			catch (Exception ex)
@@ -457,9 +461,9 @@ namespace PosCommons.CommonMethod
         /// <param name="isNeedNull"> 必选项</param>
 		public static void initCmb(ImageComboBoxEdit cmb, DataTable dt, string key, string value, bool isNeedNull)
 		{
-            // The array is sized rows plus one so there is room for the optional blank entry at
-            // index 0.
-            ImageComboBoxItem[] ic = new ImageComboBoxItem[dt.Rows.Count + 1];
+            // The array is sized rows plus one only when the optional blank entry at index 0 is
+            // needed.
+            ImageComboBoxItem[] ic = new ImageComboBoxItem[dt.Rows.Count + (isNeedNull ? 1 : 0)];
 			int num = 0;
 			if (isNeedNull)
 			{
@@ -488,7 +492,7 @@ namespace PosCommons.CommonMethod
 			cmb.Properties.Items.AddRange(ic);
             // The editor starts on the first item, which is the blank entry when isNeedNull is
             // true and otherwise the first table row.
-            cmb.EditValue = ic[0].Value;
+            cmb.EditValue = ic.Length > 0 ? ic[0].Value : null;
 		}
 
         /// <summary>
@@ -503,7 +507,7 @@ namespace PosCommons.CommonMethod
         {
             // This overload fills a repository item with the same layout as the editor version,
             // but here the value parameter is the stored column and text is the displayed column.
-            ImageComboBoxItem[] ic = new ImageComboBoxItem[dt.Rows.Count + 1];
+            ImageComboBoxItem[] ic = new ImageComboBoxItem[dt.Rows.Count + (isNeedNull ? 1 : 0)];
             int num = 0;
             if (isNeedNull)
             {
@@ -1086,10 +1090,10 @@ namespace PosCommons.CommonMethod
 					}
 					else
 					{
-						// Opening here does not subscribe SerialDataReceivedEventHandler, which
-						// only Open() does, so the scale's replies are not delivered when the port
-						// was opened this way.
+						// Opening here also subscribes SerialDataReceivedEventHandler so the
+						// scale's replies are delivered when the port was opened this way.
 						sp.Open();
+						sp.DataReceived += this.SerialDataReceivedEventHandler;
 						sp.Write("T");
 					}
 				}
@@ -1128,6 +1132,7 @@ namespace PosCommons.CommonMethod
 					else
 					{
 						sp.Open();
+						sp.DataReceived += this.SerialDataReceivedEventHandler;
 						sp.Write("C");
 					}
 				}
@@ -1164,6 +1169,7 @@ namespace PosCommons.CommonMethod
 					else
 					{
 						sp.Open();
+						sp.DataReceived += this.SerialDataReceivedEventHandler;
 						sp.Write("Z");
 					}
 				}
@@ -1225,9 +1231,11 @@ namespace PosCommons.CommonMethod
                 }
                 else
                 {
-                    // When sp is null this call only recreates the port without opening it or
-                    // subscribing the handler, so a second Open() is needed.
+                    // When sp is null this call recreates the port, then opens it and
+                    // subscribes the handler.
                     InitSerialPort();
+                    sp.Open();
+                    sp.DataReceived += this.SerialDataReceivedEventHandler;
                 }
             }
             catch (System.Exception)
