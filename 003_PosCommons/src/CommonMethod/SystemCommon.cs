@@ -94,7 +94,7 @@ namespace PosCommons.CommonMethod
                     List<Dictionary<String, Object>> lis = db1.getDictionaryList(sql);
                     foreach (Dictionary<String, Object> dic in lis)
                     {
-                        systemParams.Add(dic["PARAM_NAME"].ToString(), dic["PARAM_VALUE"]);
+                        systemParams[dic["PARAM_NAME"].ToString()] = dic["PARAM_VALUE"];
                     }
                 }
                 else
@@ -122,7 +122,10 @@ namespace PosCommons.CommonMethod
                             List<Dictionary<String, Object>> lis1 = db1.getDictionaryList(sql1);
                             foreach (Dictionary<String, Object> dic in lis1)
                             {
-                                systemParams.Add(dic["PARAM_NAME"].ToString(), dic["PARAM_VALUE"]);
+                                if (!systemParams.ContainsKey(dic["PARAM_NAME"].ToString()))
+                                {
+                                    systemParams.Add(dic["PARAM_NAME"].ToString(), dic["PARAM_VALUE"]);
+                                }
                             }
                         }
                         catch (Exception ex)
@@ -136,7 +139,7 @@ namespace PosCommons.CommonMethod
                         lis = db1.getDictionaryList(sql);
                         foreach (Dictionary<String, Object> dic in lis)
                         {
-                            systemParams.Add(dic["PARAM_NAME"].ToString(), dic["PARAM_VALUE"]);
+                            systemParams[dic["PARAM_NAME"].ToString()] = dic["PARAM_VALUE"];
                         }
                     }
                 }
