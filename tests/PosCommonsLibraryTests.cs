@@ -212,6 +212,9 @@ namespace Tests
         {
             RunFolder.Enter();
             string pauseId = SavePause();
+            // a suspended order without its id is refused, not saved beside the others
+            Assert.Equal("F", new DbDAL().UpdatePauseData("", new PauseOrderHeader { PAUSE_ORDER_ID = "" },
+                new List<PauseOrderItemModel> { new PauseOrderItemModel { PAUSE_ORDER_ID = "" } }).flag);
             string id = NewId("SA");
             Assert.Equal("S", SaveSale(id, pauseId, false).flag);
             Assert.Equal(new[] { 1, 2, 1, 2, 1 }, Counts(id, "MIYA_PAYMENT WHERE PAYMENT_ID = @id + '-1'"));

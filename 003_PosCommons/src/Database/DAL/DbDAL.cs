@@ -564,6 +564,7 @@ namespace PosCommons.Database.DAL
                     if (!deleteFlag)
                     {
                         tran.Rollback();
+                        db.Close();
                         retModel.flag = "F";
                         retModel.msg = "删除数据失败.";
                         return retModel;
@@ -963,6 +964,7 @@ namespace PosCommons.Database.DAL
                         // The message reports the order failure ahead of the payment failure when
                         // both happen; the rollback undoes both either way.
                         tran.Rollback();
+                        db.Close();
                         return retModel;
                     }
 
@@ -978,6 +980,7 @@ namespace PosCommons.Database.DAL
                             retModel.flag = "F";
                             retModel.msg = "保存预定订单数据失败.";
                             tran.Rollback();
+                            db.Close();
                             return retModel;
                         }
                     }
@@ -1114,6 +1117,7 @@ namespace PosCommons.Database.DAL
                     if (!(returnFlag && receiveFlag && miyaPayFlag && updateOrderItemFlag))
                     {
                         tran.Rollback();
+                        db.Close();
                         retModel.flag = "F";
                         retModel.msg = "保存数据失败.";
                         return retModel;
@@ -1159,6 +1163,7 @@ namespace PosCommons.Database.DAL
             {
                 retModel.flag = "F";
                 retModel.msg = "挂单标识为空";
+                return retModel;
             }
 
             //校验挂单头数据
@@ -1194,6 +1199,7 @@ namespace PosCommons.Database.DAL
                     if (!(deleteFlag && saleFlag))
                     {
                         tran.Rollback();
+                        db.Close();
                         retModel.flag = "F";
                         retModel.msg = "保存数据失败.";
                         return retModel;
@@ -1483,7 +1489,8 @@ GROUP BY ROH.POSTING_DATE, ROH.PRODUCT_STORE_ID,ROD.STYLE,ROH.ORDER_ID
                     postingDate = System.Convert.ToDateTime(dr["POSTING_DATE"]);
                     retModel.flag = "S";
                 }
-                retModel.flag = "S";
+                if (retModel.flag != "F")
+                    retModel.flag = "S";
                 return retModel;
             }
             catch (Exception eMsg)
@@ -2281,6 +2288,7 @@ oh.ORDER_ID = @serialNum AND p.PAYMENT_METHOD_TYPE_ID = @type";
                     if (!mainFlag || !itemFlag)
                     {
                         tran.Rollback();
+                        db.Close();
                         retModel.flag = "F";
                         retModel.msg = "保存数据失败.";
                         return retModel;
@@ -2335,6 +2343,7 @@ oh.ORDER_ID = @serialNum AND p.PAYMENT_METHOD_TYPE_ID = @type";
                         if (result != 1)//这里也可以使用param传值
                         {
                             tran.Rollback();
+                            db.Close();
                             retModel.flag = "F";
                             retModel.msg = "保存数据失败.";
                             return retModel;
@@ -2379,6 +2388,7 @@ oh.ORDER_ID = @serialNum AND p.PAYMENT_METHOD_TYPE_ID = @type";
                         if (result != 1)//这里也可以使用param传值
                         {
                             tran.Rollback();
+                            db.Close();
                             retModel.flag = "F";
                             retModel.msg = "保存数据失败.";
                             return retModel;
@@ -2481,6 +2491,7 @@ oh.ORDER_ID = @serialNum AND p.PAYMENT_METHOD_TYPE_ID = @type";
                         if (result != 1)//这里也可以使用param传值
                         {
                             tran.Rollback();
+                            db.Close();
                             retModel.flag = "F";
                             retModel.msg = "保存数据失败.";
                             return retModel;
@@ -2523,6 +2534,7 @@ oh.ORDER_ID = @serialNum AND p.PAYMENT_METHOD_TYPE_ID = @type";
                         if (result != 1)//这里也可以使用param传值
                         {
                             tran.Rollback();
+                            db.Close();
                             retModel.flag = "F";
                             retModel.msg = "保存数据失败.";
                             return retModel;
@@ -2581,6 +2593,7 @@ oh.ORDER_ID = @serialNum AND p.PAYMENT_METHOD_TYPE_ID = @type";
                     if (!invenTranFlag)
                     {
                         tran.Rollback();
+                        db.Close();
                         retModel.flag = "F";
                         retModel.msg = "保存数据失败.";
                         return retModel;
