@@ -45,10 +45,11 @@ namespace PosCommons
             }
             catch (IOException ex)
             {
-                // Only IOException is caught, and then its message is appended as an entry
+                // Only IOException is caught, and then the message and the exception are appended
                 // instead; other exceptions, or a second failure here, reach the caller.
                 using (StreamWriter sw = File.AppendText(fileName))
                 {
+                    sw.WriteLine("消息：" + msg);
                     sw.WriteLine("异常：" + ex.Message);
                     sw.WriteLine("时间：" + System.DateTime.Now.ToString("yyy-MM-dd HH:mm:ss"));
                     sw.WriteLine("**************************************************");
