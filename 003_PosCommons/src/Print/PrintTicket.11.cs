@@ -197,7 +197,7 @@ namespace PosCommons.Print
                         foreach (JObject details in detailsList)
                         {
                             String itemName1 = details["skuName"].ToString();
-                            String itemUnit1 = details["unit"].ToString();
+                            String itemUnit1 = details["unit"] == null ? "" : details["unit"].ToString();
 
                             if (itemName1.Length > 10)
                             {
@@ -376,6 +376,7 @@ namespace PosCommons.Print
                 }
 
 
+                data["payString"] = payString.ToString();
                 data.Add("bottomString", bottomString.ToString());
                 // BeginPrint is called with 8 before OnLinePrintWaiMai, which receives the order
                 // id, the mapped platform code, and the order's ctime and ptime.
