@@ -644,11 +644,10 @@ namespace PosCommons.Print
                             List<JObject> detailList = JsonConvert.DeserializeObject<List<JObject>>(takeOrder.details.ToString());
                             foreach (JObject detail in detailList)
                             {
-                                // Set-meal sub-items here print skuName without foodProperty, and
-                                // read unit with no null check. A detail object missing "unit"
-                                // throws and ends the print through the catch.
+                                // Set-meal sub-items here print skuName without foodProperty. A
+                                // detail object missing "unit" prints an empty unit.
                                 String subitemName = ((object)detail["skuName"]).ToString();
-                                String subitemUnit = ((object)detail["unit"]).ToString();
+                                String subitemUnit = (detail["unit"] == null ? "" : ((object)detail["unit"]).ToString());
                                 if (subitemName.Length > 15)
                                 {
                                     while (subitemName.Length > 15)
@@ -877,10 +876,10 @@ namespace PosCommons.Print
                             }
                             else
                             {
-                                // If the BeginPrint(0) check fails, the final send code is logged
+                                // If the BeginPrint(0) check fails, its status code is logged
                                 // and the loop is left through the break. The flag is then cleared
                                 // after the loop.
-                                logger.Error("printTakeOutBuyerTicketAboutS373()打印机状态：" + printTextCode.ToString());
+                                logger.Error("printTakeOutBuyerTicketAboutS373()打印机状态：" + PrintTextCode.ToString());
                             }
                         }
                         else
@@ -888,6 +887,7 @@ namespace PosCommons.Print
                             // Any final send code other than 240 shows a message box to the user,
                             // logs the code, and returns at once without running the BeginPrint
                             // steps.
+                            isPrint = false;
                             MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", MessageBoxButtons.OK);
                             logger.Error("PrintTicket printTakeOutBuyerTicketAboutS373 设置状态为:" + printTextCode.ToString());
                             return;
