@@ -506,7 +506,7 @@ namespace PosCommons.Print
                     StringBuilder paidSb = new StringBuilder("(" + paymentMethod + ")" + StringUtil.toString(amountInfoList[0].actualAmount));
                     if (paidSb.Length < 14)
                     {
-                        for (int i = 0; i < 14 - totalvalue.Length; i++)
+                        for (int i = 0; i < 14 - paidSb.Length; i++)
                         {
                             totalSb.Append(" ");
                         }
@@ -743,7 +743,7 @@ namespace PosCommons.Print
                     StringBuilder paidSb = new StringBuilder("(" + paymentMethod + ")" + StringUtil.toString(amountInfoList[0].actualAmount));
                     if (paidSb.Length < 14)
                     {
-                        for (int i = 0; i < 14 - totalvalue.Length; i++)
+                        for (int i = 0; i < 14 - paidSb.Length; i++)
                         {
                             totalSb.Append(" ");
                         }
@@ -854,6 +854,7 @@ namespace PosCommons.Print
                                 // Here the write succeeded but starting the print did not, so both
                                 // statuses are logged before the user is told to contact an
                                 // administrator.
+                                isPrint = false;
                                 logger.Error("PrintTicket printTakeOutDbTicket：打印状态为:" + printStatus + "," + writeStatus);
                                 MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息");
                                 return;
@@ -861,6 +862,7 @@ namespace PosCommons.Print
                         }
                         else
                         {
+                            isPrint = false;
                             MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息");
                             logger.Error("PrintTicket printTakeOutDbTicket 设置状态为:" + writeStatus);
                             return;
@@ -872,9 +874,10 @@ namespace PosCommons.Print
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
-                // This is reached only after 60 waits without taking the flag. The flag is then
-                // cleared and nothing is recorded in the database.
-                isPrint = false;
+                // This is reached only after 60 waits without taking the flag. The flag is left
+                // to the job holding it and nothing is recorded in the database.
+                logger.Error("PrintTicket printTakeOutDbTicket 等待打印超时:" + writeStatus);
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息");
             }
             catch (Exception ex)
             {
@@ -974,16 +977,17 @@ namespace PosCommons.Print
                     catch (System.Exception)
                     {
                         // On a failure inside the transaction it is rolled back and the connection
-                        // closed. The exception is not rethrown, so the caller sees no error.
+                        // closed. The exception is then rethrown.
                         tran.Rollback();
                         conn.Close();
+                        throw;
                     }
                 }
             }
             catch (System.Exception ex)
             {
-                // Errors from creating the connection or the transaction are logged with the
-                // exception message only.
+                // Errors, including a failed insert rethrown above, are logged with the
+                // exception message only; the caller's print goes on.
                 logger.Error("Login insertTakeoutSetUp Error: " + ex.Message);
             }
         }
@@ -997,7 +1001,7 @@ namespace PosCommons.Print
             try
              {
                // printNum must be an integer string; for example, "0" becomes 1. Any failure here,
-               // including a non-numeric value, ends in the empty catch, so no error reaches the
+               // including a non-numeric value, is logged in the catch, and no error reaches the
                // caller.
                int printstatus=Convert.ToInt32(printNum)+1;
                StringBuilder updateTakeWaiMaiInfoScript=new StringBuilder();
@@ -1008,8 +1012,9 @@ namespace PosCommons.Print
                Database.DataBase db = new Database.DataBase();
                db.update(updateTakeWaiMaiInfoScript.ToString());
              }
-             catch (System.Exception)
+             catch (System.Exception ex)
              {
+                 logger.Error("PrintTicket updateOnLinePrintStatus Error: " + ex.ToString());
              }
         }
 
