@@ -58,10 +58,12 @@ namespace PosCommons.Print
             // The file is opened read-only, and a path that does not exist throws from this
             // constructor. The whole file comes back in one array because ReadBytes is asked for
             // the full stream length, which is cast to int, so the file size must fit in an int.
-            FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);//可以是其他重载方法
-            BinaryReader br = new BinaryReader(fs);
-            byte[] imgBytesIn = br.ReadBytes((int)fs.Length);
-            return imgBytesIn;
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))//可以是其他重载方法
+            using (BinaryReader br = new BinaryReader(fs))
+            {
+                byte[] imgBytesIn = br.ReadBytes((int)fs.Length);
+                return imgBytesIn;
+            }
         }
 
         /// <summary>
@@ -251,7 +253,7 @@ namespace PosCommons.Print
              }
              if (string.IsNullOrEmpty(PrintTicket.printAdMessage.Trim()))
              {
-                 PrintTicket.printAdMessage += printAdMessage.Trim();
+                 PrintTicket.printAdMessage += (printAdMessage1 + "").Trim();
              }
 
              StringBuilder bankTransaction = new StringBuilder();
