@@ -204,6 +204,8 @@ namespace PosCommons.Print
         }
         #endregion
 
+        private static readonly object takeOutPrintLock = new object();
+
         #region 外卖外送手动接单打印 - 后厨
         /// <summary>
         /// 外卖外送手动接单打印 - 后厨
@@ -218,9 +220,10 @@ namespace PosCommons.Print
             List<Dictionary<string, Object>> orderDiscountList, string sumMoney, string subtractMoney, string receivedMoney, String manualTakeOrdersStatus
             , string printSmallTicket, string barCode)
         {
-            // Every exception in the body is caught below, logged and followed by clearing
-            // isPrint, with no message box. Examples are a missing dictionary key or a non-numeric
-            // sumMoney.
+            // Every exception in the body is caught below, logged, shown in a message box and
+            // followed by clearing isPrint if this ticket claimed it. Examples are a missing
+            // dictionary key or a non-numeric sumMoney.
+            bool printClaimed = false;
             try
             {
                 SetUSBPrinterDirection(0);
@@ -567,9 +570,16 @@ namespace PosCommons.Print
                 // claims the flag, sends the address block and clears the flag on every outcome.
                 for (int index = 0; index < 60; index++)
                 {
-                    if (!isPrint)
+                    lock (takeOutPrintLock)
                     {
-                        isPrint = true;
+                        if (!isPrint)
+                        {
+                            isPrint = true;
+                            printClaimed = true;
+                        }
+                    }
+                    if (printClaimed)
+                    {
                         int mcSetResult1 = PrintTextByPaperWidth(info1.ToString(), 24, 60);
                         if (mcSetResult1 == 240)
                         {
@@ -609,18 +619,19 @@ namespace PosCommons.Print
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
-                // This line is reached only if isPrint stayed set for all 60 checks. The flag is
-                // then cleared and the address block is not printed, although everything before it
-                // was.
-                isPrint = false;
+                // This line is reached only if isPrint stayed set for all 60 checks. The address
+                // block is then not printed, although everything before it was.
+                logger.Error("PrintTicket printTakeOutStoreTicket：等待打印超时");
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", 0);
 
             }
             catch (Exception e)
             {
-                // The flag is cleared here so that an exception does not leave later delivery
-                // tickets waiting out the full loop.
-                isPrint = false;
+                // The flag is cleared here, when this ticket holds it, so that an exception does
+                // not leave later delivery tickets waiting out the full loop.
+                if (printClaimed) isPrint = false;
                 logger.Error("PrintTicket printTakeOutStoreTicket catch:" + e.ToString());
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", 0);
             }
         }
         #endregion
