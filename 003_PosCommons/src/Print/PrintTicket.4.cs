@@ -69,10 +69,12 @@ namespace PosCommons.Print
         public static String receivedMoney;
 
         /// <summary>
-        /// Shared by all callers. It is set just before BeginPrint is attempted and cleared after a
-        /// successful start, after the sixty-second wait runs out, or in the catch block.
+        /// Shared by all callers. It is set just before BeginPrint is attempted and cleared after
+        /// every start attempt, after the sixty-second wait runs out, or in the catch block.
         /// </summary>
         private static bool isPrint;
+
+        private static readonly object printLock = new object();
 
         /// <summary>
         /// Reads keys from orderHeaderAndUser with the dictionary indexer. Any key other than
@@ -82,6 +84,8 @@ namespace PosCommons.Print
         /// </summary>
         public static void printTakeOutDeliverTicket(Dictionary<String, Object> orderHeaderAndUser, List<Dictionary<String, Object>> orderItemList, List<Dictionary<String, Object>> orderDiscountList, String sumMoney, String subtractMoney, String receivedMoney)
         {
+            lock (printLock)
+            {
             try
             {
                 // Printer setup runs before any text, so every slip gets the same direction and
@@ -489,8 +493,8 @@ namespace PosCommons.Print
                     if (isPrint == false)
                     {
                         isPrint = true;
-                        // Both the text send and BeginPrint(0) must return 240. Only then is the
-                        // flag released and BeginPrint(8) sent, and its result is not checked.
+                        // Both the text send and BeginPrint(0) must return 240. Only then is
+                        // BeginPrint(8) sent, and its result is not checked.
                         if (n == 240)
                         {                            
                             int nn = BeginPrint(0);
@@ -501,14 +505,16 @@ namespace PosCommons.Print
                             }
                             else
                             {
-                                // On a failed start the flag stays set after the return. The log
+                                // On a failed start the flag is cleared before the return. The log
                                 // records both the start code and the last send code.
+                                isPrint = false;
                                 logger.Error("PrintTicket printTakeOutDeliverTicket：打印状态为:"+nn.ToString()+","+n.ToString());
                                 MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", MessageBoxButtons.OK);
                             }
                         }
                         else
                         {
+                            isPrint = false;
                             MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", MessageBoxButtons.OK);
                             logger.Error("PrintTicket printTakeOutDeliverTicket 设置状态为:"+n.ToString());
                         }
@@ -525,6 +531,7 @@ namespace PosCommons.Print
                 // failed with an exception.
                 isPrint = false;
                 logger.Error("PrintTicket printTakeOutDeliverTicket catch:" + e.ToString());
+            }
             }
         }
         
