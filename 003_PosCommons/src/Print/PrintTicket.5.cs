@@ -33,6 +33,7 @@ namespace PosCommons.Print
         /// <param name="mqMsg"></param>
         public static void printTakeOutTicket(string mqMsg)
         {
+            bool ownPrint = false;
             try
             {
                 // Printer direction, take-up motor direction and contrast are set before any order
@@ -124,10 +125,9 @@ namespace PosCommons.Print
                         if (kv.Value[0].ContainsKey("isFavorite"))
                             isFavorite = StringUtil.toString(kv.Value[0]["isFavorite"]);
 
-                        // Unlike the other header reads, this calls ToString on the raw value, so
-                        // a JSON null here throws and nothing further is printed. An empty string
+                        // A JSON null here is treated like an empty string. An empty string
                         // means no pre-delivery time, and the delivery copy then says 期望立即送达.
-                        PreDeliveryTime = string.IsNullOrEmpty(kv.Value[0]["orderPreDeliveryTime"].ToString()) ? "" : StringUtil.toString(kv.Value[0]["orderPreDeliveryTime"]);
+                        PreDeliveryTime = string.IsNullOrEmpty(kv.Value[0]["orderPreDeliveryTime"]?.ToString()) ? "" : StringUtil.toString(kv.Value[0]["orderPreDeliveryTime"]);
 
                         orderPayType = StringUtil.toString(kv.Value[0]["orderPayType"]);
                         aging = StringUtil.toString(kv.Value[0]["orderAgingType"]);
@@ -571,6 +571,7 @@ namespace PosCommons.Print
                     if (!isPrint)
                     {
                         isPrint = true;
+                        ownPrint = true;
                         if (result == 240)
                         {
                             int print = BeginPrint(0);
@@ -611,9 +612,10 @@ namespace PosCommons.Print
             }
             catch (Exception except)
             {
-                // The flag is reset here too, so a failed job does not keep later print calls
-                // waiting; the exception is only logged.
-                isPrint = false;
+                // The flag is reset here too when this job set it, so a failed job does not keep
+                // later print calls waiting; the exception is only logged.
+                if (ownPrint)
+                    isPrint = false;
                 logger.Error("PrintTicket printTakeOutTicket catch:" + except.ToString());
             }
         }
@@ -627,6 +629,7 @@ namespace PosCommons.Print
             // a missing one throws into the catch; BUYER_MOBILE and BUYER_TELEPHONE are optional.
             // The goods price comes from sumMoney and the paid amount from
             // ORDER_BUYER_PAYABLE_MONEY.
+            bool ownPrint = false;
             try
             {
 
@@ -885,6 +888,7 @@ namespace PosCommons.Print
                     {
 
                         isPrint = true;
+                        ownPrint = true;
                         if (result == 240)
                         {
                             int print = BeginPrint(0);
@@ -921,8 +925,10 @@ namespace PosCommons.Print
             }
             catch (Exception except)
             {
-                // Any exception clears the flag and is logged without informing the cashier.
-                isPrint = false;
+                // Any exception clears the flag, when this job set it, and is logged without
+                // informing the cashier.
+                if (ownPrint)
+                    isPrint = false;
                 logger.Error("PrintTicket printTakeOutBuyerTicket catch:" + except.ToString());
             }
         }
