@@ -169,7 +169,7 @@ namespace Tests
             string[] expected = { "  给配送", " #12美团外卖自提", "     **测试门店**", "  期望于", "    2026-12-18 12:30", "  下单时间:2026-12-18 11:50",
                 "  订单号:" + order, "  备注:少辣", "  上海市上海市徐汇区测", "  试路1号", "  13800000000", "  王先生", "  卤鸭脖微辣  份",
                 "  配送费                         3", "  包装费                         1", "[满减]    2", "  优惠合计:               2",
-                "               *1    25.50", "     (在线支付)29.5元", "  给客户", "  " + order, "-------- cut --------" };
+                "               *1    25.50", "      (在线支付)29.5元", "  给客户", "  " + order, "-------- cut --------" };
             Assert.Empty(expected.Where(l => !paper.Contains(l)));
             Assert.Contains(paper, l => l.StartsWith("[image ") && l.Contains("TAKE.bmp"));
             Assert.Equal(1, Convert.ToInt32(PrintCount(order)));

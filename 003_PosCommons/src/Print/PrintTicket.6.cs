@@ -522,7 +522,7 @@ namespace PosCommons.Print
                     StringBuilder paidInMoney = new StringBuilder("(" + orderPayType + ")" + StringUtil.toString(orderHeaderAndUser["ORDER_BUYER_PAYABLE_MONEY"]));
                     if (paidInMoney.Length < 14)
                     {
-                        for (int i = 0; i < (14 - msg5.Length); i++)
+                        for (int i = 0; i < (14 - paidInMoney.Length); i++)
                         {
                             four.Append(" ");
                         }
@@ -766,7 +766,7 @@ namespace PosCommons.Print
                     StringBuilder paidInMoney = new StringBuilder("(" + orderPayType + ")" + StringUtil.toString(orderHeaderAndUser["ORDER_BUYER_PAYABLE_MONEY"]));
                     if (paidInMoney.Length < 14)
                     {
-                        for (int i = 0; i < (14 - msg5.Length); i++)
+                        for (int i = 0; i < (14 - paidInMoney.Length); i++)
                         {
                             four1.Append(" ");
                         }
