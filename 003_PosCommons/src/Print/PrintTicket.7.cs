@@ -34,6 +34,7 @@ namespace PosCommons.Print
             // Dictionary lookups that throw on a missing key and numeric conversions all sit
             // inside one try. A bad order therefore logs an error and releases the isPrint flag
             // instead of reaching the caller.
+            bool claimed = false;
             try
             {
                 #region 参数
@@ -501,7 +502,7 @@ namespace PosCommons.Print
                     StringBuilder sbAllPrice = new StringBuilder("(" + orderPayType + ")" + StringUtil.toString(orderHeaderAndUser["ORDER_BUYER_PAYABLE_MONEY"]));
                     if (sbAllPrice.Length < 14)
                     {
-                        for (int i = 0; i < 14 - discountStr.Length; i++)
+                        for (int i = 0; i < 14 - sbAllPrice.Length; i++)
                         {
                             sb4.Append(" ");
                         }
@@ -742,7 +743,7 @@ namespace PosCommons.Print
                     StringBuilder sbAllPrice = new StringBuilder("(" + orderPayType + ")" + StringUtil.toString(orderHeaderAndUser["ORDER_BUYER_PAYABLE_MONEY"]));
                     if (sbAllPrice.Length < 14)
                     {
-                        for (int i = 0; i < 14 - discountStr.Length; i++)
+                        for (int i = 0; i < 14 - sbAllPrice.Length; i++)
                         {
                             sb7.Append(" ");
                         }
@@ -804,9 +805,16 @@ namespace PosCommons.Print
                 // returns or breaks.
                 for (int t = 0; t < 60; t++)
                 {
-                    if (!isPrint)
+                    lock (takeOutPrintLock)
                     {
-                        isPrint = true;
+                        if (!isPrint)
+                        {
+                            isPrint = true;
+                            claimed = true;
+                        }
+                    }
+                    if (claimed)
+                    {
                         // Only a trailer state of 240 goes on to BeginPrint(0). Any other state
                         // shows a message box, logs the state and returns.
                         if (state == 240)
@@ -821,6 +829,7 @@ namespace PosCommons.Print
                                 // the order shown; a name that matches none passes through
                                 // unchanged.
                                 isPrint = false;
+                                claimed = false;
                                 BeginPrint(8);
                                 if (platform.Contains("饿了么"))
                                 {
@@ -851,12 +860,13 @@ namespace PosCommons.Print
                             {
                                 // A BeginPrint(0) result other than 240 is only logged. The loop
                                 // then breaks and the flag is cleared after it.
-                                logger.Error("printTakeOutBuyerTicketAboutS373()打印机状态：" + state.ToString());
+                                logger.Error("printTakeOutBuyerTicketAboutS373()打印机状态：" + status.ToString());
                             }
 
                         }
                         else
                         {
+                            isPrint = false;
                             MessageUtil.ShowMessageBox("打印失败，请联系管理员！");
                             logger.Error("PrintTicket printTakeOutBuyerTicketAboutS373 设置状态为:" + state.ToString());
                             return;
@@ -870,14 +880,16 @@ namespace PosCommons.Print
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
-                isPrint = false;
+                if (claimed)
+                    isPrint = false;
                 #endregion
             }
             catch (Exception e)
             {
-                // Clears the shared flag so that a failure here does not block later receipts,
-                // then logs the full exception text.
-                isPrint = false;
+                // Clears the shared flag if this call holds it, so that a failure here does not
+                // block later receipts, then logs the full exception text.
+                if (claimed)
+                    isPrint = false;
                 logger.Error("PrintTicket printTakeOutBuyerTicketAboutS373 catch:" + e.ToString());
             }
 
