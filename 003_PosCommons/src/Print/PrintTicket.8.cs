@@ -501,7 +501,7 @@ namespace PosCommons.Print
                             sb.Append(" ");
                         }
                     }
-                    sb.Append(receivedMoney + "\r\n");
+                    sb.Append(totalReceiv + "\r\n");
 
                     if (language == "2")
                     {
@@ -513,7 +513,7 @@ namespace PosCommons.Print
                                 sb.Append(" ");
                             }
                         }
-                        sb.Append(receivedMoney + "\r\n");
+                        sb.Append(totalReceiv + "\r\n");
                     }
 
 
@@ -650,7 +650,7 @@ namespace PosCommons.Print
                             sb.Append(" ");
                         }
                     }
-                    sb.Append(receivedMoney + "\r\n");
+                    sb.Append(totalReceiv + "\r\n");
 
                     if (language == "2")
                     {
@@ -662,7 +662,7 @@ namespace PosCommons.Print
                                 sb.Append(" ");
                             }
                         }
-                        sb.Append(receivedMoney + "\r\n");
+                        sb.Append(totalReceiv + "\r\n");
                     }
 
 
@@ -1188,7 +1188,7 @@ namespace PosCommons.Print
                 DataRow printRow = (printTable != null && printTable.Rows.Count > 0) ? printTable.Rows[0] : null;
                 if (printRow != null && Convert.ToInt16(printRow["PRINT_NUM"]) > 1)
                 {
-                    sb.Append("  此小票为重打小票，合计打印" + printRow["PRINT_NUM"].ToString() + "次");
+                    sb.Append("  此小票为重打小票，合计打印" + printRow["PRINT_NUM"].ToString() + "次\r\n");
                 }
 
        
