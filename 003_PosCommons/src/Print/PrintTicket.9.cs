@@ -96,13 +96,14 @@ namespace PosCommons.Print
                         // All other items end at the amount.
                         if (itemList[m].proTare!=0)
                         {
+                            tareStr = "已去皮重(kg)" + itemList[m].proTare.ToString("F3");
                             packJson.Append("{");
-                            packJson.Append("\"productName\":\"" + itemList[m].productName + "\",\"code\":\"" + itemList[m].productId + "\",\"price\":\"" + itemList[m].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[m].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDouble(itemList[m].realPay).ToString("F2") + "\",\"tare\":\"" + tareStr + "\"},");
+                            packJson.Append("\"productName\":\"" + JsonText(itemList[m].productName) + "\",\"code\":\"" + itemList[m].productId + "\",\"price\":\"" + itemList[m].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[m].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDouble(itemList[m].realPay).ToString("F2") + "\",\"tare\":\"" + tareStr + "\"},");
                         }
                         else
                         {
                             packJson.Append("{");
-                            packJson.Append("\"productName\":\"" + itemList[m].productName + "\",\"code\":\"" + itemList[m].productId + "\",\"price\":\"" + itemList[m].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[m].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDouble(itemList[m].realPay).ToString("F2") + "\"},");
+                            packJson.Append("\"productName\":\"" + JsonText(itemList[m].productName) + "\",\"code\":\"" + itemList[m].productId + "\",\"price\":\"" + itemList[m].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[m].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDouble(itemList[m].realPay).ToString("F2") + "\"},");
                         }
 
                     }
@@ -150,12 +151,12 @@ namespace PosCommons.Print
                             // "已去皮重(kg)0.050", with three decimals like the weight.
                             tareStr = "已去皮重(kg)" + itemList[n].proTare.ToString("F3");
                             packJson.Append("{");
-                            packJson.Append("\"productName\":\"" + itemList[n].productName + "\",\"code\":\"" + itemList[n].productId + "\",\"price\":\"" + itemList[n].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[n].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDecimal(itemList[n].shouldPay - itemList[n].malingAmount).ToString("F2") + "\",\"discount\":\"" + discountPrice + "\",\"tare\":\"" + tareStr + "\"},");
+                            packJson.Append("\"productName\":\"" + JsonText(itemList[n].productName) + "\",\"code\":\"" + itemList[n].productId + "\",\"price\":\"" + itemList[n].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[n].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDecimal(itemList[n].shouldPay - itemList[n].malingAmount).ToString("F2") + "\",\"discount\":\"" + discountPrice + "\",\"tare\":\"" + tareStr + "\"},");
                         }
                         else
                         {
                             packJson.Append("{");
-                            packJson.Append("\"productName\":\"" + itemList[n].productName + "\",\"code\":\"" + itemList[n].productId + "\",\"price\":\"" + itemList[n].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[n].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDecimal(itemList[n].shouldPay - itemList[n].malingAmount).ToString("F2") + "\",\"discount\":\"" + discountPrice + "\"},");
+                            packJson.Append("\"productName\":\"" + JsonText(itemList[n].productName) + "\",\"code\":\"" + itemList[n].productId + "\",\"price\":\"" + itemList[n].unitPrice.ToString("F2") + "\",\"number\":\"" + itemList[n].saleNum.ToString("F3") + "\",\"amount\":\"" + Convert.ToDecimal(itemList[n].shouldPay - itemList[n].malingAmount).ToString("F2") + "\",\"discount\":\"" + discountPrice + "\"},");
                         }
 
                     }
@@ -188,7 +189,7 @@ namespace PosCommons.Print
                     if (payList[z].statusId.Equals("PMNT_RECEIVED"))//已收的金额
                     {  
                         payJson.Append("{");
-                        payJson.Append("\"paymentMethod\":\"" + payList[z].payMethod + "\",\"paymentAmount\":\"" + amount + "\"},");
+                        payJson.Append("\"paymentMethod\":\"" + JsonText(payList[z].payMethod) + "\",\"paymentAmount\":\"" + amount + "\"},");
                     }
                     if (payList[z].payMethodTypeId == "PRE_CARD")
                     {
@@ -257,7 +258,7 @@ namespace PosCommons.Print
                         for (int i = 0; i < tasteList.Count; i++)
                         {
                             tasteJson.Append("{");
-                            tasteJson.Append("\"tasteName\":\"" + tasteList[i].productName + "口味:" + tasteList[i].attrName4 + "不放" +tasteList[i].attrName3 + "\"},");
+                            tasteJson.Append("\"tasteName\":\"" + JsonText(tasteList[i].productName) + "口味:" + tasteList[i].attrName4 + "不放" +tasteList[i].attrName3 + "\"},");
                         }
                         // tasteTitle is added after the array only when notes exist. Otherwise
                         // kwList is closed empty with no title.
@@ -300,7 +301,7 @@ namespace PosCommons.Print
                 if ((printAdMessage??"").Length>0)
                 {
 
-                    returnStr2 = returnStr1 + ",\"advertisement1\":\"" + printAdMessage + "\",\"publicTitle2\":\"--------------------------------\"";
+                    returnStr2 = returnStr1 + ",\"advertisement1\":\"" + JsonText(printAdMessage) + "\",\"publicTitle2\":\"--------------------------------\"";
                 }
                 else
                 {
@@ -308,7 +309,7 @@ namespace PosCommons.Print
                 }
                 if ((printAdMessage1 ?? "").Length>0)
                 {
-                    returnStr3 = returnStr2 + ",\"advertisement2\":\"" + printAdMessage1 + "\",\"publicTitle3\":\"--------------------------------\"";
+                    returnStr3 = returnStr2 + ",\"advertisement2\":\"" + JsonText(printAdMessage1) + "\",\"publicTitle3\":\"--------------------------------\"";
                 }
                 else
                 {
@@ -317,8 +318,8 @@ namespace PosCommons.Print
                 // Closes the root object, completing the JSON document.
                 returnStr3 = returnStr3 + "}";
 
-                // printColor swallows its own exceptions, so a failure inside it never reaches the
-                // catch below. Only a non-zero SDK return code becomes visible, as a dialog.
+                // printColor logs and shows its own exceptions, so a failure inside it never reaches
+                // the catch below. A non-zero SDK return code is also shown as a dialog.
                 printColor(returnStr3);
             }
             catch (Exception ex)
@@ -332,7 +333,7 @@ namespace PosCommons.Print
         /// <summary>
         /// Skips printing when either scPrintName or scPrintId is empty or contains "不打印".
         /// Otherwise it converts the JSON with the SDK for printId and sends the result to a fixed
-        /// driver name. Every exception is ignored.
+        /// driver name. Every exception is logged and shown in a dialog.
         /// </summary>
         public static void printColor(string postJson)
         {
@@ -357,12 +358,14 @@ namespace PosCommons.Print
                         int resBufSize = 1024 * 1000;
                         IntPtr resBuf = Marshal.AllocHGlobal(resBufSize);
 
-                        // A non-zero return shows the SDK's error text. The code then still reads
-                        // the buffer and sends it to the driver.
+                        // A non-zero return shows the SDK's error text, releases the buffer and
+                        // sends nothing to the driver.
                         int ret = PosSdkApis.get_command(printId, reqBuf, iReqSize, "", resBuf, resBufSize);
                         if (ret != 0)
                         {
                             showMsgOnStatusBar(ret);
+                            Marshal.FreeHGlobal(resBuf);
+                            return;
                         }
 
                         // The buffer is read as a null-terminated ANSI string before FreeHGlobal.
@@ -378,7 +381,15 @@ namespace PosCommons.Print
             }
             catch (Exception ex)
             {
+                logger.Error("PrintTicket printColor exception:" + ex.Message);
+                MessageDialog.showDialog("提示信息", "系统异常，打印小票失败!");
             }
+        }
+
+        private static string JsonText(string value)
+        {
+            string quoted = JsonConvert.ToString(value ?? "");
+            return quoted.Substring(1, quoted.Length - 2);
         }
 
 
@@ -638,7 +649,7 @@ namespace PosCommons.Print
                 sb.Append("  --------------------------------\r\n");
                 sb.Append("  预定单号:"+returnId+"\r\n");
                 sb.Append("  取货日期:" + qhrq + "\r\n");
-                sb.Append("  取货门店:" + phoneNum + "\r\n");
+                sb.Append("  取货门店:" + productStoreName + "\r\n");
                 sb.Append("  --------------------------------\r\n");
                 sb.Append("  该笔订单已取消"); 
             }
