@@ -84,7 +84,7 @@ namespace PosCommons.Print
                 // notice and a two-line slogan is printed under the title.
                 if (productStoreName.IndexOf("椒言椒语") > -1)
                 {
-                    printAdMessage = "散装鲜卤食品,购买后请尽快食用!";
+                    printAdMessage = "*散装鲜卤食品,购买后请尽快食用!";
                     productMsg = "  他们去征服世界，  \r\n  我只想征服你的胃和心。\r\n -------------------------------- \r\n";
                 }
 
@@ -705,9 +705,9 @@ namespace PosCommons.Print
                     }
 
                     sbPrint.Append("  合计实收:               ");
-                    // The amount paid sums maxAmount over every payment row, whatever its status,
-                    // and is printed with default formatting like the receivable.
-                    decimal? amount = payList.Sum(w => w.maxAmount);
+                    // The amount paid sums maxAmount over rows with status PMNT_RECEIVED, and is
+                    // printed with default formatting like the receivable.
+                    decimal? amount = payList.Where(w => w.statusId == "PMNT_RECEIVED").Sum(w => w.maxAmount);
                     if ((amount.ToString() ?? "").Length < 8)
                     {
                         for (int i = 0; i < 8 - (amount.ToString() ?? "").Length; i++)
