@@ -413,7 +413,7 @@ namespace PosCommons.SyncData
                             }
                         }
 
-                        if (dt.TableName == "ORDER_ITEM")
+                        if (dt.TableName == "ORDER_ITEM" && orderIds.Count > 0)
                         {
                             // Items are flagged in one statement by the matched header ids,
                             // without comparing item stamps.
@@ -485,7 +485,7 @@ namespace PosCommons.SyncData
                                 }
                             }
                         }
-                        if (dt.TableName == "MIYA_PAYMENT")
+                        if (dt.TableName == "MIYA_PAYMENT" && orderIds.Count > 0)
                         {
                             StringBuilder sb = new StringBuilder();
                             StringBuilder sbList = new StringBuilder();
@@ -595,7 +595,7 @@ namespace PosCommons.SyncData
                             // Item and box rows share the header id list. Both must follow
                             // RECEIVE_HEADER in the payload, or they are updated against an empty
                             // or partial list.
-                            if (dt.TableName == "RECEIVE_ITEM")
+                            if (dt.TableName == "RECEIVE_ITEM" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -631,7 +631,7 @@ namespace PosCommons.SyncData
                             // Box rows are flagged by the same header ids. Each table's own result
                             // is checked, so a header with items but no boxes gives "F" here when
                             // a RECEIVE_BOX table is present.
-                            if (dt.TableName == "RECEIVE_BOX")
+                            if (dt.TableName == "RECEIVE_BOX" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -734,7 +734,7 @@ namespace PosCommons.SyncData
 
                             // Items are flagged in bulk by the matched header DOC_IDs. The header
                             // table must precede this one in the payload.
-                            if (dt.TableName == "DELIVERY_ITEM")
+                            if (dt.TableName == "DELIVERY_ITEM" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -767,7 +767,7 @@ namespace PosCommons.SyncData
 
                             // Box rows use the same collected DOC_IDs. At least one box row must
                             // change, or the result is "F".
-                            if (dt.TableName == "DELIVERY_BOX")
+                            if (dt.TableName == "DELIVERY_BOX" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -945,7 +945,7 @@ namespace PosCommons.SyncData
 
                             // Return lines are flagged by header DOC_ID in one statement. At least
                             // one row must change.
-                            if (dt.TableName == "RETURN_ORDER_ITEM")
+                            if (dt.TableName == "RETURN_ORDER_ITEM" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -979,7 +979,7 @@ namespace PosCommons.SyncData
                             // Refund rows are tied to the return by the same DOC_ID. A return
                             // without refund rows gives "F" whenever the payload includes a
                             // REFUND_ORDER table.
-                            if (dt.TableName == "REFUND_ORDER")
+                            if (dt.TableName == "REFUND_ORDER" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -1082,7 +1082,7 @@ namespace PosCommons.SyncData
 
                             // Items are flagged in bulk by the collected DOC_IDs. The header table
                             // must precede this one in the payload.
-                            if (dt.TableName == "DELIVERY_COMMAND_ITEM")
+                            if (dt.TableName == "DELIVERY_COMMAND_ITEM" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -1185,7 +1185,7 @@ namespace PosCommons.SyncData
 
                             // Item rows are flagged by the header ids collected above. At least
                             // one row must change.
-                            if (dt.TableName == "RECEIVE_COMMAND_ITEM")
+                            if (dt.TableName == "RECEIVE_COMMAND_ITEM" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -1217,7 +1217,7 @@ namespace PosCommons.SyncData
                             }
                             // Box rows use the same id list and are checked separately, so an
                             // empty match here gives "F" after the items were already flagged.
-                            if (dt.TableName == "RECEIVE_COMMAND_BOX")
+                            if (dt.TableName == "RECEIVE_COMMAND_BOX" && orderIds.Count > 0)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 StringBuilder sbList = new StringBuilder();
@@ -2366,7 +2366,7 @@ namespace PosCommons.SyncData
                                     //单据Id
                                     stm.DOC_ID = dr["dOC_ID"].ToString();
                                     //单据状态
-                                    stm.DOC_STATUS = dr["dOC_ID"].ToString();
+                                    stm.DOC_STATUS = dr["dOC_STATUS"].ToString();
                                     //是否同步
                                     stm.IS_SYNC = dr["iS_SYNC"].ToString();
                                     //单据移动类型
