@@ -107,7 +107,10 @@ namespace PosCommons.UI
                 dialoger.dialogImg.Image = System.Drawing.SystemIcons.Question.ToBitmap();
             }
 
-            return dialoger.ShowDialog();
+            DialogResult result = dialoger.ShowDialog();
+            dialoger.dialogImg.Image.Dispose();
+            dialoger.Dispose();
+            return result;
         }
 
         /// <summary>
@@ -150,7 +153,10 @@ namespace PosCommons.UI
                 dialoger.dialogImg.Image = System.Drawing.SystemIcons.Question.ToBitmap();
             }
 
-            return dialoger.ShowDialog();
+            DialogResult result = dialoger.ShowDialog();
+            dialoger.dialogImg.Image.Dispose();
+            dialoger.Dispose();
+            return result;
         }
 
         /// <summary>
