@@ -70,6 +70,7 @@ namespace PosCommons.UI
                     this.Left -= 3;
                     if (this.Opacity == 0)
                     {
+                        this.timer1.Stop();
                         this.Close();
                     }
                     break;
@@ -207,6 +208,7 @@ namespace PosCommons.UI
             frm.timer1.Interval = 1;
             frm.timer1.Start();
             frm.ShowDialog();
+            frm.Dispose();
         }
     }
 }
