@@ -699,7 +699,10 @@ namespace PrintTemplate.Template
                     };
                     this.boxList.Add(item);
                 }
-                this.boxItems = this.boxItems.OrderBy<DeliveryBModel, int?>(p => p.BOX_ID).ToList<DeliveryBModel>();
+                if (this.boxItems != null)
+                {
+                    this.boxItems = this.boxItems.OrderBy<DeliveryBModel, int?>(p => p.BOX_ID).ToList<DeliveryBModel>();
+                }
                 if ((this.boxItems != null) && (this.boxItems.Count > 0))
                 {
                     foreach (DeliveryBModel cModel in this.boxItems)
