@@ -88,7 +88,7 @@ namespace ManualDistribute
                                 {
                                     return;
                                 }
-                                if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                 {
                                     PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                     return;
@@ -180,7 +180,7 @@ namespace ManualDistribute
                                     {
                                         return;
                                     }
-                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                         return;
@@ -280,7 +280,7 @@ namespace ManualDistribute
                                 {
                                     return;
                                 }
-                                if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                 {
                                     PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                     return;
@@ -335,7 +335,7 @@ namespace ManualDistribute
                                     {
                                         return;
                                     }
-                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                         return;
@@ -454,7 +454,7 @@ namespace ManualDistribute
                                     {
                                         return;
                                     }
-                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                         return;
@@ -720,7 +720,7 @@ namespace ManualDistribute
                                         {
                                             return;
                                         }
-                                        if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                        if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                         {
                                             PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                             return;
@@ -905,7 +905,7 @@ namespace ManualDistribute
                                 {
                                     return;
                                 }
-                                if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                 {
                                     PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                     return;
@@ -981,7 +981,7 @@ namespace ManualDistribute
                                     {
                                         return;
                                     }
-                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) == 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
+                                    if (Convert.ToDecimal(this.txtDeliveryQuantity.Text) <= 0 || Convert.ToDecimal(this.txtDeliveryQuantity.Text) > 9999)
                                     {
                                         PosCommons.UI.MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！", "提示信息", PosCommons.UI.MsgBoxType.OK);
                                         return;

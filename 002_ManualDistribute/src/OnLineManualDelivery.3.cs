@@ -83,7 +83,7 @@ namespace ManualDistribute
                                 return;
                             }
                             decimal dd = Convert.ToDecimal(txtDeliveryQuantity.Text);
-                            if (dd.Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                            if (dd <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                             {
                                 MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！");
                                 return;
@@ -214,7 +214,7 @@ namespace ManualDistribute
                                     return;
                                 }
                                 decimal dd = Convert.ToDecimal(txtDeliveryQuantity.Text);
-                                if (dd.Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                                if (dd <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                                 {
                                     MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！");
                                     return;
@@ -318,7 +318,7 @@ namespace ManualDistribute
                             return;
                         }
                         decimal dd = Convert.ToDecimal(txtDeliveryQuantity.Text);
-                        if (dd.Equals(0) || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
+                        if (dd <= 0 || Convert.ToDecimal(txtDeliveryQuantity.Text) > 9999)
                         {
                             MessageUtil.ShowMessageBox("袋数/只数范围为1-9999，请重新输入！");
                             return;
