@@ -334,16 +334,16 @@ namespace ManualDistribute
                         onLineSubCustomerScreen.CloseForm();
 
                     }
-                    OnLineOrderData mm = new OnLineOrderData(UrlStr, FactoryName, StoreId);
-                    this.Hide();
-                    mm.ShowDialog();
-                    this.Close();
-                    this.Dispose();
                     if (!string.IsNullOrEmpty(AttrClass.controllerIp))
                     {
                         MES.WMS.Common.SPMES_PTL_API.SPMES_PTL.SPMES_PTL_Disconnect(AttrClass.controllerIp);
                         AttrClass.isNotOpen = true;
                     }
+                    OnLineOrderData mm = new OnLineOrderData(UrlStr, FactoryName, StoreId);
+                    this.Hide();
+                    mm.ShowDialog();
+                    this.Close();
+                    this.Dispose();
 
                 }
                 catch (Exception dd)

@@ -257,15 +257,15 @@ namespace ManualDistribute {
                 if (onLineSubCustomerScreen != null) {
                     onLineSubCustomerScreen.CloseForm();
                 }
+                if (!string.IsNullOrEmpty( AttrClass.controllerIp )) {
+                    SPMES_PTL.SPMES_PTL_Disconnect( AttrClass.controllerIp );
+                    AttrClass.isNotOpen = true;
+                }
                 MainProject.OnLineNavigation navigation = new MainProject.OnLineNavigation();
                 this.Hide();
                 navigation.ShowDialog();
                 Close();
                 base.Dispose();
-                if (!string.IsNullOrEmpty( AttrClass.controllerIp )) {
-                    SPMES_PTL.SPMES_PTL_Disconnect( AttrClass.controllerIp );
-                    AttrClass.isNotOpen = true;
-                }
             } catch (Exception ex) {
                 logger.Debug( "自动分拣界面退出异常：" + ex.Message );
             }
