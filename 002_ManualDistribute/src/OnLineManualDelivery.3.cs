@@ -266,10 +266,20 @@ namespace ManualDistribute
                                         if (deliveryCommandItemModel.Count >= gvData.RowCount)
                                         {
                                             onLineSubCustomerScreen.PlanBindData(deliveryCommandItemModel, gvData.RowCount);
+                                            if (AttrClass.controllerIp != null && AttrClass.controllerIp != "")
+                                            {
+                                                Thread mythRead = new Thread(new ParameterizedThreadStart(SendNext));
+                                                mythRead.Start(deliveryCommandItemModel.Count > gvData.RowCount ? deliveryCommandItemModel[gvData.RowCount].PRODUCT_ID : "");
+                                            }
                                         }
                                         else
                                         {
                                             onLineSubCustomerScreen.PlanBindData(deliveryCommandItemModel, deliveryCommandItemModel.Count - 1);
+                                            if (AttrClass.controllerIp != null && AttrClass.controllerIp != "")
+                                            {
+                                                Thread mythRead = new Thread(new ParameterizedThreadStart(SendNext));
+                                                mythRead.Start("");
+                                            }
                                         }
                                     }
                                 }
