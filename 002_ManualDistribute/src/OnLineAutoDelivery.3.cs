@@ -439,6 +439,7 @@ namespace ManualDistribute
             catch (Exception ex)
             {
                 logger.Debug("weight异常：" + ex.Message);
+                MessageUtil.ShowMessageBox("连接电子秤失败，无法读取重量，请检查设备连接！", "提示信息", 5);
             }
         }
 

@@ -376,6 +376,7 @@ namespace ManualDistribute
             }
             catch (Exception ex)
             {
+                MessageUtil.ShowMessageBox("自动配送失败，请稍后再试！", "提示信息", 5);
                 logger.Error("btnStartDelivery_Click erro " + ex.Message);
             }
         }
