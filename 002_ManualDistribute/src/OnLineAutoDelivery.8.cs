@@ -261,7 +261,9 @@ namespace ManualDistribute
             catch (Exception e)
             {
                 // Any parse or conversion failure shows one generic message and logs only the
-                // exception text. The lists keep whatever was added before the failure.
+                // exception text. The lists are emptied, so nothing is printed.
+                headers = new List<DeliveryHeaderPModel>();
+                items = new List<DeliveryItemPModel>();
                 MessageUtil.ShowMessageBox("获取订单明细异常，请稍后再试！", "提示信息", 5);
                 logger.Error("失败：" + e.Message);
             }

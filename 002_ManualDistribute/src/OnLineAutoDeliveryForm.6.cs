@@ -263,6 +263,8 @@ namespace ManualDistribute
                 // Every exception in the parse lands here, including a bad date, a bad number or a
                 // missing key, and the user sees the same network message. Only the exception's
                 // message text is logged.
+                headers = new List<DeliveryHeaderPModel>();
+                items = new List<DeliveryItemPModel>();
                 MessageUtil.ShowMessageBox("网络异常，请稍后再试！", "提示信息", MessageBoxButtons.OK);
 
                 logger.Error("失败：" + ex.Message);
