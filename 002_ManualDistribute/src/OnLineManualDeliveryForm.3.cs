@@ -191,7 +191,7 @@ namespace ManualDistribute
                         isSuccess = sHelper.TareScale(0, true); //固定去皮
                         if (isSuccess) //tareSuccess
                         {
-                            tWeight = (decimal)sHelper.m_Client.Terminal.CurrentScale.NetWeight.WeightValue;
+                            tWeight = (decimal)sHelper.m_Client.Terminal.CurrentScale.GrossWeight.WeightValue;
                         }
                     }
                 }
