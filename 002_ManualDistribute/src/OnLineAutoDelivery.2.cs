@@ -439,6 +439,12 @@ namespace ManualDistribute
         {
             try
             {
+                if (dimList == null || dimList.Count == 0)
+                {
+                    MessageUtil.ShowMessageBox("没有可删除的商品!", "提示信息", 5);
+                    btnClick();
+                    return;
+                }
                 if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
                 {
                     int dd = dimList.Count(p => p.BOX_ID.GetValueOrDefault() == 0);
@@ -450,9 +456,9 @@ namespace ManualDistribute
                 }
                 if (DialogResult.OK == MessageUtil.ShowMessageBox("您确定要删除前一框么?", "提示信息", MessageBoxButton.OKCancel, 0))
                 {
-                    string lastInt = dimList.LastOrDefault().BOX_ID.ToString();
+                    string lastInt = Convert.ToInt32(dimList.LastOrDefault().BOX_ID).ToString();
                     List<DeliveryItemDtlModel> model = dimList.Where(t => lastInt != Convert.ToInt32(t.BOX_ID).ToString()).ToList();
-                    List<DeliveryBoxModel> boxModel = dbm.Where(t => lastInt != Convert.ToInt32(t.BOX_ID).ToString()).ToList();
+                    List<DeliveryBoxModel> boxModel = dbm == null ? null : dbm.Where(t => lastInt != Convert.ToInt32(t.BOX_ID).ToString()).ToList();
                     List<DeliveryItemDtlModel> removeItem = dimList.Where(t => lastInt == Convert.ToInt32(t.BOX_ID).ToString()).ToList();
                     dimList = model;
                     dbm = boxModel;
