@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace ManualDistribute
-{
-    public partial class OnLineManualDeliveryForm : Form
-    {
-    }
-}
