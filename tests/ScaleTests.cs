@@ -8,6 +8,7 @@ using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -77,6 +78,52 @@ namespace Tests
                 form.Hide();
             }
             File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "data.txt", "");
+        }
+
+        [Fact]
+        public void OffLineAutoScreenOnAScaleThatDoesNotWeighTakesAListedProductByTypedQuantity()
+        {
+            RunFolder.SetIni("System", "scaleId", "2");
+            try
+            {
+                Assert.True(new OnLineLogin().Login("1001", "123456"));
+                using (var dialogs = new Dialogs())
+                {
+                    var form = new AutoDeliveryForm(new Navigation(), null)
+                    {
+                        dpm = new DeliveryPlanModel { DELIVERY_PLAN_ID = "DP01", PROD_CATALOG_ID = "PC01", FACILITY_ID = "F9001", FACILITY_NAME = "常温仓" },
+                        pdpm = new ProductDeliveryPlanModel { PLAN_ID = "PP01" }
+                    };
+                    form.Show();
+                    Until(() => Ui.Get<Label>(form, "lblStoreName").Text != "");
+                    // the product list dialog is modal: its first product is taken as it shows
+                    var answer = new System.Windows.Forms.Timer { Interval = 100 };
+                    answer.Tick += delegate
+                    {
+                        var list = Application.OpenForms.OfType<ProductChoice>().FirstOrDefault(f => f.Visible);
+                        if (list == null) return;
+                        answer.Stop();
+                        list.GetType().GetMethod("btnProduct_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { Ui.Get<Control>(list, "btnProduct_1"), EventArgs.Empty });
+                    };
+                    answer.Start();
+                    Ui.Call(form, "btnAddProduct_Click");
+                    Ui.Get<Control>(form, "txtQuantity").Text = "2";
+                    Ui.Call(form, "btnConfirm_Click");
+                    Assert.Empty(dialogs.Shown);
+                    var item = Ui.Get<List<DeliveryItemDtlModel>>(form, "dimList").Single();
+                    Assert.Equal(2m, item.QUANTITY);
+                    // the screen keeps the open store in the database: dropped, for the offline tests
+                    form.GetType().GetMethod("deleteTemp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+
+                    Ui.Get<ScaleHelpers>(form, "sHelper")?.ReleaseResourse();
+                    Ui.Get<Form>(form, "subCustomerScreen")?.Hide();
+                    form.Hide();
+                }
+            }
+            finally
+            {
+                RunFolder.SetIni("System", "scaleId", "1");
+            }
         }
 
         static void Until(Func<bool> done)

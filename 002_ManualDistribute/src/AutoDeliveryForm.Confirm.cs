@@ -921,7 +921,7 @@ namespace ManualDistribute
                                 model.PRODUCT_ID = pModel.PRODUCT_ID;
                                 model.PRODUCT_NAME = pModel.PRODUCT_NAME;
                                 model.PRIMARY_UNIT = pModel.PRIMARY_UNIT;
-                                model.YH_QUANTITY = dcModel.QUANTITY;
+                                model.YH_QUANTITY = dcModel == null ? null : dcModel.QUANTITY;
                                 this.dimList.Add(model);
 
                                 this.panelProduct.Visible = false;

@@ -853,14 +853,14 @@ namespace ManualDistribute
         /// </summary>
         private void AutoDelivery_KeyDown(object sender, KeyEventArgs e)
         {
-            // Enter confirms when the visible quantity box or the weight label holds a number
-            // above zero. The two checks are separate, so each one that passes calls
-            // btnConfirm_Click.
+            // Enter confirms once when the visible quantity box, or else the weight label,
+            // holds a number above zero.
             if (e.KeyCode == Keys.Return)//回车键 
             {
                 if (panelProduct.Visible && this.txtQuantity.Visible && !string.IsNullOrEmpty(this.txtQuantity.Text) && Convert.ToDecimal(this.txtQuantity.Text) > 0)
                 {
                     this.btnConfirm_Click(null, null);
+                    return;
                 }
                 if (!string.IsNullOrEmpty(this.lblProductWeight.Text) && Convert.ToDecimal(this.lblProductWeight.Text) > 0)
                 {

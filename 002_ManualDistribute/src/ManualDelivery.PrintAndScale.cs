@@ -610,6 +610,7 @@ namespace ManualDistribute
                 if (panelProduct.Visible && txtQuantity.Visible && !string.IsNullOrEmpty(txtQuantity.Text) && Convert.ToDecimal(txtQuantity.Text) > 0)
                 {
                     btnConfirm_Click(null, null);
+                    return;
                 }
                 if (!string.IsNullOrEmpty(lblProductWeight.Text) && Convert.ToDecimal(lblProductWeight.Text) > 0)
                 {

@@ -387,7 +387,7 @@ namespace ManualDistribute
                 var JsonConDelivery = RestClient.postHttp(urlDelivery, HeDelivery.ToString());
                 logger.Debug("接口返回信息:" + JsonConDelivery);
                 JObject deliveryJobj = (JObject)JsonConvert.DeserializeObject(JsonConDelivery);
-                if (JsonConDelivery.Contains("0") && JsonConDelivery.Contains("success"))
+                if ("0".Equals(deliveryJobj["code"].ToString()))
                 {
                     IniWrite("System", "OrderNo", sdcModel.DOC_ID, ".\\pos.ini");
                     btnComplete.Enabled = true;

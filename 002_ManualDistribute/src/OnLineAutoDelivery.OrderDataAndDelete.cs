@@ -262,13 +262,15 @@ namespace ManualDistribute
                             if (!string.IsNullOrEmpty(result[0]["boxId"].ToString()))
                             {
                                 int boxId = Convert.ToInt32(result[0]["boxId"].ToString());
-                                if (boxId == dimList.LastOrDefault().BOX_ID)
+                                // With no sorted line here yet, the server's last box is the last box.
+                                int? lastBox = dimList != null && dimList.Count > 0 ? dimList.Last().BOX_ID : boxId;
+                                if (boxId == lastBox)
                                 {
-                                    maxBox = (dimList.LastOrDefault().BOX_ID ?? 1) + 1;
+                                    maxBox = (lastBox ?? 1) + 1;
                                 }
                                 else
                                 {
-                                    maxBox = dimList.LastOrDefault().BOX_ID ?? 1;
+                                    maxBox = lastBox ?? 1;
                                 }
                             }
                         }
@@ -344,7 +346,7 @@ namespace ManualDistribute
                         int rowhandel = gvData.FocusedRowHandle;
                         gvData.DeleteSelectedRows();
                         gvData.FocusedRowHandle = rowhandel == 0 ? 0 : rowhandel - 1;
-                        DeliveryCommandItemDtlModel dm = commandItems.Where(s => s.PRODUCT_ID == item.PRODUCT_ID).FirstOrDefault();
+                        DeliveryCommandItemDtlModel dm = commandItems.Where(s => s.PRODUCT_ID == item.PRODUCT_ID && s.SIGN && s.LINE_NO == item.LINE_NO).FirstOrDefault();
                         if (dm != null)
                         {
                             dm.SIGN = false;
@@ -386,7 +388,7 @@ namespace ManualDistribute
             string result = RestClient.postHttp(url, sb.ToString());
             JObject jobject = (JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(result);
             string strMsg = jobject["msg"].ToString();
-            if (result.Contains("0") && result.Contains("success"))
+            if ("0".Equals(jobject["code"].ToString()))
             {
                 btnChoiceProductDelete.Enabled = true;
                 gvData.DeleteSelectedRows();

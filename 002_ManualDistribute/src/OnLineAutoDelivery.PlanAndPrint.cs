@@ -645,9 +645,8 @@ namespace ManualDistribute
                 // the next line and ends in the catch.
                 JObject jo = (JObject)JsonConvert.DeserializeObject(result);
                 string msg = jo["msg"].ToString();
-                // Success is judged on the raw reply text containing both "0" and "success", not
-                // on a parsed field.
-                if (result.Contains("0") && result.Contains("success"))
+                // Success is judged on the reply's code field being "0".
+                if ("0".Equals(jo["code"].ToString()))
                 {
                     printOrderData(jo);
                     // After printOrderData(jo) runs on the reply, printing only goes ahead when

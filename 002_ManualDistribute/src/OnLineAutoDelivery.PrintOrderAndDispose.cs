@@ -279,12 +279,13 @@ namespace ManualDistribute
             // Enter does nothing while btnConfirm is disabled.
             if (e.KeyCode == Keys.Enter && this.btnConfirm.Enabled)
             {
-                // Both checks run in turn, so when a positive product quantity and a positive
-                // weight are both present, btnConfirm_Click runs once for each. Each text must
-                // parse as a decimal, or Convert.ToDecimal throws inside the key handler.
+                // A positive product quantity confirms once and ends the key; otherwise a
+                // positive weight confirms. Each text must parse as a decimal, or
+                // Convert.ToDecimal throws inside the key handler.
                 if (this.panelProduct.Visible && this.txtQuantity.Visible && !string.IsNullOrEmpty(this.txtQuantity.Text) && Convert.ToDecimal(this.txtQuantity.Text) > 0.0m)
                 {
                     this.btnConfirm_Click(null, null);
+                    return;
                 }
                 // The weight label is read as a decimal, and only a value above zero triggers a
                 // confirm.

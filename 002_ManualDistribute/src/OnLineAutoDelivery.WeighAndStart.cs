@@ -255,7 +255,7 @@ namespace ManualDistribute
                             string s = RestClient.postHttp(ur, sbJson.ToString());
                             JObject joResult = (JObject)JsonConvert.DeserializeObject(s);
                             string alertMessage = joResult["msg"].ToString();
-                            if (s.Contains("0") && s.Contains("success"))
+                            if ("0".Equals(joResult["code"].ToString()))
                             {
                                 btnOrderInvalid.Enabled = true;
                                 deleteTemp();

@@ -134,7 +134,7 @@ namespace ManualDistribute
                                 string alistResult = MainProject.RestClient.postHttp(aUrl, sb.ToString());
                                 JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                 string aerrorMsg = ajdsonData["msg"].ToString();
-                                if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                if ("0".Equals(ajdsonData["code"].ToString()))
                                 {
                                     queryYiData(ajdsonData);
                                     panelProduct.Visible = false;
@@ -239,7 +239,7 @@ namespace ManualDistribute
                                     string alistResult = MainProject.RestClient.postHttp(aUrl, sb.ToString());
                                     JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                     string aerrorMsg = ajdsonData["msg"].ToString();
-                                    if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                    if ("0".Equals(ajdsonData["code"].ToString()))
                                     {
                                         queryYiData(ajdsonData);
                                         clearData();
@@ -357,7 +357,7 @@ namespace ManualDistribute
                                 string alistResult = MainProject.RestClient.postHttp(aUrl, sb.ToString());
                                 JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                 string aerrorMsg = ajdsonData["msg"].ToString();
-                                if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                if ("0".Equals(ajdsonData["code"].ToString()))
                                 {
                                     queryYiData(ajdsonData);
                                     panelProduct.Visible = false;
@@ -437,7 +437,7 @@ namespace ManualDistribute
                                     string alistResult = MainProject.RestClient.postHttp(aUrl, sb.ToString());
                                     JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                     string aerrorMsg = ajdsonData["msg"].ToString();
-                                    if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                    if ("0".Equals(ajdsonData["code"].ToString()))
                                     {
                                         queryYiData(ajdsonData);
                                         clearData();
@@ -597,7 +597,7 @@ namespace ManualDistribute
                                     string alistResult = MainProject.RestClient.postHttp(aUrl, sb.ToString());
                                     JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                     string aerrorMsg = ajdsonData["msg"].ToString();
-                                    if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                    if ("0".Equals(ajdsonData["code"].ToString()))
                                     {
                                         queryYiData(ajdsonData);
                                         panelProduct.Visible = false;
@@ -698,7 +698,7 @@ namespace ManualDistribute
                                         string alistResult = MainProject.RestClient.postHttp(aUrl, sbb.ToString());
                                         JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                         string aerrorMsg = ajdsonData["msg"].ToString();
-                                        if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                        if ("0".Equals(ajdsonData["code"].ToString()))
                                         {
                                             queryYiData(ajdsonData);
                                             clearData();
@@ -818,7 +818,7 @@ namespace ManualDistribute
                                 string alistResult = MainProject.RestClient.postHttp(aUrl, sb.ToString());
                                 JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                 string aerrorMsg = ajdsonData["msg"].ToString();
-                                if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                if ("0".Equals(ajdsonData["code"].ToString()))
                                 {
                                     queryYiData(ajdsonData);
                                     panelProduct.Visible = false;
@@ -913,7 +913,7 @@ namespace ManualDistribute
                                     string alistResult = MainProject.RestClient.postHttp(aUrl, sb.ToString());
                                     JObject ajdsonData = (JObject)JsonConvert.DeserializeObject(alistResult);
                                     string aerrorMsg = ajdsonData["msg"].ToString();
-                                    if (alistResult.Contains("0") && alistResult.Contains("success"))
+                                    if ("0".Equals(ajdsonData["code"].ToString()))
                                     {
                                         queryYiData(ajdsonData);
                                         clearData();

@@ -109,7 +109,7 @@ namespace ManualDistribute
             string result = RestClient.postHttp(url, json.ToString());
             JObject jsonO = (JObject)JsonConvert.DeserializeObject(result);
             string msg = jsonO["msg"].ToString();
-            if (result.Contains("0") && result.Contains("success"))
+            if ("0".Equals(jsonO["code"].ToString()))
             {
                 btnChoiceProductDelete.Enabled = true;
                 //恢复之前删除的位置
@@ -204,7 +204,7 @@ namespace ManualDistribute
                     string result = RestClient.postHttp(url, json.ToString());
                     JObject jsonO = (JObject)JsonConvert.DeserializeObject(result);
                     string msg = jsonO["msg"].ToString();
-                    if (result.Contains("0") && result.Contains("success"))
+                    if ("0".Equals(jsonO["code"].ToString()))
                     {
                         SingleReturn.Enabled = true;
                         //重新绘制maxBox
@@ -272,7 +272,7 @@ namespace ManualDistribute
                         string result = RestClient.postHttp(url, json.ToString());
                         JObject jsonO = (JObject)JsonConvert.DeserializeObject(result);
                         string msg = jsonO["msg"].ToString();
-                        if (result.Contains("0") && result.Contains("success"))
+                        if ("0".Equals(jsonO["code"].ToString()))
                         {
                             NotSingleReturn.Enabled = true;
                             maxBox = 1;
@@ -528,7 +528,7 @@ namespace ManualDistribute
 
                     JObject jsonO = (JObject)JsonConvert.DeserializeObject(result);
                     string msg = jsonO["msg"].ToString();
-                    if (result.Contains("0") && result.Contains("success"))
+                    if ("0".Equals(jsonO["code"].ToString()))
                     {
                         clearData();
                         data();

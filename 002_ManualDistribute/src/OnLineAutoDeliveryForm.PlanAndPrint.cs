@@ -613,9 +613,8 @@ namespace ManualDistribute
                 // the catch below before the success test runs.
                 JObject outOne = (JObject)JsonConvert.DeserializeObject(outString);
                 string error = outOne["msg"].ToString();
-                // Success means the raw reply text contains both "0" and "success" anywhere;
-                // otherwise msg is shown as an error and nothing is printed.
-                if (outString.Contains("0") && outString.Contains("success"))
+                // Success means the reply's code is "0"; otherwise msg is shown as an error and nothing is printed.
+                if ("0".Equals(outOne["code"].ToString()))
                 {
                     btnPrint.Enabled = true;
                     // printOrderData receives the parsed reply; headers, items and boxItems are

@@ -293,11 +293,12 @@ namespace ManualDistribute
                             if (!string.IsNullOrEmpty(txtQuantity.Text) && Convert.ToDecimal(txtQuantity.Text) > 0)
                             {
                                 btnConfirm_Click(null, null);
+                                return;
                             }
                         }
                     }
-                    // Confirm also runs on a positive weight label. This check sits outside the
-                    // panel check, so it applies in every mode.
+                    // Otherwise confirm runs on a positive weight label. This check sits outside
+                    // the panel check, so it applies in every mode.
                     if (!string.IsNullOrEmpty(lblProductWeight.Text) && Convert.ToDecimal(lblProductWeight.Text) > 0)
                     {
                         btnConfirm_Click(null, null);

@@ -538,7 +538,7 @@ namespace ManualDistribute
                 string results = RestClient.postHttp(url, sb.ToString());
                 JObject obj = (JObject)JsonConvert.DeserializeObject(results);
                 string msg = obj["msg"].ToString();
-                if (results.Contains("0") && results.Contains("success"))
+                if ("0".Equals(obj["code"].ToString()))
                 {
                     btnComplete.Enabled = true;
                     maxBox = 1;

@@ -86,7 +86,7 @@ namespace ManualDistribute
                         string r_WeighBox = RestClient.postHttp(url_WeighBox, parameter.ToString());
                         JObject jsob_WeighBox = JsonConvert.DeserializeObject(r_WeighBox) as JObject;
                         string msg_WeighBox = jsob_WeighBox["msg"].ToString();
-                        if (r_WeighBox.Contains("0") && r_WeighBox.Contains("success"))
+                        if ("0".Equals(jsob_WeighBox["code"].ToString()))
                         {
                             btnWeight.Enabled = true;
                             logger.Info("框数:" + maxBox.ToString());
@@ -201,7 +201,7 @@ namespace ManualDistribute
                             string r_WeighBox = RestClient.postHttp(url_WeighBox, parameter.ToString());
                             JObject jsob_WeighBox = JsonConvert.DeserializeObject(r_WeighBox) as JObject;
                             string msg_WeighBox = jsob_WeighBox["msg"].ToString();
-                            if (r_WeighBox.Contains("0") && r_WeighBox.Contains("success"))
+                            if ("0".Equals(jsob_WeighBox["code"].ToString()))
                             {
                                 btnWeight.Enabled = true;
                                 maxBox = (dimList.LastOrDefault().BOX_ID == null ? 1 : dimList.LastOrDefault().BOX_ID.Value) + 1;
@@ -338,7 +338,7 @@ namespace ManualDistribute
                             string r_cancelDoc = RestClient.postHttp(url_cancelDoc, parameter.ToString());
                             JObject jsob_cancelDoc = JsonConvert.DeserializeObject(r_cancelDoc) as JObject;
                             string msg_cancelDoc = jsob_cancelDoc["msg"].ToString();
-                            if (r_cancelDoc.Contains("0") && r_cancelDoc.Contains("success"))
+                            if ("0".Equals(jsob_cancelDoc["code"].ToString()))
                             {
                                 btnOrderInvalid.Enabled = true;
 

@@ -275,7 +275,7 @@ namespace ManualDistribute
 
                 JObject jsonObject = (JObject)JsonConvert.DeserializeObject(strResult);
                 string msg = jsonObject["msg"].ToString();
-                if (strResult.Contains("0") && strResult.Contains("success"))
+                if ("0".Equals(jsonObject["code"].ToString()))
                 {
                     printOrderData(jsonObject);
                 }

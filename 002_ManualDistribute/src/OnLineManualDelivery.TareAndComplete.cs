@@ -274,14 +274,14 @@ namespace ManualDistribute
                             jsonSB.Append(",\"retnQuantity\":0"); //实际退货数量
                             // The two branches produce the same fields except boxId. When
                             // IS_WEIGHT is empty or anything other than "N", the item's own BOX_ID
-                            // is sent. When it is "N", boxId is always 1.
+                            // (0 when it has none) is sent. When it is "N", boxId is always 1.
                             if (String.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
                             {
                                 jsonSB.Append(",\"minorQuantity\":" + p.MINOR_QUANTITY.ToString());
                                 jsonSB.Append(",\"deliveryQuantity\":" + p.DELIVERY_QUANTITY.ToString()); //配送数量，
                                 jsonSB.Append(",\"yhQuantity\":" + p.YH_QUANTITY.ToString()); //预包数量，
                                 jsonSB.Append(",\"weight\":" + p.WEIGHT.ToString()); //重量，
-                                jsonSB.Append(",\"boxId\":" + p.BOX_ID.ToString()); //eCode的筐号，
+                                jsonSB.Append(",\"boxId\":" + (p.BOX_ID ?? 0).ToString()); //eCode的筐号，
                                 jsonSB.Append(",\"scaleId\":\"" + scaleId + "\"");
                                 jsonSB.Append(",\"syncDate\":\"" + p.CREATED_DATETIME + "\""); //称重的时间
                                 // Each object ends with a comma, and the last one is removed
@@ -335,9 +335,8 @@ namespace ManualDistribute
                 // exception lands in the catch block's message box.
                 JObject parsedResult = JsonConvert.DeserializeObject<JObject>(result);
                 string msg = parsedResult["msg"].ToString();
-                // Success is judged by substrings of the raw response, which must contain both "0"
-                // and "success".
-                if (result.Contains("0") && result.Contains("success"))
+                // Success is judged by the reply's code field being "0".
+                if ("0".Equals(parsedResult["code"].ToString()))
                 {
                     //write ini
                     IniWrite("System", "SDOrderNo", NewOrderNo, ".\\pos.ini");

@@ -301,7 +301,7 @@ namespace ManualDistribute
                             sb.Append("\"docId\":\"" + this.NewDocId + "\",\"lineNo\":" + dim.LINE_NO + ",\"productId\":\"" + dim.PRODUCT_ID + "\",\"quantity\":" + dim.QUANTITY + ",\"tareQuantity\":" + dim.RETURN_QUANTITY + ",\"retnQuantity\":0");
                             if (string.IsNullOrEmpty(UserLoginModel.IS_WEIGHT) || !UserLoginModel.IS_WEIGHT.Equals("N"))
                             {
-                                sb.Append(",\"minorQuantity\":" + dim.MINOR_QUANTITY + ",\"deliveryQuantity\":" + dim.DELIVERY_QUANTITY + ",\"yhQuantity\":" + dim.YH_QUANTITY + ",\"weight\":" + dim.WEIGHT + ",\"boxId\":" + dim.BOX_ID + ",\"scaleId\":\"" + scaleId + "\",\"syncDate\":\"" + dim.CREATED_DATETIME + "\"},");
+                                sb.Append(",\"minorQuantity\":" + dim.MINOR_QUANTITY + ",\"deliveryQuantity\":" + dim.DELIVERY_QUANTITY + ",\"yhQuantity\":" + dim.YH_QUANTITY + ",\"weight\":" + dim.WEIGHT + ",\"boxId\":" + (dim.BOX_ID ?? 0) + ",\"scaleId\":\"" + scaleId + "\",\"syncDate\":\"" + dim.CREATED_DATETIME + "\"},");
                             }
                             else
                             {
@@ -332,7 +332,7 @@ namespace ManualDistribute
                 logger.Debug("手动配送完成接口返回信息:" + retStr);
                 string msg = objects["msg"].ToString();
 
-                if (retStr.Contains("0") && retStr.Contains("success"))
+                if ("0".Equals(objects["code"].ToString()))
                 {
                     IniWrite("System", "SDOrderNo", NewDocId, ".\\pos.ini");
                     btnComplete.Enabled = true;

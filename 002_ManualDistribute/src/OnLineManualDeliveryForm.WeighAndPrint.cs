@@ -455,7 +455,7 @@ namespace ManualDistribute
                 JObject jsonObj = (JObject)JsonConvert.DeserializeObject(orderStr);
                 String msg = ((object)jsonObj["msg"]).ToString();
 
-                if (orderStr.Contains("0") && orderStr.Contains("success"))
+                if ("0".Equals(jsonObj["code"].ToString()))
                 {
                     printOrderData(jsonObj);
                     if (headers.Count > 0 && items.Count > 0)

@@ -189,7 +189,7 @@ namespace ManualDistribute
                 btnCategory.Appearance.BackColor = System.Drawing.Color.FromArgb(128, 255, 128);
                 btnCategory.Appearance.BorderColor = System.Drawing.Color.FromArgb(128, 255, 128);
 
-                // storeId stays empty when the dialog was opened without a command.
+                // storeId and the command id stay empty when the dialog was opened without a command.
                 string storeId = "";
                 if (sdcModel != null)
                 {
@@ -199,7 +199,7 @@ namespace ManualDistribute
                 // Always passes "2" as the productIsSale filter.
                 string productIsSale = "2";
                 //查找商品
-                ReturnBaseModel rbModel1 = DbBLL.ProductData(catCode, storeId, productIsSale,scaleId,sdcModel.DOC_ID, ref proList);
+                ReturnBaseModel rbModel1 = DbBLL.ProductData(catCode, storeId, productIsSale,scaleId,sdcModel == null ? "" : sdcModel.DOC_ID, ref proList);
                 // Page state is reset before the result is checked, so a failed query leaves
                 // pageNumber at 0 and does not redraw the product buttons.
                 pageNumber = 0;

@@ -305,7 +305,7 @@ namespace PrintTemplate
             {
                 this.logger.Error("PrintTemplate PrintStoreName:" + ex.Message + "获取导致当前异常的示例：" + ex.InnerException);
 
-                return true;
+                return false;
             }
         }
             /// <summary>
@@ -402,7 +402,7 @@ namespace PrintTemplate
             catch (Exception ex)
             {
             }
-            return true;
+            return false;
         }
         /// <summary>
         /// 贴标打印
@@ -614,7 +614,7 @@ namespace PrintTemplate
             {
                 this.logger.Error("PrintTemplate PrintDeliveryTemplate:" + ex.Message + "获取导致当前异常的示例：" + ex.InnerException);
 
-                return true;
+                return false;
             }
         }
         /// <summary>
@@ -694,7 +694,7 @@ namespace PrintTemplate
             {
             }
 
-            return true;
+            return false;
         }
         #endregion
 
@@ -822,7 +822,7 @@ namespace PrintTemplate
             {
                 this.logger.Error("PrintTemplate PrintWasteDeliveryTemplate:" + ex.Message + "获取导致当前异常的示例：" + ex.InnerException);
 
-                return true;
+                return false;
             }
         }
         #endregion

@@ -516,9 +516,9 @@ namespace ManualDistribute.DAL
                 }
                 catch (Exception e)
                 {
-                    dal.Close();
                     returnModel.msg = e.Message;
                     tran.Rollback();
+                    dal.Close();
                     returnModel.flag = "F";
                     return returnModel;
                 }

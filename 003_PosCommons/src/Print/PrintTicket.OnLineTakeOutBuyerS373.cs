@@ -829,13 +829,21 @@ namespace PosCommons.Print
                 // code.
                 OnLinePrintWaiMai(orderList[0].id.ToString(), platformType, orderList[0].ctime, orderList[0].ptime);
                 //循环控制打印机会等待几次
+                bool claimed = false;
                 for (int i = 0; i < 60; i++)
                 {
-                    if (!isPrint)
+                    // The flag is claimed before the status checks, so any concurrent caller
+                    // waits in its own loop until this one clears it.
+                    lock (takeOutPrintLock)
                     {
-                        // The flag is claimed before the status checks, so any concurrent caller
-                        // waits in its own loop until this one clears it.
-                        isPrint = true;
+                        if (!isPrint)
+                        {
+                            isPrint = true;
+                            claimed = true;
+                        }
+                    }
+                    if (claimed)
+                    {
                         if (printTextCode == 240)
                         {
                             // When the final send returned 240, BeginPrint(0) must also return 240
@@ -897,8 +905,10 @@ namespace PosCommons.Print
                     Thread.Sleep(1000);
                 }
                 // This line is reached after a failed BeginPrint(0) check or after 60 busy waits.
-                // Either way the shared flag is cleared so later prints are not blocked.
+                // Either way the shared flag is cleared so later prints are not blocked, and the
+                // cashier is told.
                 isPrint = false;
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", MessageBoxButtons.OK);
                 return;
             }
             catch (Exception e)

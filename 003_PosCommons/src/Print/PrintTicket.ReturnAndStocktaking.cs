@@ -75,14 +75,22 @@ namespace PosCommons.Print
         {
             // Waits for the shared isPrint flag to clear, checking up to 600 times with a 100 ms
             // sleep in between, so a caller waits at most about 60 seconds. When the tries run
-            // out, nothing is printed and control drops through to the reset below.
+            // out, nothing is printed, and the reset below reports it.
+            bool claimed = false;
             for (int i = 0; i < 600; i++)
             {
-                if (isPrint == false)
+                // The flag is set before any printer call, so any other doPrint caller that
+                // arrives now keeps waiting until this attempt finishes.
+                lock (takeOutPrintLock)
                 {
-                    // The flag is set before any printer call, so any other doPrint caller that
-                    // arrives now keeps waiting until this attempt finishes.
-                    isPrint = true;
+                    if (isPrint == false)
+                    {
+                        isPrint = true;
+                        claimed = true;
+                    }
+                }
+                if (claimed)
+                {
                     int n = 0;
                     // printType chooses the sequence: 0 and 4 go straight to BeginPrint with that
                     // type, and 7 first loads a bitmap. Any other value leaves n at 0, which the
@@ -137,8 +145,13 @@ namespace PosCommons.Print
             }
 
             // This runs after a print attempt and also after the 600 tries run out, so the next
-            // doPrint call can take the flag.
+            // doPrint call can take the flag; a job that never got the printer is reported.
             isPrint = false;
+            if (!claimed)
+            {
+                logger.Error("PrintTicket doPrint：等待打印超时");
+                PosCommons.UI.MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", MessageBoxIcon.None);
+            }
 
         }
 

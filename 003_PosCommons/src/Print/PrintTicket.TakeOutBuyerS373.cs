@@ -880,8 +880,10 @@ namespace PosCommons.Print
                         System.Threading.Thread.Sleep(1000);
                     }
                 }
+                // Reached after a failed BeginPrint(0) or 60 busy rounds: the cashier is told.
                 if (claimed)
                     isPrint = false;
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！");
                 #endregion
             }
             catch (Exception e)

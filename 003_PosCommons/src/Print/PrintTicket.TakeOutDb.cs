@@ -815,11 +815,19 @@ namespace PosCommons.Print
                 // of all earlier sends are ignored.
                 int result = PrintTextByPaperWidth(fourstart.ToString(), 40, 60);
                 //加循环打印
+                bool claimed = false;
                 for (int j = 0; j < 60; j++)
                 {
-                    if (isPrint == false)
+                    lock (takeOutPrintLock)
                     {
-                        isPrint = true;
+                        if (isPrint == false)
+                        {
+                            isPrint = true;
+                            claimed = true;
+                        }
+                    }
+                    if (claimed)
+                    {
                         //判断是否打印
                         if (result == 240)
                         {
@@ -882,8 +890,10 @@ namespace PosCommons.Print
                     }
                 }
                 // This is reached only when the flag stayed busy for all 60 rounds. The flag is
-                // then cleared, and nothing is started for this order.
+                // then cleared, nothing is started for this order and the cashier is told.
                 isPrint = false;//打印完成状态
+                logger.Error("PrintTicket printTakeOutDbTicket：等待打印超时");
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！");
             }
             catch (Exception e)
             {

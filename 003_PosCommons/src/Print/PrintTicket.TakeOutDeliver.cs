@@ -69,8 +69,9 @@ namespace PosCommons.Print
         public static String receivedMoney;
 
         /// <summary>
-        /// Shared by all callers. It is set just before BeginPrint is attempted and cleared after
-        /// every start attempt, after the sixty-second wait runs out, or in the catch block.
+        /// Shared by all callers, and claimed under takeOutPrintLock. It is set just before
+        /// BeginPrint is attempted and cleared after every start attempt, after the sixty-second
+        /// wait runs out, or in the catch block.
         /// </summary>
         private static bool isPrint;
 
@@ -488,11 +489,19 @@ namespace PosCommons.Print
                 sb6.Append(" \r\n");
                 sb6.Append(" \r\n");
                 int n = PrintTextByPaperWidth(sb6.ToString(), 40, 60);
+                bool claimed = false;
                 for (int j = 0; j < 60; j++)
                 {
-                    if (isPrint == false)
+                    lock (takeOutPrintLock)
                     {
-                        isPrint = true;
+                        if (isPrint == false)
+                        {
+                            isPrint = true;
+                            claimed = true;
+                        }
+                    }
+                    if (claimed)
+                    {
                         // Both the text send and BeginPrint(0) must return 240. Only then is
                         // BeginPrint(8) sent, and its result is not checked.
                         if (n == 240)
@@ -523,6 +532,8 @@ namespace PosCommons.Print
                     Thread.Sleep(1000);
                 }
                 isPrint = false;
+                logger.Error("PrintTicket printTakeOutDeliverTicket：等待打印超时");
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息", MessageBoxButtons.OK);
 
             }
             catch (Exception e)

@@ -568,10 +568,16 @@ namespace PosCommons.Print
                 // then runs and its result is not checked.
                 for (int i = 0; i < 60; i++)
                 {
-                    if (!isPrint)
+                    lock (takeOutPrintLock)
                     {
-                        isPrint = true;
-                        ownPrint = true;
+                        if (!isPrint)
+                        {
+                            isPrint = true;
+                            ownPrint = true;
+                        }
+                    }
+                    if (ownPrint)
+                    {
                         if (result == 240)
                         {
                             int print = BeginPrint(0);
@@ -605,9 +611,11 @@ namespace PosCommons.Print
                     else
                         Thread.Sleep(1000);
                 }
-                // Reached only after 60 busy polls: BeginPrint was never called for this job, and
-                // the flag is cleared without any message to the cashier.
+                // Reached only after 60 busy polls: BeginPrint was never called for this job; the
+                // flag is cleared and the cashier is told.
                 isPrint = false;
+                logger.Error("PrintTicket printTakeOutTicket：等待打印超时");
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息");
                 #endregion
             }
             catch (Exception except)
@@ -884,11 +892,16 @@ namespace PosCommons.Print
                 // BeginPrint(0) return 240, after which BeginPrint(8) runs.
                 for (int i = 0; i < 60; i++)
                 {
-                    if (!isPrint)
+                    lock (takeOutPrintLock)
                     {
-
-                        isPrint = true;
-                        ownPrint = true;
+                        if (!isPrint)
+                        {
+                            isPrint = true;
+                            ownPrint = true;
+                        }
+                    }
+                    if (ownPrint)
+                    {
                         if (result == 240)
                         {
                             int print = BeginPrint(0);
@@ -918,9 +931,11 @@ namespace PosCommons.Print
                     else
                         Thread.Sleep(1000);
                 }
-                // Reached only after 60 busy polls; the job ends without BeginPrint, and the flag
-                // is cleared with no message to the cashier.
+                // Reached only after 60 busy polls; the job ends without BeginPrint, the flag is
+                // cleared and the cashier is told.
                 isPrint = false;
+                logger.Error("PrintTicket printTakeOutBuyerTicket：等待打印超时");
+                MessageUtil.ShowMessageBox("打印失败，请联系管理员！", "提示信息");
 
             }
             catch (Exception except)
