@@ -829,20 +829,11 @@ namespace PosCommons.Print
                 // code.
                 OnLinePrintWaiMai(orderList[0].id.ToString(), platformType, orderList[0].ctime, orderList[0].ptime);
                 //循环控制打印机会等待几次
-                bool claimed = false;
                 for (int i = 0; i < 60; i++)
                 {
                     // The flag is claimed before the status checks, so any concurrent caller
                     // waits in its own loop until this one clears it.
-                    lock (takeOutPrintLock)
-                    {
-                        if (!isPrint)
-                        {
-                            isPrint = true;
-                            claimed = true;
-                        }
-                    }
-                    if (claimed)
+                    if (ClaimPrinter())
                     {
                         if (printTextCode == 240)
                         {

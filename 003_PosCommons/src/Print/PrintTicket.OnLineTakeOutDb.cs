@@ -802,18 +802,9 @@ namespace PosCommons.Print
                 int writeStatus = PrintTextByPaperWidth(barcodePrint.ToString(), 40, 60);
                 // isPrint is a static flag shared across the class. While another job holds it,
                 // this loop sleeps one second and tries again, up to 60 times.
-                bool claimed = false;
                 for (int i = 0; i < 60; i++)
                 {
-                    lock (takeOutPrintLock)
-                    {
-                        if (!isPrint)
-                        {
-                            isPrint = true;
-                            claimed = true;
-                        }
-                    }
-                    if (claimed)
+                    if (ClaimPrinter())
                     {
                         // The job continues only when the write status is 240. Any other value
                         // shows an error box and logs the status.

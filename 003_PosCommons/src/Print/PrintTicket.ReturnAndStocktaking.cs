@@ -81,14 +81,7 @@ namespace PosCommons.Print
             {
                 // The flag is set before any printer call, so any other doPrint caller that
                 // arrives now keeps waiting until this attempt finishes.
-                lock (takeOutPrintLock)
-                {
-                    if (isPrint == false)
-                    {
-                        isPrint = true;
-                        claimed = true;
-                    }
-                }
+                claimed = ClaimPrinter();
                 if (claimed)
                 {
                     int n = 0;

@@ -206,6 +206,23 @@ namespace PosCommons.Print
 
         private static readonly object takeOutPrintLock = new object();
 
+        /// <summary>
+        /// Claims the shared isPrint flag for one print job under takeOutPrintLock; false while
+        /// another job holds it.
+        /// </summary>
+        private static bool ClaimPrinter()
+        {
+            lock (takeOutPrintLock)
+            {
+                if (isPrint)
+                {
+                    return false;
+                }
+                isPrint = true;
+                return true;
+            }
+        }
+
         #region 外卖外送手动接单打印 - 后厨
         /// <summary>
         /// 外卖外送手动接单打印 - 后厨
@@ -570,14 +587,7 @@ namespace PosCommons.Print
                 // claims the flag, sends the address block and clears the flag on every outcome.
                 for (int index = 0; index < 60; index++)
                 {
-                    lock (takeOutPrintLock)
-                    {
-                        if (!isPrint)
-                        {
-                            isPrint = true;
-                            printClaimed = true;
-                        }
-                    }
+                    printClaimed = ClaimPrinter();
                     if (printClaimed)
                     {
                         int mcSetResult1 = PrintTextByPaperWidth(info1.ToString(), 24, 60);

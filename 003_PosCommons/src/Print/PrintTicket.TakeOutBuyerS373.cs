@@ -805,14 +805,7 @@ namespace PosCommons.Print
                 // returns or breaks.
                 for (int t = 0; t < 60; t++)
                 {
-                    lock (takeOutPrintLock)
-                    {
-                        if (!isPrint)
-                        {
-                            isPrint = true;
-                            claimed = true;
-                        }
-                    }
+                    claimed = ClaimPrinter();
                     if (claimed)
                     {
                         // Only a trailer state of 240 goes on to BeginPrint(0). Any other state

@@ -815,18 +815,9 @@ namespace PosCommons.Print
                 // of all earlier sends are ignored.
                 int result = PrintTextByPaperWidth(fourstart.ToString(), 40, 60);
                 //加循环打印
-                bool claimed = false;
                 for (int j = 0; j < 60; j++)
                 {
-                    lock (takeOutPrintLock)
-                    {
-                        if (isPrint == false)
-                        {
-                            isPrint = true;
-                            claimed = true;
-                        }
-                    }
-                    if (claimed)
+                    if (ClaimPrinter())
                     {
                         //判断是否打印
                         if (result == 240)

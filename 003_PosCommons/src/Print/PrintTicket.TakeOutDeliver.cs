@@ -69,7 +69,7 @@ namespace PosCommons.Print
         public static String receivedMoney;
 
         /// <summary>
-        /// Shared by all callers, and claimed under takeOutPrintLock. It is set just before
+        /// Shared by all callers, and claimed through ClaimPrinter. It is set just before
         /// BeginPrint is attempted and cleared after every start attempt, after the sixty-second
         /// wait runs out, or in the catch block.
         /// </summary>
@@ -489,18 +489,9 @@ namespace PosCommons.Print
                 sb6.Append(" \r\n");
                 sb6.Append(" \r\n");
                 int n = PrintTextByPaperWidth(sb6.ToString(), 40, 60);
-                bool claimed = false;
                 for (int j = 0; j < 60; j++)
                 {
-                    lock (takeOutPrintLock)
-                    {
-                        if (isPrint == false)
-                        {
-                            isPrint = true;
-                            claimed = true;
-                        }
-                    }
-                    if (claimed)
+                    if (ClaimPrinter())
                     {
                         // Both the text send and BeginPrint(0) must return 240. Only then is
                         // BeginPrint(8) sent, and its result is not checked.

@@ -568,14 +568,7 @@ namespace PosCommons.Print
                 // then runs and its result is not checked.
                 for (int i = 0; i < 60; i++)
                 {
-                    lock (takeOutPrintLock)
-                    {
-                        if (!isPrint)
-                        {
-                            isPrint = true;
-                            ownPrint = true;
-                        }
-                    }
+                    ownPrint = ClaimPrinter();
                     if (ownPrint)
                     {
                         if (result == 240)
@@ -892,14 +885,7 @@ namespace PosCommons.Print
                 // BeginPrint(0) return 240, after which BeginPrint(8) runs.
                 for (int i = 0; i < 60; i++)
                 {
-                    lock (takeOutPrintLock)
-                    {
-                        if (!isPrint)
-                        {
-                            isPrint = true;
-                            ownPrint = true;
-                        }
-                    }
+                    ownPrint = ClaimPrinter();
                     if (ownPrint)
                     {
                         if (result == 240)
